@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Melretix.Models
+{
+    /// <summary>
+    /// A public field rather than a property; Newtonsoft.Json still binds it.
+    /// </summary>
+    public class Labels
+    {
+        public List<LabelValues> labels;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Melretix.Models
+{
+    public class ListYears
+    {
+        public string yearValue { get; set; }
+
+        public ListYears() { }
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Threading.Tasks;
+using Melretix.AppCode;
+using Melretix.Models;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Melretix.Services
+{
+    public partial class ApiService
+    {
+        #region RedesPeaje
+        /// <summary>
+        /// Recharges a toll tag. Only the subtotal is sent as the amount, and dbFee and dbTotal are
+        /// not transmitted. "03" means the subtotal is not positive.
+        /// </summary>
+        public async Task<TransactionResponse> SaleRedesPeaje(string strTag, string strBrand, string strProductCode, double dbSubTotal, double dbFee, double dbTotal)
+        {
+            TransactionResponse trResponse = new TransactionResponse();
+            try
+            {
+                if (UserConf.UserInfo != null)
+                {
+                    RedesPeajeRequest TxConstants = new RedesPeajeRequest();
+
+                    if (dbSubTotal > 0)
+                    {
+                        TxConstants.TTID = UserConf.UserInfo.TT_ID;
+                        TxConstants.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
+                        TxConstants.ParentID = UserConf.UserInfo.Parent_ID;
+                        TxConstants.ClientID = UserConf.UserInfo.Client_ID;
+                        TxConstants.ProductCode = strProductCode;
+                        TxConstants.ProductAmount = dbSubTotal;
+                        TxConstants.CurrencyID = UserConf.UserInfo.Currency_ID;
+                        TxConstants.Reference = strTag;
+                        // The tag number is sent both as Reference and as Tag, with an empty check
+                        // digit.
+                        TxConstants.Tag = strTag;
+                        TxConstants.Dv = string.Empty;
+                        TxConstants.MACAddress = Constants.MAC;
+                        TxConstants.IMEI = Constants.IMEI;
+                        TxConstants.STraceIP = Constants.IP_ADDRESS;
+                        TxConstants.STracePort = 0;
+                        TxConstants.UserLogin = UserConf.Login;
+                        TxConstants.UserPassword = UserConf.Password;
+
+                        var JsonObject = JObject.FromObject(new { request = TxConstants });
+                        // Only the brand "televia" (case-insensitive) goes to the Televia
+                        // endpoint, and every other brand, including empty, goes to the IAVE
+                        // endpoint. A null brand throws and becomes "99".
+                        if (strBrand.ToLower().Equals("televia"))
+                        {
+                            trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await SelnetraWSAsync(JsonObject, Constants.SEND_TELEVIA_SALE));
+                        }
+                        else
+                        {
+                            trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await SelnetraWSAsync(JsonObject, Constants.SEND_IAVE_SALE));
+                        }
+                        if (trResponse == null)
+                            trResponse = new TransactionResponse { responseCode = "99" };
+                    }
+                    else
+                        trResponse.responseCode = "03";
+                }
+            }
+            catch (Exception)
+            {
+                trResponse.responseCode = "99";
+            }
+
+            return trResponse;
+        }
+
+        /// <summary>
+        /// Both ticket lookups throw on a null UserInfo or a non-numeric folio.
+        /// </summary>
+        public async Task<string> IsTicketTelevia(string strFolio)
+        {
+            return await GetTeleviaTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.TELEVIA);
+        }
+
+        public async Task<string> IsTicketIave(string strFolio)
+        {
+            return await GetIaveTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.IAVE);
+        }
+        #endregion
+    }
+}

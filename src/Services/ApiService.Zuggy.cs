@@ -1,0 +1,76 @@
+using System;
+using System.Threading.Tasks;
+using Melretix.AppCode;
+using Melretix.Models;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Melretix.Services
+{
+    public partial class ApiService
+    {
+        #region Zuggy
+        /// <summary>
+        /// Sells the gift product to a phone number and e-mail. It uses the same response-code
+        /// rules as SaleTAE: "03" for a non-positive amount, "99" for exceptions or an empty reply,
+        /// and no code when UserInfo is null.
+        /// </summary>
+        public async Task<TransactionResponse> SaleZuggy(string strNumber, string strAmount, string strProductCode, string strEmail)
+        {
+            TransactionResponse trResponse = new TransactionResponse();
+            try
+            {
+                if (UserConf.UserInfo != null)
+                {
+                    ZuggyRequest TxConstants = new ZuggyRequest();
+
+                    // The amount is parsed with the app culture. Text such as "abc" throws and
+                    // ends as "99".
+                    double amount = Convert.ToDouble(strAmount, Constants.cultureInfo);
+
+                    if (amount > 0)
+                    {
+                        TxConstants.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
+                        TxConstants.CellNumber = strNumber;
+                        TxConstants.ClientID = UserConf.UserInfo.Client_ID;
+                        TxConstants.CurrencyID = UserConf.UserInfo.Currency_ID;
+                        TxConstants.IMEI = Constants.IMEI;
+                        TxConstants.MACAddress = Constants.MAC;
+                        TxConstants.ParentID = UserConf.UserInfo.Parent_ID;
+                        TxConstants.STraceIP = Constants.IP_ADDRESS;
+                        TxConstants.STracePort = 0;
+                        TxConstants.TTID = UserConf.UserInfo.TT_ID;
+                        TxConstants.UserLogin = UserConf.Login;
+                        TxConstants.UserPassword = UserConf.Password;
+                        TxConstants.Email = strEmail;
+
+                        TxConstants.ProductAmount = amount;
+                        TxConstants.ProductCode = strProductCode;
+
+                        var JsonObject = JObject.FromObject(new { request = TxConstants });
+                        trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await SelnetraWSAsync(JsonObject, Constants.SEND_ZUGGY_SALE));
+                        if (trResponse == null)
+                            trResponse = new TransactionResponse { responseCode = "99" };
+                    }
+                    else
+                        trResponse.responseCode = "03";
+                }
+            }
+            catch (Exception)
+            {
+                trResponse.responseCode = "99";
+            }
+
+            return trResponse;
+        }
+
+        /// <summary>
+        /// Throws on a null UserInfo or a non-numeric folio, which the caller must handle.
+        /// </summary>
+        public async Task<string> IsTicketZuggy(string strFolio)
+        {
+            return await GetZuggyTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.Zuggy);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,61 @@
+using Rg.Plugins.Popup.Services;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Melretix.Views.Popups
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class QuestionDialog : Rg.Plugins.Popup.Pages.PopupPage
+    {
+        /// <summary>
+        /// Yes/no popup; the answer reaches the waiter through AppCode.Constants.TCS, so TCS must
+        /// be a fresh, uncompleted source before this dialog is shown.
+        /// </summary>
+        public QuestionDialog(string strTitle, string strMenssage, string strBntOk, string strBtnCancel)
+        {
+            InitializeComponent();
+            this.lblTitle.Text = strTitle;
+            this.fMessage.Text = strMenssage;
+            this.fSuccess.Text = strBntOk;
+            this.fCancel.Text = strBtnCancel;
+
+            // Reset here so the first tap of this dialog is accepted; the flag then blocks any
+            // later tap from popping twice or completing TCS twice.
+            AppCode.Constants.RESPONSE = false;
+
+            //Eventos del Botón
+            fSuccess.Clicked += async (s, e) =>
+            {
+                
+                if(AppCode.Constants.RESPONSE == false)
+                {
+                    AppCode.Constants.RESPONSE = true;
+                    bool result = true;
+                    // The popup is closed before the result is set, so the waiter resumes only
+                    // after the dialog is gone.
+                    await PopupNavigation.Instance.PopAsync(true);
+                    AppCode.Constants.TCS.SetResult(result);
+                }
+            };
+
+            fCancel.Clicked += async (s, e) =>
+            {
+                if (AppCode.Constants.RESPONSE == false)
+                {
+                    AppCode.Constants.RESPONSE = true;
+                    bool result = false;
+                    await PopupNavigation.Instance.PopAsync(true);
+                    AppCode.Constants.TCS.SetResult(result);
+                }
+            };
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            // Runs however the popup is dismissed, including paths that never set a result.
+            AppCode.Constants.OPEN_PAGE = false;
+        }
+    }
+}
