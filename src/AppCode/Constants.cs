@@ -20,7 +20,8 @@ namespace Melretix.AppCode
 
         public static readonly HttpClient CLIENT = new HttpClient();
 
-        public static readonly string WS_URL = "http://203.0.113.10:54643/wsMobile.svc/{0}";
+        // MELRETIX_WS_URL, when set, points the app at another server (e.g. one on this machine).
+        public static string WS_URL => System.Environment.GetEnvironmentVariable("MELRETIX_WS_URL") ?? "http://203.0.113.10:54643/wsMobile.svc/{0}";
 
         public static readonly int LABEL_CATEGORY_ID = 4;
         public static TicketResponse TICKETRESPONSE = null;
@@ -36,6 +37,7 @@ namespace Melretix.AppCode
         public static string LABEL_VERSION = "v5.2";
         public static string LABEL_TAE_BRAND_CODE = "LABEL_TAE_BRAND_CODE_";
         public static string PRODUCT_ABONO_REFERENCIADO = "PS_ABOE";
+        public static readonly string CLIENT_REFERENCE_CODE_PARITY = "CLIENT";
       
         //CONFIGS
         public static readonly string BRAND_CRITERIA = "current.brands";

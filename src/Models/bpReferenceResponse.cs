@@ -13,5 +13,14 @@ namespace Melretix.Models
         public string brandFolio { get; set; }
         public string responseCode { get; set; }
         public List<OptionalFields> optionalFields { get; set; }
+        /// <summary>
+        /// Who pays the bill's fee: Constants.CLIENT_REFERENCE_CODE_PARITY when the client pays,
+        /// so the client amounts apply; otherwise the agent amounts apply.
+        /// </summary>
+        public string Billing_Code { get; set; }
+        public decimal Client_Pay_Amount { get; set; }
+        public decimal Client_Fee { get; set; }
+        public decimal Agent_Pay_Amount { get; set; }
+        public decimal Agent_Fee { get; set; }
     }
 }

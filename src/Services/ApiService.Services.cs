@@ -57,7 +57,7 @@ namespace Melretix.Services
                 jsonObject["Billing_Reference_Parity"] = UserConf.newSaleServices.intCodeVerification;
                 jsonObject["User_Login"] = UserConf.Login;
 
-                var strResult = await SelnetraWSAsync(jsonObject, Constants.SEND_REFERENCE_VALIDATION);
+                var strResult = await M3rcurioWSAsync(jsonObject, Constants.SEND_REFERENCE_VALIDATION);
                 UserConf.ReferenceResponse = JsonConvert.DeserializeObject<bpReferenceResponse>(strResult);
             }
             catch (Exception)
@@ -122,7 +122,7 @@ namespace Melretix.Services
 
                         // Replacing the object drops any optionalFields set earlier, and
                         // SaleServices later sends those.
-                        UserConf.newSaleServices = new NewSaleServices()
+                        UserConf.newSaleServices = new SaleServices()
                         {
                             strProductCode = strProductCode,
                             strReference = strReference,
@@ -200,7 +200,7 @@ namespace Melretix.Services
                     TxConstants.OptionalFields = UserConf.newSaleServices.optionalFields;
 
                     var JsonObject = JObject.FromObject(new { request = TxConstants });
-                    trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await SelnetraWSAsync(JsonObject, Constants.SEND_SERVICES_SALE));
+                    trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_SERVICES_SALE));
                     if (trResponse == null)
                         trResponse = new TransactionResponse { responseCode = "99" };
                 }
@@ -221,7 +221,7 @@ namespace Melretix.Services
 
         public async Task<string> IsTicketServices(string strFolio)
         {
-            return await GetServicesTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.SERVICES);
+            return await GetServicesTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.SERVICES, int.Parse(Utils.Settings.Language));
         }
         #endregion
     }

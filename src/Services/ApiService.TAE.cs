@@ -51,7 +51,7 @@ namespace Melretix.Services
                         var JsonObject = JObject.FromObject(new { request = TxConstants });
                         // A null or empty service reply deserializes to null, which is mapped to
                         // "99" below.
-                        trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await SelnetraWSAsync(JsonObject, Constants.SEND_TOP_UP_SALE_2));
+                        trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_TOP_UP_SALE_2));
 
                         if (trResponse == null)
                             trResponse = new TransactionResponse { responseCode = "99" };
@@ -75,7 +75,7 @@ namespace Melretix.Services
         /// </summary>
         public async Task<string> IsTicketTae(string strFolio)
         {
-            return await GetTaeTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.TopUp);
+            return await GetTaeTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.TopUp, int.Parse(Utils.Settings.Language));
         }
         #endregion
     }

@@ -50,11 +50,11 @@ namespace Melretix.Services
                         // endpoint. A null brand throws and becomes "99".
                         if (strBrand.ToLower().Equals("televia"))
                         {
-                            trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await SelnetraWSAsync(JsonObject, Constants.SEND_TELEVIA_SALE));
+                            trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_TELEVIA_SALE));
                         }
                         else
                         {
-                            trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await SelnetraWSAsync(JsonObject, Constants.SEND_IAVE_SALE));
+                            trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_IAVE_SALE));
                         }
                         if (trResponse == null)
                             trResponse = new TransactionResponse { responseCode = "99" };
@@ -76,12 +76,12 @@ namespace Melretix.Services
         /// </summary>
         public async Task<string> IsTicketTelevia(string strFolio)
         {
-            return await GetTeleviaTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.TELEVIA);
+            return await GetTeleviaTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.TELEVIA, int.Parse(Utils.Settings.Language));
         }
 
         public async Task<string> IsTicketIave(string strFolio)
         {
-            return await GetIaveTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.IAVE);
+            return await GetIaveTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.IAVE, int.Parse(Utils.Settings.Language));
         }
         #endregion
     }

@@ -20,7 +20,7 @@ namespace Melretix.Services
 
             if (UserConf.UserInfo != null)
             {
-                UserConf.newSaleTokaServices = new NewSaleTokaServices()
+                UserConf.newSaleTokaServices = new SaleTokaServices()
                 {
                     strProductCode = strProductCode,
                     strReference = strReference
@@ -69,7 +69,7 @@ namespace Melretix.Services
                 if (swUser)
                     jsonObject["Billing_Reference_Parity"] = 1;
 
-                var strResult = await SelnetraWSAsync(jsonObject, Constants.SEND_REFERENCE_TOKA_VALIDATION);
+                var strResult = await M3rcurioWSAsync(jsonObject, Constants.SEND_REFERENCE_TOKA_VALIDATION);
                 // The result goes to TokaReferenceResponse. A null newSaleTokaServices throws
                 // before sending and yields the error label.
                 UserConf.TokaReferenceResponse = JsonConvert.DeserializeObject<tokaReferenceResponse>(strResult);
@@ -126,7 +126,7 @@ namespace Melretix.Services
                         TxConstants.OptionalFields = TxOptionalFields;
 
                         var JsonObject = JObject.FromObject(new { request = TxConstants });
-                        trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await SelnetraWSAsync(JsonObject, Constants.SEND_SERVICES_TOKA));
+                        trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_SERVICES_TOKA));
                         if (trResponse == null)
                             trResponse = new TransactionResponse { responseCode = "99" };
                     }

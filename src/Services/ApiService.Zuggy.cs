@@ -48,7 +48,7 @@ namespace Melretix.Services
                         TxConstants.ProductCode = strProductCode;
 
                         var JsonObject = JObject.FromObject(new { request = TxConstants });
-                        trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await SelnetraWSAsync(JsonObject, Constants.SEND_ZUGGY_SALE));
+                        trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_ZUGGY_SALE));
                         if (trResponse == null)
                             trResponse = new TransactionResponse { responseCode = "99" };
                     }
@@ -69,7 +69,7 @@ namespace Melretix.Services
         /// </summary>
         public async Task<string> IsTicketZuggy(string strFolio)
         {
-            return await GetZuggyTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.Zuggy);
+            return await GetZuggyTicket(UserConf.UserInfo.Client_ID, long.Parse(strFolio), TicketNames.Zuggy, int.Parse(Utils.Settings.Language));
         }
         #endregion
     }

@@ -13,7 +13,7 @@ namespace Melretix.Services
         /// Pushes a non-dismissable alert and returns once it is on screen, not when it is closed;
         /// the caller does not wait for the user.
         /// </summary>
-        public async Task ShowAlertPopup(string strMessage, string strTitle, string strType)
+        public async Task ShowAlertPopup(string strMessage, string strTitle, string strType = "Error")
         {
 
             try

@@ -1,6 +1,6 @@
 using Melretix.AppCode;
 using Melretix.Models;
-using Melretix.Models.UserConf;
+using static Melretix.Models.UserConf;
 using Melretix.Services;
 using Newtonsoft.Json;
 using System;
@@ -115,7 +115,7 @@ namespace Melretix.Views.ContentViews
             }
         }
 
-        async void btnDate_Clicked(object sender, TappedEventArgs e)
+        async void btnDate_Clicked(object sender, EventArgs e)
         {
             if (!Constants.OPEN_PAGE)
             {

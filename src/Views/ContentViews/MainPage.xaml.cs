@@ -77,7 +77,7 @@ namespace Melretix.Views.ContentViews
             OnBackButtonPressed();
         }
 
-        private async void Button_Clicked(object sender, TappedEventArgs e)
+        private async void Button_Clicked(object sender, EventArgs e)
         {
             var control = (StackLayout)sender;
 
@@ -87,10 +87,10 @@ namespace Melretix.Views.ContentViews
 
             // CommandParameter in the XAML names the target page, e.g. "TAEPage" for the airtime
             // tile.
-            await this.navigationService.Navigate(e.Parameter.ToString(), null);
+            await this.navigationService.Navigate(((TappedEventArgs)e).Parameter.ToString(), null);
         }
 
-        private async void Config_Tapped(object sender, TappedEventArgs e)
+        private async void Config_Tapped(object sender, EventArgs e)
         {
             await this.navigationService.Navigate("ProfilePage", null);
         }

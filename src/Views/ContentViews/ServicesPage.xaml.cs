@@ -13,7 +13,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melretix.Views.ContentViews
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ServicesPage : ContentPage
     {
         private ApiService apiService;

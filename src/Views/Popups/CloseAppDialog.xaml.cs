@@ -13,6 +13,7 @@ namespace Melretix.Views.Popups
         public CloseAppDialog()
         {
             InitializeComponent();
+            Constants.RESPONSE = false;
         }
 
         protected override void OnAppearing()

@@ -174,9 +174,9 @@ namespace Melretix.Views.ContentViews.Reports
             }
 
         }
-        private void Dates_Tapped(object sender, TappedEventArgs e)
+        private void Dates_Tapped(object sender, EventArgs e)
         {
-            if (e.Parameter.Equals("start"))
+            if (((TappedEventArgs)e).Parameter.Equals("start"))
             {
                 // On iOS, focusing the hidden picker is posted to the main thread, while other
                 // platforms focus it directly.
@@ -209,10 +209,10 @@ namespace Melretix.Views.ContentViews.Reports
                 {
                     Constants.OPEN_PAGE = true;
                     var answer = await dialogService.ShowQuestionPopup(
-                                                      text: Dictionary.LABEL_QUESTION_CLOSE_APP_MESSAGE_VALUE,
-                                                      title: Dictionary.LABEL_QUESTION_VALUE,
-                                                      acceptButton: Dictionary.LABEL_BUTTON_YES_VALUE,
-                                                      cancelButton: Dictionary.LABEL_BUTTON_NO_VALUE);
+                                                      strMessage: Dictionary.LABEL_QUESTION_CLOSE_APP_MESSAGE_VALUE,
+                                                      strTitle: Dictionary.LABEL_QUESTION_VALUE,
+                                                      strBtnOk: Dictionary.LABEL_BUTTON_YES_VALUE,
+                                                      strBtnCancel: Dictionary.LABEL_BUTTON_NO_VALUE);
 
                     if (answer)
                         await navigationService.Navigate("", null);

@@ -79,7 +79,7 @@ namespace Melretix.Views.ContentViews.Reports
 		}
 
 		//select a date to filter
-		private async void btnDate_Clicked(object sender, TappedEventArgs e)
+		private async void btnDate_Clicked(object sender, EventArgs e)
 		{
 			// Constants.OPEN_PAGE is a shared flag that drops taps while another popup or
 			// selection is running, so double taps never stack dialogs. The finally block always
@@ -105,16 +105,16 @@ namespace Melretix.Views.ContentViews.Reports
 
 					// e.Parameter is the TapGestureRecognizer CommandParameter from the XAML:
 					// "hoy", "ayer" or "otra". Renaming those values breaks the branches below.
-					fDateSelect.Text = e.Parameter.ToString();
+					fDateSelect.Text = ((TappedEventArgs)e).Parameter.ToString();
 
-					if (e.Parameter.ToString().Equals("hoy"))
+					if (((TappedEventArgs)e).Parameter.ToString().Equals("hoy"))
 					{
 						lblDate.Text = fReportDateToday.Text;
 
 						if (!string.IsNullOrEmpty(etyProductCode.Text))
 							GenerateReport(fReportDateToday.Text, etyProductCode.Text);
 					}
-					else if (e.Parameter.ToString().Equals("ayer"))
+					else if (((TappedEventArgs)e).Parameter.ToString().Equals("ayer"))
 					{
 						lblDate.Text = fReportDateYesterday.Text;
 

@@ -67,7 +67,7 @@ namespace Melretix.Views.ContentViews.Reports
             }
         }
 
-        async void btnDate_Clicked(object sender, TappedEventArgs e)
+        async void btnDate_Clicked(object sender, EventArgs e)
         {
             // The static flag is shared across pages. It drops taps that arrive while a selection
             // or dialog is in progress. The finally block always clears it, even after an error.
@@ -97,15 +97,15 @@ namespace Melretix.Views.ContentViews.Reports
                         sl1.SetDynamicResource(BackgroundColorProperty, "SegmentStackReportSelectedBackgroundColor");
                     }
 
-                    fDateSelect.Text = e.Parameter.ToString();
-                    if (e.Parameter.ToString().Equals("hoy"))
+                    fDateSelect.Text = ((TappedEventArgs)e).Parameter.ToString();
+                    if (((TappedEventArgs)e).Parameter.ToString().Equals("hoy"))
                     {
                         lblDate.Text = fReportDateToday.Text;
                         // GenerateReport is async void and is not awaited. The code below it and
                         // the finally block run before the server reply arrives.
                         this.GenerateReport(fReportDateToday.Text);
                     }
-                    else if (e.Parameter.ToString().Equals("ayer"))
+                    else if (((TappedEventArgs)e).Parameter.ToString().Equals("ayer"))
                     {
                         lblDate.Text = fReportDateYesterday.Text;
                         this.GenerateReport(fReportDateYesterday.Text);

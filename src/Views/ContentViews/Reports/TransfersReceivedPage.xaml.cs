@@ -2,11 +2,9 @@ using System;
 using System.Globalization;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Android.Provider;
 using Melretix.AppCode;
 using Melretix.Models;
 using Melretix.Services;
-using Melretix.ViewModels;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -69,7 +67,7 @@ namespace Melretix.Views.ContentViews.Reports
         /// at once; "otra" opens the hidden DatePicker, and the fetch then happens in
         /// date_DateSelected.
         /// </summary>
-        private async void btnDate_Clicked(object sender, TappedEventArgs e)
+        private async void btnDate_Clicked(object sender, EventArgs e)
         {
             // OPEN_PAGE drops taps that arrive while another handler or popup holds the flag.
             if (!Constants.OPEN_PAGE)
@@ -93,17 +91,17 @@ namespace Melretix.Views.ContentViews.Reports
                         child.SetDynamicResource(BackgroundColorProperty, "SegmentStackReportSelectedBackgroundColor");
                     }
 
-                    fDateSelect.Text = e.Parameter.ToString();
+                    fDateSelect.Text = ((TappedEventArgs)e).Parameter.ToString();
 
 
-                    if (e.Parameter.ToString().Equals("hoy"))
+                    if (((TappedEventArgs)e).Parameter.ToString().Equals("hoy"))
                     {
                         lblDate.Text = fReportDateToday.Text;
                         // GenerateReport is async void and is not awaited, so OPEN_PAGE is cleared
                         // before the fetch finishes; its errors are handled inside it.
                         GenerateReport(fReportDateToday.Text);
                     }
-                    else if(e.Parameter.ToString().Equals("ayer"))
+                    else if(((TappedEventArgs)e).Parameter.ToString().Equals("ayer"))
                     {
                         lblDate.Text = fReportDateYesterday.Text;
                         GenerateReport(fReportDateYesterday.Text);

@@ -1,0 +1,26 @@
+using System.Threading.Tasks;
+using Plugin.Permissions;
+using Plugin.Permissions.Abstractions;
+
+namespace Melretix.Utils
+{
+    public static class Permissions
+    {
+        /// <summary>
+        /// Returns the permission's status, asking the user for it when it isn't granted yet.
+        /// </summary>
+        public static async Task<PermissionStatus> CheckPermissions(Permission permission)
+        {
+            var status = await CrossPermissions.Current.CheckPermissionStatusAsync(permission);
+            if (status != PermissionStatus.Granted)
+            {
+                var results = await CrossPermissions.Current.RequestPermissionsAsync(permission);
+                if (results.ContainsKey(permission))
+                {
+                    status = results[permission];
+                }
+            }
+            return status;
+        }
+    }
+}

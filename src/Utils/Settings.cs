@@ -1,0 +1,49 @@
+using Plugin.Settings;
+using Plugin.Settings.Abstractions;
+
+namespace Melretix.Utils
+{
+    /// <summary>
+    /// The values the app keeps between runs (language, saved session and user, printer).
+    /// </summary>
+    public static class Settings
+    {
+        private static ISettings AppSettings => CrossSettings.Current;
+
+        public static string Language
+        {
+            get => AppSettings.GetValueOrDefault(nameof(Language), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(Language), value);
+        }
+
+        public static string SaveSession
+        {
+            get => AppSettings.GetValueOrDefault(nameof(SaveSession), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(SaveSession), value);
+        }
+
+        public static string LastUsername
+        {
+            get => AppSettings.GetValueOrDefault(nameof(LastUsername), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(LastUsername), value);
+        }
+
+        public static string LastPassword
+        {
+            get => AppSettings.GetValueOrDefault(nameof(LastPassword), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(LastPassword), value);
+        }
+
+        public static string SaveUser
+        {
+            get => AppSettings.GetValueOrDefault(nameof(SaveUser), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(SaveUser), value);
+        }
+
+        public static string PrinterName
+        {
+            get => AppSettings.GetValueOrDefault(nameof(PrinterName), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(PrinterName), value);
+        }
+    }
+}
