@@ -166,7 +166,7 @@ namespace Melretix.Services
             var cultures = CultureInfo.GetCultures(CultureTypes.AllCultures);
             foreach (var lang in languages){
                 strLangs = lang.Split(',');
-                var strLang = cultures.Where(c => c.Name == strLangs[1].ToLower()).FirstOrDefault().DisplayName;
+                var strLang = cultures.Where(c => c.Name.Equals(strLangs[1], StringComparison.OrdinalIgnoreCase)).FirstOrDefault().DisplayName;
                 json += "{\"LanguageID\":"+ strLangs[0] +",\"LanguageName\":\"" + strLang.ToUpper() + "\"},";
                 // The first entry flagged 1 becomes the language only when none is stored yet.
                 if (strLangs[2].Equals("1") && string.IsNullOrEmpty(Settings.Language)){

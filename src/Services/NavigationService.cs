@@ -54,14 +54,6 @@ namespace Melretix.Services
                     await App.Navigator.PopAsync();
                 }
 
-                //No es retorno de página
-                if (!string.IsNullOrEmpty(pageName))
-                {
-                    // An empty name is the logout case and leaves ACTUAL_PAGE unchanged.
-                    Constants.ACTUAL_PAGE = pageName;
-
-                }
-
                 switch (pageName)
                 {
                     case "LoginPage":
@@ -133,6 +125,15 @@ namespace Melretix.Services
                         await apiService.Logout();
                         Application.Current.MainPage = new LoginPage();
                         break;
+                }
+
+                //No es retorno de página
+                if (!string.IsNullOrEmpty(pageName))
+                {
+                    // An empty name is the logout case and leaves ACTUAL_PAGE unchanged. Set after
+                    // the move, so the covered page's OnDisappearing doesn't overwrite it.
+                    Constants.ACTUAL_PAGE = pageName;
+
                 }
             }
             //Esconder el MasterDetail Navigator

@@ -53,8 +53,6 @@ namespace Melretix.Views
                         AppCode.Constants.MAC = CrossDeviceInfo.Current.Model + "/" + CrossDeviceInfo.Current.Id;
                         AppCode.Constants.PLATFORM = plataform;
 
-                        Utils.Settings.Language = "1";
-
                         await apiService.SetConfigurations();
 
                         await apiService.GetLanguages();
