@@ -55,14 +55,12 @@ namespace Melretix.Services
             // Si los datos de entrada fallan
             catch (ArgumentNullException)
             {
-                TicketResponse ticketResponse = JsonConvert.DeserializeObject<TicketResponse>(GetCodeDescription("11"));
-                return ticketResponse.Error;
+                return GetCodeDescription("11");
             }
             // Todo lo demás básicamente
             catch (Exception)
             {
-                TicketResponse ticketResponse = JsonConvert.DeserializeObject<TicketResponse>(GetCodeDescription("99"));
-                return ticketResponse.Error;
+                return GetCodeDescription("99");
             }
         }
 
@@ -87,14 +85,12 @@ namespace Melretix.Services
             // Si los datos de entrada fallan
             catch (ArgumentNullException)
             {
-                TicketResponse ticketResponse = JsonConvert.DeserializeObject<TicketResponse>(GetCodeDescription("11"));
-                return ticketResponse.Error;
+                return GetCodeDescription("11");
             }
             // Todo lo demás básicamente
             catch (Exception)
             {
-                TicketResponse ticketResponse = JsonConvert.DeserializeObject<TicketResponse>(GetCodeDescription("99"));
-                return ticketResponse.Error;
+                return GetCodeDescription("99");
             }
         }
 

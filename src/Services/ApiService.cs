@@ -70,19 +70,23 @@ namespace Melretix.Services
                     // Each kept product carries the dictionary key of the first list holding its
                     // code, which need not be the requested category. Prices sort only within one
                     // category's list, and GroupBy on the alias keeps the first entry per alias,
-                    // so a duplicate alias under a later category is dropped.
+                    // so a duplicate alias under a later category is dropped. The keys are the ones
+                    // the sale screens and ListViewDialog read: product is the product code, code
+                    // the brand code, name the alias, value and amount the price.
                     var response = UserConf.Products.Where(W => sptID.Select(ID => ID.ToInt()).Contains(W.Key))
                                                 .SelectMany(S => S.Value.OrderBy(o => o.Public_Price).Select(t => new{
-                                                                    product = t.Product_Allias,
-                                                                    id = UserConf.Products.FirstOrDefault(f => f.Value.Any(v => v.Product_Code == t.Product_Code)).Key,
-                                                                    trFee = t.Transaction_Fee,
-                                                                    productCode = t.Product_Code,
-                                                                    productBrand = UserConf.Products.FirstOrDefault(f => f.Value.Any(v => v.Product_Code == t.Product_Code)).Key == Models.SubProductTypes.Todito.ToInt() ? "TODITO" : t.Brand_Name,
-                                                                    brandCode = t.Brand_Code,
+                                                                    name = t.Product_Allias,
+                                                                    sptID = UserConf.Products.FirstOrDefault(f => f.Value.Any(v => v.Product_Code == t.Product_Code)).Key,
+                                                                    fee = t.Transaction_Fee,
+                                                                    product = t.Product_Code,
+                                                                    brand = UserConf.Products.FirstOrDefault(f => f.Value.Any(v => v.Product_Code == t.Product_Code)).Key == Models.SubProductTypes.Todito.ToInt() ? "TODITO" : t.Brand_Name,
+                                                                    code = t.Brand_Code,
+                                                                    value = t.Public_Price,
+                                                                    amount = t.Public_Price,
                                                                     productName = string.Format("{0} {1}", t.Public_Price, UserConf.Products.FirstOrDefault(f => f.Value.Contains(t)).Key == Models.SubProductTypes.Datos.ToInt() ? t.Product_Name : string.Empty),
                                                                     productDetails = t.Product_Name, 
                                                                     productValidity = t.Product_Expiration}))
-                                                .GroupBy(G=> G.product)
+                                                .GroupBy(G=> G.name)
                                                 .Select(S => S.First())
                                                 .ToList();
                     
