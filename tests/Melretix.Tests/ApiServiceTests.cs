@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Melretix.AppCode;
 using Melretix.Models;
 using Melretix.Services;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Melretix.Tests
@@ -27,6 +28,35 @@ namespace Melretix.Tests
             Assert.Equal("Transacción exitosa!", apiService.GetCodeDescription("00"));
             Assert.Equal("Error #05\nSaldo insuficiente", apiService.GetCodeDescription("05"));
             Assert.Equal("Error #20\nServicio no disponible", apiService.GetCodeDescription("99"));
+        }
+
+        [Fact]
+        public void GetProductsSaleType_lists_only_the_asked_types_under_the_keys_the_screens_read()
+        {
+            UserConf.UserInfo = new UserInformation();
+            UserConf.Products = new Dictionary<int, ProductsDicValueResponse[]>
+            {
+                [SubProductTypes.TAE.ToInt()] = new[]
+                {
+                    new ProductsDicValueResponse { Product_Code = "CMX050", Product_Allias = "Celumex $50", Brand_Code = "CMX", Brand_Name = "Celumex", Public_Price = 50m, Transaction_Fee = 0m }
+                },
+                [SubProductTypes.Zuggy.ToInt()] = new[]
+                {
+                    new ProductsDicValueResponse { Product_Code = "ZG_CINE100", Product_Allias = "Cine", Brand_Code = "ZG", Brand_Name = "Zuggy", Public_Price = 100m, Transaction_Fee = 5m }
+                }
+            };
+            var apiService = new ApiService();
+
+            var products = JArray.Parse(apiService.GetProductsSaleType(SubProductTypes.Zuggy).Result);
+
+            var product = Assert.Single(products);
+            Assert.Equal("ZG_CINE100", (string)product["product"]);
+            Assert.Equal("ZG", (string)product["code"]);
+            Assert.Equal("Cine", (string)product["name"]);
+            Assert.Equal(14, (int)product["sptID"]);
+            Assert.Equal(5m, (decimal)product["fee"]);
+            Assert.Equal(100m, (decimal)product["value"]);
+            Assert.Equal(string.Empty, apiService.GetProductsSaleType(SubProductTypes.RedesDePeaje).Result);
         }
     }
 }

@@ -1,0 +1,51 @@
+using System.Linq;
+using Xunit;
+
+namespace Melretix.Tests
+{
+    [Collection("App")]
+    public class TopUpTests
+    {
+        private static string SellCelumex(AppSession session, int amountItem)
+        {
+            return session.Do("tap lblTAE", "tap Celumex", "tap stMonto", "pick fList " + amountItem,
+                "type etyPhone 5512345678", "tap btnSend");
+        }
+
+        [Fact]
+        public void A_top_up_takes_the_amount_off_the_balance_and_shows_the_services_ticket()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn("tienda1", "1234");
+                SellCelumex(session, 1);
+                var shown = session.Do("tap fSuccess");
+
+                var sale = session.Server.State.Sales.Single();
+                Assert.Equal(4950m, session.Balance(1001));
+                Assert.StartsWith("== TicketDialog", shown);
+                Assert.Contains("Folio: " + sale.Folio, shown);
+
+                shown = session.Do("tap btnSee");
+                Assert.StartsWith("== TicketDetailsDialog", shown);
+                Assert.Contains("Teléfono: 5512345678", shown);
+                Assert.Contains("Folio: " + sale.Folio, shown);
+            }
+        }
+
+        [Fact]
+        public void A_prepaid_client_with_too_little_balance_gets_the_05_message_and_no_sale()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn("hijo2", "2222");
+                var shown = SellCelumex(session, 0);
+
+                Assert.StartsWith("== AlertDialog", shown);
+                Assert.Contains("Error #05\n    Saldo insuficiente", shown);
+                Assert.Empty(session.Server.State.Sales);
+                Assert.Equal(15m, session.Balance(1003));
+            }
+        }
+    }
+}
