@@ -24,6 +24,7 @@ namespace Melretix.Host
         readonly MainThread main;
         readonly PageLifecycle lifecycle = new PageLifecycle();
         int settled;
+        int poolSettled = int.MaxValue;
         VisualElement focused;
 
         TextScreen(MainThread main)
@@ -144,13 +145,23 @@ namespace Melretix.Host
                 var ops = main.Outstanding;
                 if (main.IsIdle(out var quiet) && HostPlatform.HttpInFlight == 0 &&
                     (ops == 0 || quiet >= LeakedMs ||
-                     (quiet >= QuietMs && (ops <= settled || PopupNavigation.Instance.PopupStack.Count > 0))))
+                     (quiet >= QuietMs && PoolBusy() <= poolSettled &&
+                      (ops <= settled || PopupNavigation.Instance.PopupStack.Count > 0))))
                 {
                     break;
                 }
                 Thread.Sleep(5);
             }
             settled = main.Outstanding;
+            poolSettled = PoolBusy();
+        }
+
+        // Thread-pool threads at work (or queued for), e.g. the app's Task.Run calls.
+        static int PoolBusy()
+        {
+            ThreadPool.GetMaxThreads(out var max, out _);
+            ThreadPool.GetAvailableThreads(out var available, out _);
+            return max - available + (int)ThreadPool.PendingWorkItemCount;
         }
 
         static string Describe(Exception e)
