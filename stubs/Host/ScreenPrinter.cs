@@ -55,7 +55,7 @@ namespace Melretix.Host
             }
         }
 
-        /// <summary>The element with this x:Name, else the visible one showing this text.</summary>
+        /// <summary>The element with this x:Name, else the visible one showing this text (or image file).</summary>
         public Element Find(string name)
         {
             foreach (var pair in names)
@@ -65,7 +65,8 @@ namespace Melretix.Host
                     return (Element)pair.Key;
                 }
             }
-            return Visible().FirstOrDefault(e => Text(e) == name);
+            return Visible().FirstOrDefault(e => Text(e) == name)
+                ?? Visible().FirstOrDefault(e => e is Image im && Source(im.Source) == name);
         }
 
         public string Name(Element e) => names.TryGetValue(e, out var n) ? n : null;
