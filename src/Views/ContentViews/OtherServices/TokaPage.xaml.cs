@@ -674,7 +674,7 @@ namespace Melretix.Views.ContentViews.OtherServices
                         IsBusy = true;
 
                         #region Valida Referencia
-                        var strValidate = await Task.Run(() => apiService.FillSaleTokaObject(etyProxy.Text, etyProductCode.Text, etyName.Text));
+                        var strValidate = await Task.Run(() => apiService.validateToka(etyProductCode.Text, etyName.Text, etyProxy.Text));
 
                         // An empty string means the lookup succeeded and the shared sale object is
                         // filled. Any other text is a message to show.
