@@ -19,6 +19,7 @@ namespace Melretix.Views.ContentViews
             () { //Lista de las opciones del menu
                 new ListMenuOptions { Id = 1, Image = "ic_home.png", Etiqueta = Dictionary.LABEL_HOME_VALUE, Url = "MainPage"},
                 new ListMenuOptions { Id = 2, Image = "ic_tae.png", Etiqueta = Dictionary.LABEL_TAE_VALUE, Url = "TAEPage" },
+                new ListMenuOptions { Id = 3, Image = "ic_report.png", Etiqueta = Dictionary.LABEL_REGISTER_VALUE, Url = "RegisterDeposit" },
                 new ListMenuOptions { Id = 4, Image = "ic_services.png", Etiqueta = Dictionary.LABEL_SERVICES_VALUE, Url = "ServicesPage" },
                 new ListMenuOptions { Id = 5, Image = "ic_other_services.png", Etiqueta = Dictionary.LABEL_OTHER_SERVICES_VALUE, Url = "OtherServicesPage" },
                 new ListMenuOptions { Id = 6, Image = "ic_report.png", Etiqueta = Dictionary.LABEL_TRANSFER_VALUE, Url = "AddTransfersPage" },
