@@ -240,8 +240,17 @@ namespace Melretix.Host
                     Focus(null);
                     return;
                 case "tap":
+                {
+                    // A disabled view lets the touch through to a tappable layout around it, as on the phone.
+                    var touched = screen.Find(rest);
+                    if (touched is VisualElement v && !v.IsEnabled && ScreenPrinter.IsShown(touched) && ScreenPrinter.TapOf(touched.Parent) != null)
+                    {
+                        Tap(touched.Parent);
+                        return;
+                    }
                     Tap(Touch<Element>(screen, rest, true));
                     return;
+                }
                 case "pick":
                 case "date":
                 case "time":
