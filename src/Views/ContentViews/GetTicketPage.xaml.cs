@@ -207,14 +207,14 @@ namespace Melretix.Views.ContentViews
                         if (Constants.TICKETRESPONSE.Status)
                         {
                             string ticket = Constants.TICKETRESPONSE.TicketLong;
-                            // This trimmed copy is never passed on; the popup receives the full
-                            // TicketLong. A TicketLong shorter than six characters throws here and
-                            // reaches the send-error alert.
+                            // The popup receives the ticket without its last six characters. A
+                            // TicketLong shorter than six characters throws here and reaches the
+                            // send-error alert.
                             ticket = ticket.Substring(0, ticket.Length - 6);
                             // The busy overlay is hidden before the popup is awaited, so it does
                             // not cover the popup.
                             IsBusy = false;
-                            await dialogService.ShowTicketDetailsPopup(Constants.TICKETRESPONSE.TicketLong, etyFolio.Text, etyProductType.Text);
+                            await dialogService.ShowTicketDetailsPopup(ticket, etyFolio.Text, etyProductTypeID.Text.Equals("1") ? "TAE" : "SERVICES");
                         }
                     }
                 }
