@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Melretix.Tests
+{
+    [Collection("App")]
+    public class TransferDepositTicketTests
+    {
+        static readonly string[] TopUpSale =
+        {
+            "tap lblTAE", "tap Celumex", "tap stMonto", "pick fList 1", "type etyPhone 5512345678", "tap btnSend", "tap fSuccess"
+        };
+
+        [Fact]
+        public void A_transfer_to_a_child_moves_both_balances()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do("menu", "pick listView 5", "pick listView 0", "type etyAmount 100", "type etyNotes prueba");
+                var shown = session.Do("tap btnTransfer", "tap fSuccess");
+                Assert.Contains("Saldo disponible: $4,900.00", shown);
+                Assert.Equal(4900m, session.Balance(1001));
+                Assert.Equal(400m, session.Balance(1002));
+            }
+        }
+
+        [Fact]
+        public void A_deposit_mails_the_photo_to_the_owners_deposit_address()
+        {
+            using (var session = new AppSession())
+            {
+                var photo = Path.Combine(session.Folder, "receipt.png");
+                File.WriteAllBytes(photo, new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A });
+                Environment.SetEnvironmentVariable("MELRETIX_PHOTO", photo);
+                session.SignIn();
+                session.Do("menu", "pick listView 2", "type etyAmount 250", "type etyFolio F123", "tap slCaptureImage", "tap btnSelect");
+                var shown = session.Do("tap btnApply");
+                Assert.Contains("Su depósito fue enviado para su aplicación", shown);
+
+                var mail = File.ReadAllText(Directory.GetFiles(session.Server.MailDir, "*.eml").Single());
+                Assert.Contains("To: depositos.norte@mail.example", mail);
+                Assert.Contains("Content-Disposition: attachment", mail);
+                Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(photo)), mail);
+            }
+        }
+
+        [Fact]
+        public void A_past_ticket_is_found_by_type_date_and_folio()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do(TopUpSale);
+                var folio = session.Server.State.Sales.Single().Folio;
+                session.Do("tap btnBack", "menu", "pick listView 8", "tap etyProduct", "pick fList 0", "type etyFolio " + folio);
+                var shown = session.Do("tap btnSend");
+                Assert.StartsWith("== TicketDetailsDialog (popup over GetTicketPage) ==", shown);
+                Assert.Contains("Folio: " + folio + "\n", shown);
+                Assert.Contains("Gracias por su preferencia\nArea (tap)", shown);
+
+                shown = session.Do("tap btnClose", "type etyFolio 999", "tap btnSend");
+                Assert.Contains("No se encontró el ticket", shown);
+            }
+        }
+
+        [Fact]
+        public void A_past_ticket_is_mailed_to_the_address_typed()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do(TopUpSale);
+                var folio = session.Server.State.Sales.Single().Folio;
+                session.Do("tap btnBack", "menu", "pick listView 8", "tap etyProduct", "pick fList 0", "type etyFolio " + folio, "tap btnSend");
+                session.Do("tap lblCorreo", "type etyEmail cliente@mail.example", "tap btnOk");
+
+                var mail = File.ReadAllText(Directory.GetFiles(session.Server.MailDir, "*.eml").Single());
+                Assert.Contains("To: cliente@mail.example", mail);
+                Assert.Contains("Subject: Ticket Tiempo Aire", mail);
+            }
+        }
+    }
+}
