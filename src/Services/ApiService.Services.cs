@@ -49,7 +49,7 @@ namespace Melretix.Services
             try
             {
                 JObject jsonObject = new JObject();
-                // Every value comes from newSaleServices, so FillSaleObject must already have run.
+                // Every value comes from newSaleServices, so validateRef must already have filled it.
                 // A null newSaleServices throws and yields the error label.
                 jsonObject["Amount"] = UserConf.newSaleServices.dbSubTotal;
                 jsonObject["Reference"] = UserConf.newSaleServices.strReference;

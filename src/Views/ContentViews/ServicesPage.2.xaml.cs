@@ -87,7 +87,7 @@ namespace Melretix.Views.ContentViews
                     // If either does not parse, the catch handles it. An empty result means the
                     // sale object was filled and the flow continues. Any other text is a message
                     // for the user.
-                    var strMessage = await apiService.FillSaleObject(etyReference.Text, etyBrandCode.Text, Convert.ToInt32(etySptId.Text), Convert.ToDouble(etyFee.Text, Constants.cultureInfo), intOptionalDV, dboOptionalAmount);
+                    var strMessage = await apiService.validateRef(intOptionalDV, Convert.ToInt32(etySptId.Text), etyBrandCode.Text, etyReference.Text, Convert.ToDouble(etyFee.Text, Constants.cultureInfo), dboOptionalAmount);
 
                     //Validamos si el producto tiene cobro fijo o requiere ma.s informacion
                     if (string.IsNullOrEmpty(strMessage))
@@ -199,7 +199,7 @@ namespace Melretix.Views.ContentViews
                             if (UserConf.newSaleServices.producto.Equals("ANTAD"))
                             {
                                 // ANTAD takes its amount from the subtotal filled by
-                                // FillSaleObject, not from optionalFields.
+                                // validateRef, not from optionalFields.
                                 dbAmount = UserConf.newSaleServices.dbSubTotal;
                                 
                                 // A negative subtotal is shown and charged as 0. For example,
@@ -371,6 +371,8 @@ namespace Melretix.Views.ContentViews
                                 etyAmount.IsEnabled = false;
                                 etyDV.IsEnabled = false;
 
+                                // The guard is released first, or btnSend_Clicked would return at once.
+                                Constants.OPEN_PAGE = false;
                                 btnSend_Clicked(sender, e);
                             }
                         }
@@ -386,7 +388,7 @@ namespace Melretix.Views.ContentViews
                     }
                     else
                     {
-                        // Any other non-empty message from FillSaleObject is shown as an error.
+                        // Any other non-empty message from validateRef is shown as an error.
                         // The form stays editable so the cashier can correct the input.
                         await dialogService.ShowAlertPopup(strMessage, Dictionary.LABEL_ERROR_VALUE, "Error");
                     }
