@@ -41,7 +41,6 @@ namespace Melretix.Views.ContentViews
 				etyReference.Text = string.Empty;
 				etyDV.Text = string.Empty;
 				etyAmount.Text = string.Empty;
-                etyBPData.Text = string.Empty;
                 slTotals.IsVisible = false;
                 btnSend.IsVisible = false;
                 btnNext.IsVisible = true;
@@ -136,8 +135,8 @@ namespace Melretix.Views.ContentViews
 					etyReference.Keyboard = Keyboard.Numeric;
 				}
 
-				// etyBPData was emptied above, so this holds only when the brand code is itself
-				// empty, because an empty string is contained in any string.
+				// A substring test on the serialized codes that need a check digit decides whether
+				// the check-digit field is shown.
 				if (etyBPData.Text.Contains(itemValores[0].ToString()))
                 {
                     slDV.IsVisible = true;
