@@ -412,11 +412,11 @@ namespace Melretix.Views.ContentViews
                     gdReference.IsVisible = true;
 
                     // This brand name, compared in lower case, also hides the amount field.
-                    if (strValues[3].ToString().ToLower().Equals("oriflame"))
+                    if (etyBrandText.Text.ToLower().Equals("oriflame"))
                     {
                         gdAmount.IsVisible = false;
                     }
-                    else if (UserConf.ServicesFixedProviderAmount.Applicative_Value.Contains(strValues[0].ToString()))
+                    else if (UserConf.ServicesFixedProviderAmount.Applicative_Value.Contains(etyBrandCode.Text))
                     {
                         gdAmount.IsVisible = false;
                     }
@@ -427,7 +427,7 @@ namespace Melretix.Views.ContentViews
 
                     // A substring test on the serialized codes decides whether the check-digit
                     // field is shown.
-                    if (etyBPData.Text.Contains(strValues[0].ToString()))
+                    if (etyBPData.Text.Contains(etyBrandCode.Text))
                     {
                         slDV.IsVisible = true;
                     }
