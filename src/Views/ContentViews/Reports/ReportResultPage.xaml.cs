@@ -43,9 +43,10 @@ namespace Melretix.Views.ContentViews.Reports
             if (!string.IsNullOrEmpty(strSource))
             {
                 // The source is "title|date|settlement type|json data"; fewer than four parts
-                // throws here. When the source is null or empty all four stay empty, and the JSON
-                // step later has nothing to parse.
-                string[] value = strSource.Split('|');
+                // throws here. The split stops at four parts, so a '|' inside the JSON stays in
+                // it. When the source is null or empty all four stay empty, and the JSON step
+                // later has nothing to parse.
+                string[] value = strSource.Split(new[] { '|' }, 4);
                 strTitle = value[0];
                 strDate = value[1];
                 SPT_ID = value[2];

@@ -153,8 +153,8 @@ namespace Melretix.Views.ContentViews.Reports
                                 lblNoDatos.IsVisible = false;
 
                                 // The result page receives one pipe-separated string: title, date
-                                // range, a literal 0, then the raw response; a "|" inside the data
-                                // would add extra fields.
+                                // range, a literal 0, then the raw response, which goes last so a
+                                // "|" inside it stays in it.
                                 var request = Dictionary.LABEL_SALES_VALUE + "|" + lblDate.Text + "|0|" + data;
                                 await navigationService.Navigate("ReportResultPage", request);
                             }
