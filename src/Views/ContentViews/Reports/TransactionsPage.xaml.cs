@@ -156,8 +156,7 @@ namespace Melretix.Views.ContentViews.Reports
 				{
 					// Builds "dd/MMM/yyyy" with an uppercased three-letter month name from the
 					// current culture, e.g. 5 March 2024 gives "05/MAR/2024" in an English
-					// culture. GenerateReport parses it back with Constants.cultureInfo, so both
-					// cultures must agree on the month names or the parse throws.
+					// culture. GenerateReport parses it back with the same current culture.
 					fReportDate.Text = string.Format("{0}/{1}/{2}", this.date.Date.Day >= 10 ? string.Format("{0}", this.date.Date.Day) :
 						string.Format("0{0}", this.date.Date.Day), ((object)CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(this.date.Date.Month).Substring(0, 3)).ToString().ToUpper(), this.date.Date.Year);
 
@@ -183,7 +182,7 @@ namespace Melretix.Views.ContentViews.Reports
 				try
 				{
 
-					dtReportDate = Convert.ToDateTime(strReportDate, Constants.cultureInfo);
+					dtReportDate = Convert.ToDateTime(strReportDate, CultureInfo.CurrentCulture);
 
 					if (string.IsNullOrEmpty(SPT_ID))
 					{
