@@ -240,8 +240,12 @@ namespace Melretix.Host
                     Focus(null);
                     return;
                 case "tap":
-                    Tap(Touch<Element>(screen, rest, true));
+                {
+                    // A disabled field takes no touch: the finger lands on what listens around it.
+                    var target = Touch<Element>(screen, rest, false);
+                    Tap(target is InputView input && !input.IsEnabled && ScreenPrinter.IsShown(input) ? input.Parent : Touch<Element>(screen, rest, true));
                     return;
+                }
                 case "pick":
                 case "date":
                 case "time":
