@@ -1,0 +1,97 @@
+using System.Net.Http;
+using System.Text;
+using Xunit;
+
+namespace Melretix.Tests
+{
+    [Collection("App")]
+    public class ReportTests
+    {
+        [Fact]
+        public void Each_report_shows_the_sale_and_the_transfer_made_through_the_app()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                // A $50 Celumex top-up.
+                session.Do("tap lblTAE", "tap Celumex", "tap stMonto", "pick fList 1", "type etyPhone 5512345678", "tap btnSend", "tap fSuccess", "tap btnBack");
+                // A description with a '|' goes into the transfers report's JSON.
+                var shown = session.Do("menu", "pick listView 4", "pick listView 0", "type etyAmount 100", "leave etyAmount",
+                    "type etyNotes Pago|semana", "tap btnTransfer", "tap fSuccess");
+                Assert.Contains("Saldo disponible: $4,850.00", shown);
+
+                shown = session.Do("tap fSuccess", "menu", "pick listView 5", "tap btnBalance");
+                Assert.Contains("[lblBalance] Label: $4,850.00", shown);
+                Assert.Contains("1: Venta nominal | $50.00\n  2: Traspasos enviados | $100.00\n  3: Traspasos recibidos | $0.00", shown);
+
+                shown = session.Do("menu", "pick listView 5", "tap btnSales", "tap btnGenerar");
+                Assert.Contains("[lblTrans] Label: 1\nLabel: Total:\n[lblTotal] Label: $50.00", shown);
+                Assert.Contains("[dataGridSales] Grid: Marca | Monto\n  0: Celumex | $50.00", shown);
+
+                shown = session.Do("menu", "pick listView 5", "tap btnTransactions", "tap lblToday");
+                Assert.Contains("[lblTotal] Label: $50.00", shown);
+                Assert.Contains("Grid: Teléfono | Marca | Folio | Valor | Hora\n  0: 5512345678 | Celumex | 100001 | $50.00 |", shown);
+
+                shown = session.Do("menu", "pick listView 5", "tap btnTransfers", "tap lblToday");
+                Assert.Contains("[lblTrans] Label: 1\nLabel: Total:\n[lblTotal] Label: $100.00", shown);
+                Assert.Contains("Grid: Punto de venta | Hora | Monto\n  0: Papelería El Lápiz |", shown);
+
+                session.Do("menu", "tap btnLogout", "tap fSuccess", "tap btnOtherUser");
+                session.SignIn("hijo1", "1111");
+                shown = session.Do("tap lblReports", "tap btnTransfersReceived", "tap lblToday");
+                Assert.Contains("[lblTotal] Label: $100.00", shown);
+                Assert.Contains("Grid: Supervisor | Hora | Monto\n  0: Abarrotes La Esperanza |", shown);
+            }
+        }
+
+        [Fact]
+        public void A_day_with_no_data_shows_the_no_data_image()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                var shown = session.Do("tap lblReports", "tap btnSales", "tap btnGenerar");
+                Assert.StartsWith("== SalesPage", shown);
+                Assert.Contains("[lblNoDatos] Image: avisoNoRegistros.png", shown);
+
+                shown = session.Do("menu", "pick listView 5", "tap btnTransactions", "tap lblYesterday");
+                Assert.StartsWith("== TransactionsPage", shown);
+                Assert.Contains("[lblNoDatos] Image: avisoNoRegistros.png", shown);
+            }
+        }
+
+        [Fact]
+        public void Eleven_sales_page_ten_and_one()
+        {
+            using (var session = new AppSession())
+            {
+                // Eleven $50 top-ups through the service's own API, as other phones of the shop would sell.
+                using (var http = new HttpClient())
+                {
+                    for (int i = 1; i <= 11; i++)
+                    {
+                        var sale = "{\"request\":{\"UserLogin\":\"tienda1\",\"UserPassword\":\"1234\",\"ClientID\":1001,\"ProductCode\":\"CMX050\",\"ProductAmount\":50,\"CellNumber\":\"55123456" + i.ToString("00") + "\"}}";
+                        var answer = http.PostAsync(string.Format(session.Server.Url, "topUpSale2"), new StringContent(sale, Encoding.UTF8, "application/json")).Result;
+                        Assert.Contains("\"responseCode\":\"00\"", answer.Content.ReadAsStringAsync().Result);
+                    }
+                }
+                session.SignIn();
+                var shown = session.Do("menu", "pick listView 5", "tap btnTransactions", "tap lblToday");
+                Assert.Contains("[lblTrans] Label: 11\nLabel: Total:\n[lblTotal] Label: $550.00", shown);
+                Assert.Contains("  9: 5512345610 |", shown);
+                Assert.DoesNotContain("5512345611", shown);
+                Assert.Contains("[lblPages] Label: 1-10", shown);
+
+                shown = session.Do("tap btnNext");
+                Assert.Contains("Hora\n  0: 5512345611 | Celumex | 100011 | $50.00 |", shown);
+                Assert.DoesNotContain("  1: ", shown);
+                Assert.Contains("[lblPages] Label: 11-11", shown);
+                Assert.Contains("[btnNext] ImageButton (disabled)", shown);
+
+                shown = session.Do("tap btnBack");
+                Assert.Contains("  0: 5512345601 |", shown);
+                Assert.Contains("[lblPages] Label: 1-10", shown);
+            }
+        }
+    }
+}
