@@ -252,14 +252,9 @@ namespace Melretix.Host
                     return;
                 case "tap":
                 {
-                    // A disabled view lets the touch through to a tappable layout around it, as on the phone.
-                    var touched = screen.Find(rest);
-                    if (touched is VisualElement v && !v.IsEnabled && ScreenPrinter.IsShown(touched) && ScreenPrinter.TapOf(touched.Parent) != null)
-                    {
-                        Tap(touched.Parent);
-                        return;
-                    }
-                    Tap(Touch<Element>(screen, rest, true));
+                    // A disabled field takes no touch: the finger lands on what listens around it.
+                    var target = Touch<Element>(screen, rest, false);
+                    Tap(target is InputView input && !input.IsEnabled && ScreenPrinter.IsShown(input) ? input.Parent : Touch<Element>(screen, rest, true));
                     return;
                 }
                 case "pick":
