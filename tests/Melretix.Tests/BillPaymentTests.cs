@@ -12,7 +12,7 @@ namespace Melretix.Tests
             using (var session = new AppSession())
             {
                 session.SignIn();
-                var shown = session.Do("tap lblServices", "tap PS_LUZ01", "type etyReference 100200300400", "type etyAmount 450", "tap btnNext");
+                var shown = session.Do("tap lblServices", "tap Luz del Valle", "type etyReference 100200300400", "type etyAmount 450", "tap btnNext");
                 Assert.StartsWith("== QuestionDialog (popup over ServicesPage) ==", shown);
                 Assert.Contains("Comisión: $10.00\n    Total: $460.00", shown);
 
@@ -31,7 +31,7 @@ namespace Melretix.Tests
             using (var session = new AppSession())
             {
                 session.SignIn();
-                var shown = session.Do("tap lblServices", "tap PS_JMAS01", "type etyReference 999", "tap btnNext");
+                var shown = session.Do("tap lblServices", "tap JMAS", "type etyReference 999", "tap btnNext");
                 Assert.StartsWith("== AlertDialog (popup over ServicesPage) ==", shown);
                 Assert.Contains("Error #12\n    Referencia no encontrada", shown);
                 Assert.Empty(session.Server.State.Sales);
