@@ -8,12 +8,13 @@ namespace WsMobile
 {
     public partial class Server
     {
-        // {request: TAERequest} -> TransactionResponse.
-        private JToken TopUpSale(JObject r)
+        // {request: TAERequest} or {request: ZuggyRequest} -> TransactionResponse: a sale to a
+        // 10-digit phone number; a PIN's ticket carries the PIN.
+        private JToken PhoneSale(JObject r, bool pin)
         {
             var q = (JObject)r["request"];
             string number = (string)q["CellNumber"] ?? string.Empty;
-            var product = ProductsOf(1, 18).FirstOrDefault(p => p.Product_Code == (string)q["ProductCode"]);
+            var product = (pin ? ProductsOf(14) : ProductsOf(1, 18)).FirstOrDefault(p => p.Product_Code == (string)q["ProductCode"]);
             decimal amount = Amount(q["ProductAmount"]);
             string code = Seller(q, out var client, out var user)
                 ?? (product == null ? "28" : amount <= 0 || amount != product.Public_Price ? "03"
@@ -22,26 +23,12 @@ namespace WsMobile
             {
                 return Fail(code);
             }
-            return Done(Record(client, user, "topUpSale2", product, number, amount, product.Transaction_Fee, amount + product.Transaction_Fee));
-        }
-
-        // {request: ZuggyRequest} -> TransactionResponse; the ticket carries the PIN.
-        private JToken ZuggySale(JObject r)
-        {
-            var q = (JObject)r["request"];
-            string number = (string)q["CellNumber"] ?? string.Empty;
-            var product = ProductsOf(14).FirstOrDefault(p => p.Product_Code == (string)q["ProductCode"]);
-            decimal amount = Amount(q["ProductAmount"]);
-            string code = Seller(q, out var client, out var user)
-                ?? (product == null ? "28" : amount <= 0 || amount != product.Public_Price ? "03"
-                : number.Length != 10 || !number.All(char.IsDigit) ? "31" : Covers(client, amount + product.Transaction_Fee));
-            if (code != null)
+            var sale = Record(client, user, pin ? "zuggySale" : "topUpSale2", product, number, amount, product.Transaction_Fee, amount + product.Transaction_Fee);
+            if (pin)
             {
-                return Fail(code);
+                sale.Email = (string)q["Email"];
+                sale.Pin = string.Format("{0:D4}-{1:D4}-{2:D4}", sale.Folio * 104729 % 10000, sale.Folio * 7919 % 10000, sale.Folio % 10000);
             }
-            var sale = Record(client, user, "zuggySale", product, number, amount, product.Transaction_Fee, amount + product.Transaction_Fee);
-            sale.Email = (string)q["Email"];
-            sale.Pin = string.Format("{0:D4}-{1:D4}-{2:D4}", sale.Folio * 104729 % 10000, sale.Folio * 7919 % 10000, sale.Folio % 10000);
             return Done(sale);
         }
 
