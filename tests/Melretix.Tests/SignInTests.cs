@@ -34,5 +34,34 @@ namespace Melretix.Tests
                 Assert.StartsWith("== LoginPage ==", shown);
             }
         }
+
+        [Fact]
+        public void A_saved_session_signs_in_by_itself_on_the_next_start()
+        {
+            using (var session = new AppSession())
+            {
+                session.Do("tap swRememberSession");
+                session.SignIn();
+
+                var shown = session.Restart();
+                Assert.StartsWith("== MainPage", shown);
+                Assert.Contains("[lblUser] Label: tienda1", shown);
+            }
+        }
+
+        [Fact]
+        public void The_menu_opens_the_profile_and_Inicio_goes_home_from_a_report()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                var shown = session.Do("menu", "pick listView 9");
+                Assert.StartsWith("== ProfilePage", shown);
+                Assert.Contains("[lblCompany] Label: Distribuidora del Norte S.A. de C.V.", shown);
+
+                shown = session.Do("menu", "pick listView 6", "tap btnBalance", "menu", "pick listView 0");
+                Assert.StartsWith("== MainPage", shown);
+            }
+        }
     }
 }
