@@ -173,20 +173,13 @@ namespace WsMobile
                         break;
                 }
             }
-            return new JObject
-            {
-                ["errorId"] = code == "00" ? "0" : code,
-                ["providerFolio"] = string.Empty,
-                ["transactionId"] = string.Empty,
-                ["brandFolio"] = string.Empty,
-                ["responseCode"] = code,
-                ["optionalFields"] = fields,
-                ["Billing_Code"] = "AGENT",
-                ["Client_Pay_Amount"] = bill?.Amount ?? 0,
-                ["Client_Fee"] = product?.Transaction_Fee ?? 0,
-                ["Agent_Pay_Amount"] = bill?.Amount ?? 0,
-                ["Agent_Fee"] = product?.Transaction_Fee ?? 0
-            };
+            var answer = ReferenceAnswer(code, fields);
+            answer["Billing_Code"] = "AGENT";
+            answer["Client_Pay_Amount"] = bill?.Amount ?? 0;
+            answer["Client_Fee"] = product?.Transaction_Fee ?? 0;
+            answer["Agent_Pay_Amount"] = bill?.Amount ?? 0;
+            answer["Agent_Fee"] = product?.Transaction_Fee ?? 0;
+            return answer;
         }
 
         // {Reference, Product_Code, User_Login[, Billing_Reference_Parity]} -> with the parity, checks
@@ -210,6 +203,14 @@ namespace WsMobile
                     fields.Add(Field("Monto", Money(card.Balance)));
                 }
             }
+            return ReferenceAnswer(code, fields);
+        }
+
+        // Sale helpers.
+
+        // The answer to a reference check (bpReferenceResponse / tokaReferenceResponse).
+        private static JObject ReferenceAnswer(string code, JArray fields)
+        {
             return new JObject
             {
                 ["errorId"] = code == "00" ? "0" : code,
@@ -220,8 +221,6 @@ namespace WsMobile
                 ["optionalFields"] = fields
             };
         }
-
-        // Sale helpers.
 
         // The seller named by UserLogin/UserPassword must own ClientID; null when it does.
         private string Seller(JObject q, out Client client, out User user)
