@@ -53,6 +53,8 @@ namespace Melretix.Views
                         AppCode.Constants.MAC = CrossDeviceInfo.Current.Model + "/" + CrossDeviceInfo.Current.Id;
                         AppCode.Constants.PLATFORM = plataform;
 
+                        Utils.Settings.Language = "1";
+
                         await apiService.SetConfigurations();
 
                         await apiService.GetLanguages();

@@ -13,7 +13,7 @@ namespace Melretix.Host
     /// <summary>
     /// Runs the app the way the phone would: creates it on the main thread, sends the page
     /// lifecycle, and for each command does what a finger would, waits until the app is idle
-    /// again, and prints the screen (see PLAN.md, "The text screen").
+    /// again, and prints the screen (see the command table in README.md, "Start").
     /// </summary>
     public sealed class TextScreen
     {

@@ -11,7 +11,7 @@ namespace WsMobile
         private const string Stamp = "yyyy-MM-dd HH:mm:ss";
 
         // {Parent_id, PT_id, Brand_Code} -> [{Key, Value: [CurrentBalance]}] for that client, with
-        // today's sales and transfers.
+        // today's sales and transfers; the client earns the fees of its children's sales.
         private JToken CurrentBalanceReport(JObject r)
         {
             var client = ClientById((int?)r["Parent_id"] ?? 0);
@@ -24,10 +24,11 @@ namespace WsMobile
             decimal charged = sales.Sum(s => s.Charged);
             decimal sent = transfers.Where(t => t.Parent_ID == client.Client_ID).Sum(t => t.Amount);
             decimal received = transfers.Where(t => t.Client_ID == client.Client_ID).Sum(t => t.Amount);
+            var childSales = State.Sales.Where(s => ClientById(s.Client_ID)?.Parent_ID == client.Client_ID).ToList();
             var row = new JObject
             {
-                ["Balance_Acumulated_Child_Earnings"] = Money(0),
-                ["Balance_Child_Earnings"] = Money(0),
+                ["Balance_Acumulated_Child_Earnings"] = Money(childSales.Sum(s => s.Fee)),
+                ["Balance_Child_Earnings"] = Money(childSales.Where(s => s.Date.Date == DateTime.Today).Sum(s => s.Fee)),
                 ["Balance_Current"] = Money(client.Balance),
                 ["Balance_Date"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"),
                 ["Balance_Discount_Sale"] = Money(charged),

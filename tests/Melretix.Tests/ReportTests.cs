@@ -23,6 +23,7 @@ namespace Melretix.Tests
                 shown = session.Do("tap fSuccess", "menu", "pick listView 6", "tap btnBalance");
                 Assert.Contains("[lblBalance] Label: $4,850.00", shown);
                 Assert.Contains("1: Venta nominal | $50.00\n  2: Traspasos enviados | $100.00\n  3: Traspasos recibidos | $0.00", shown);
+                Assert.Contains("5: Ganancia de subcuentas | $0.00\n  6: Ganancia acumulada de subcuentas | $0.00", shown);
 
                 shown = session.Do("menu", "pick listView 6", "tap btnSales", "tap btnGenerar");
                 Assert.Contains("[lblTrans] Label: 1\nLabel: Total:\n[lblTotal] Label: $50.00", shown);
@@ -41,6 +42,15 @@ namespace Melretix.Tests
                 shown = session.Do("tap lblReports", "tap btnTransfersReceived", "tap lblToday");
                 Assert.Contains("[lblTotal] Label: $100.00", shown);
                 Assert.Contains("Grid: Supervisor | Hora | Monto\n  0: Abarrotes La Esperanza |", shown);
+
+                // The child's $10 bill fee today, and an $8 one from yesterday, are the parent's earnings.
+                session.Do("menu", "pick listView 0", "tap lblServices", "tap Luz del Valle", "type etyReference 100200300400",
+                    "type etyAmount 45", "tap btnNext", "tap fSuccess", "tap btnBack");
+                session.Server.State.Sales.Add(new WsMobile.Sale { Client_ID = 1002, Date = System.DateTime.Today.AddDays(-1), Fee = 8 });
+                session.Do("menu", "tap btnLogout", "tap fSuccess", "tap btnOtherUser");
+                session.SignIn();
+                shown = session.Do("tap lblReports", "tap btnBalance");
+                Assert.Contains("5: Ganancia de subcuentas | $10.00\n  6: Ganancia acumulada de subcuentas | $18.00", shown);
             }
         }
 

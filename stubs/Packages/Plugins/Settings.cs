@@ -12,10 +12,6 @@ namespace Plugin.Settings.Abstractions
         string GetValueOrDefault(string key, string defaultValue);
 
         void AddOrUpdateValue(string key, string value);
-
-        void Remove(string key);
-
-        void Clear();
     }
 }
 
@@ -46,26 +42,6 @@ namespace Plugin.Settings
                 var values = Load();
                 values[key] = value;
                 Save(values);
-            }
-        }
-
-        public void Remove(string key)
-        {
-            lock (gate)
-            {
-                var values = Load();
-                if (values.Remove(key))
-                {
-                    Save(values);
-                }
-            }
-        }
-
-        public void Clear()
-        {
-            lock (gate)
-            {
-                Save(new Dictionary<string, string>());
             }
         }
 
