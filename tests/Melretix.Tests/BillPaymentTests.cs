@@ -57,5 +57,53 @@ namespace Melretix.Tests
                 Assert.Equal(5000m - 224.50m, session.Balance(1001));
             }
         }
+
+        [Fact]
+        public void An_obtarel_partial_amount_below_the_minimum_is_refused_and_a_larger_one_paid()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do("tap lblServices", "tap OBTAREL", "tap OBTAREL Gas LP", "type etyReference 8800112233", "tap btnNext",
+                    "tap imgAmount", "type etyAmount 150");
+                var shown = session.Do("tap btnOk");
+                Assert.Contains("el monto a pagar debe ser al menos $200.00", shown);
+
+                session.Do("tap fSuccess", "tap imgAmount", "type etyAmount 300", "tap btnOk", "tap btnSend", "tap fSuccess");
+                Assert.Equal(300m, session.Server.State.Sales.Single().Amount);
+                Assert.Equal(5000m - 308m, session.Balance(1001));
+            }
+        }
+
+        [Fact]
+        public void An_oriflame_order_picked_from_the_list_is_paid_and_leaves_the_list()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do("tap lblServices", "tap Oriflame", "type etyReference 40001234", "tap btnNext", "tap slAccountOriflame",
+                    "pick fListOriflame 1");
+                var shown = session.Do("tap btnSend");
+                Assert.Contains("por $125.50?\n    Comisión: $6.00", shown);
+
+                session.Do("tap fSuccess");
+                Assert.Equal(5000m - 131.50m, session.Balance(1001));
+                Assert.Equal(new[] { "P1001" }, session.Server.State.Bills.Single(b => b.Reference == "40001234").Orders.Select(o => o.pedido));
+            }
+        }
+
+        [Fact]
+        public void A_jmas_lookup_shows_the_holder_and_debt_and_pays_debt_and_fee()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                var shown = session.Do("tap lblServices", "tap JMAS", "type etyReference 1234567890", "tap btnNext");
+                Assert.Contains("[lblName] Label: Carlos Gómez\n[lblAddress] Label: Av. Juárez 123, Centro\n[lblAmountJMAS] Label: Adeudo: $320.75", shown);
+
+                session.Do("tap btnSend", "tap fSuccess");
+                Assert.Equal(5000m - 327.75m, session.Balance(1001));
+            }
+        }
     }
 }

@@ -24,6 +24,9 @@ namespace Melretix.Tests
                 shown = session.Do("tap btnSee");
                 Assert.Contains("Producto: Game Card $200", shown);
                 Assert.Contains("Teléfono: 5551234567", shown);
+                var pin = session.Server.State.Sales.Single().Pin;
+                Assert.False(string.IsNullOrEmpty(pin));
+                Assert.Contains("\n    PIN: " + pin + "\n", shown);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Xunit;
 
 namespace Melretix.Tests
@@ -80,6 +81,40 @@ namespace Melretix.Tests
                 var mail = File.ReadAllText(Directory.GetFiles(session.Server.MailDir, "*.eml").Single());
                 Assert.Contains("To: cliente@mail.example", mail);
                 Assert.Contains("Subject: Ticket Tiempo Aire", mail);
+                var body = mail.Split(new[] { "\r\n\r\n", "\n\n" }, 2, StringSplitOptions.None)[1];
+                if (mail.Contains("Content-Transfer-Encoding: base64"))
+                {
+                    body = Encoding.UTF8.GetString(Convert.FromBase64String(body.Trim()));
+                }
+                Assert.Contains("Folio: " + folio + "\n", body);
+            }
+        }
+
+        [Fact]
+        public void A_past_ticket_prints_on_the_printer_chosen_and_goes_by_whatsapp()
+        {
+            using (var session = new AppSession())
+            {
+                Environment.SetEnvironmentVariable("MELRETIX_PRINTERS", "PR1,PR2");
+                var whatsApp = Path.Combine(session.Folder, "whatsapp.txt");
+                Environment.SetEnvironmentVariable("MELRETIX_WHATSAPP_OUT", whatsApp);
+                session.SignIn();
+                var shown = session.Do("menu", "pick listView 7", "tap btnApply");
+                Assert.Contains("Seleccione una impresora", shown);
+                session.Do("tap fSuccess", "tap etyPrinter", "pick fList 1", "tap btnApply", "menu", "pick listView 0");
+                session.Do(TopUpSale);
+                var folio = session.Server.State.Sales.Single().Folio;
+                session.Do("tap btnBack", "menu", "pick listView 8", "tap etyProduct", "pick fList 0", "type etyFolio " + folio, "tap btnSend");
+
+                session.Do("tap lblPrint");
+                var printed = File.ReadAllText(Path.Combine(session.Folder, "print", "PR2.txt"));
+                Assert.Contains("Folio: " + folio + "\n", printed);
+                Assert.Contains("Teléfono: 5512345678\n", printed);
+
+                session.Do("tap lblWhatsApp", "type etyEmail 5598765432", "tap btnOk");
+                var sent = File.ReadAllText(whatsApp);
+                Assert.StartsWith("To: 525598765432\n", sent);
+                Assert.Contains("Folio: " + folio + "\n", sent);
             }
         }
     }
