@@ -14,6 +14,15 @@ namespace Melretix.Tests
             "tap lblTAE", "tap Celumex", "tap stMonto", "pick fList 1", "type etyPhone 5512345678", "tap btnSend", "tap fSuccess"
         };
 
+        // Sells a $50 top-up from home, then types its folio in Consultar ticket; returns the folio.
+        static long SellAndTypeTicketFolio(AppSession session)
+        {
+            session.Do(TopUpSale);
+            var folio = session.Server.State.Sales.Single().Folio;
+            session.Do("tap btnBack", "menu", "pick listView 8", "tap etyProduct", "pick fList 0", "type etyFolio " + folio);
+            return folio;
+        }
+
         [Fact]
         public void A_transfer_to_a_child_moves_both_balances()
         {
@@ -54,9 +63,7 @@ namespace Melretix.Tests
             using (var session = new AppSession())
             {
                 session.SignIn();
-                session.Do(TopUpSale);
-                var folio = session.Server.State.Sales.Single().Folio;
-                session.Do("tap btnBack", "menu", "pick listView 8", "tap etyProduct", "pick fList 0", "type etyFolio " + folio);
+                var folio = SellAndTypeTicketFolio(session);
                 var shown = session.Do("tap btnSend");
                 Assert.StartsWith("== TicketDetailsDialog (popup over GetTicketPage) ==", shown);
                 Assert.Contains("Folio: " + folio + "\n", shown);
@@ -73,10 +80,8 @@ namespace Melretix.Tests
             using (var session = new AppSession())
             {
                 session.SignIn();
-                session.Do(TopUpSale);
-                var folio = session.Server.State.Sales.Single().Folio;
-                session.Do("tap btnBack", "menu", "pick listView 8", "tap etyProduct", "pick fList 0", "type etyFolio " + folio, "tap btnSend");
-                session.Do("tap lblCorreo", "type etyEmail cliente@mail.example", "tap btnOk");
+                var folio = SellAndTypeTicketFolio(session);
+                session.Do("tap btnSend", "tap lblCorreo", "type etyEmail cliente@mail.example", "tap btnOk");
 
                 var mail = File.ReadAllText(Directory.GetFiles(session.Server.MailDir, "*.eml").Single());
                 Assert.Contains("To: cliente@mail.example", mail);
@@ -102,11 +107,9 @@ namespace Melretix.Tests
                 var shown = session.Do("menu", "pick listView 7", "tap btnApply");
                 Assert.Contains("Seleccione una impresora", shown);
                 session.Do("tap fSuccess", "tap etyPrinter", "pick fList 1", "tap btnApply", "menu", "pick listView 0");
-                session.Do(TopUpSale);
-                var folio = session.Server.State.Sales.Single().Folio;
-                session.Do("tap btnBack", "menu", "pick listView 8", "tap etyProduct", "pick fList 0", "type etyFolio " + folio, "tap btnSend");
+                var folio = SellAndTypeTicketFolio(session);
 
-                session.Do("tap lblPrint");
+                session.Do("tap btnSend", "tap lblPrint");
                 var printed = File.ReadAllText(Path.Combine(session.Folder, "print", "PR2.txt"));
                 Assert.Contains("Folio: " + folio + "\n", printed);
                 Assert.Contains("Teléfono: 5512345678\n", printed);
