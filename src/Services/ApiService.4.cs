@@ -98,9 +98,10 @@ namespace Melretix.Services
             if (UserConf.UserInfo != null)
             {
                 // GetCurrentBalanceReport returns an empty string when the call throws;
-                // deserialising that gives null, and the foreach below then throws instead of
-                // returning an empty result.
+                // deserialising that gives null, and the result is then the empty string.
                 CurrentBalanceDictionary[] items = JsonConvert.DeserializeObject<CurrentBalanceDictionary[]>(await GetCurrentBalanceReport(UserConf.UserInfo.Client_ID, 1, "--"));
+                if (items == null)
+                    return strRespuesta;
 
                 Dictionary<string, List<CurrentBalance>> dictionary = new Dictionary<string, List<CurrentBalance>>();
 
@@ -180,11 +181,11 @@ namespace Melretix.Services
             {
                 // Parent_ID is passed as Client_id and Client_ID as Child_id.
                 // GetTransactionsReport returns "[]" for an empty reply, but if it throws the
-                // string stays empty and items is null, making Count() throw.
+                // string stays empty and items is null.
                 Transactions[] items = JsonConvert.DeserializeObject<Transactions[]>(await GetTransactionsReport(UserConf.UserInfo.Parent_ID, UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd"), End.ToString("yyyy-MM-dd"), 1, SPT_ID));
-                // Returns an empty string, not "[]", when there are no transactions, so callers
-                // can test for emptiness.
-                if (items.Count() > 0)
+                // Returns an empty string, not "[]", when there are no transactions or the call
+                // failed, so callers can test for emptiness.
+                if (items != null && items.Count() > 0)
                     strRespuesta = JsonConvert.SerializeObject(items);
             }
             return strRespuesta;
@@ -254,6 +255,9 @@ namespace Melretix.Services
                 string strBrand_Code = "--";
 
                 TransfersDictionary[] items = JsonConvert.DeserializeObject<TransfersDictionary[]>(await GetTransfersReport(UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd"), End.ToString("yyyy-MM-dd"), 1, strBrand_Code));
+                // A failed call leaves the reply empty and items null; the result is then empty.
+                if (items == null)
+                    return strRespuesta;
 
                 Dictionary<string, List<Transfers>> dictionary = new Dictionary<string, List<Transfers>>();
 
@@ -323,6 +327,8 @@ namespace Melretix.Services
             if (UserConf.UserInfo != null)
             {
                 TransfersDictionary[] items = JsonConvert.DeserializeObject<TransfersDictionary[]>(await GetTransfersReceivedReport(UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd"), End.ToString("yyyy-MM-dd"), 1));
+                if (items == null)
+                    return strRespuesta;
 
                 Dictionary<string, List<Transfers>> dictionary = new Dictionary<string, List<Transfers>>();
 
@@ -394,7 +400,7 @@ namespace Melretix.Services
                 // CreditStatus is always true here, and Parent_ID goes in as Client_id with
                 // Client_ID as Child_id, as in the transactions report.
                 Sales[] items = JsonConvert.DeserializeObject<Sales[]>(await GetSalesReport(UserConf.UserInfo.Parent_ID, UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd"), End.ToString("yyyy-MM-dd"), true, 1));
-                if (items.Count() > 0)
+                if (items != null && items.Count() > 0)
                     strRespuesta = JsonConvert.SerializeObject(items);
             }
             return strRespuesta;
@@ -659,8 +665,7 @@ namespace Melretix.Services
                 oRequest.Add("Parent_ID", UserConf.UserInfo.Client_ID);
                 oRequest.Add("Client_ID", Client_ID);
                 // The amount goes as a double; the service reply is returned unchanged, and any
-                // exception is discarded and yields an empty string, so the caller cannot tell a
-                // failure from an empty reply.
+                // exception goes on to the caller, which shows the send error.
                 oRequest.Add("TransferAmount", dbAmount);
                 oRequest.Add("Description", strDescription);
 
@@ -668,6 +673,7 @@ namespace Melretix.Services
             }
             catch (Exception)
             {
+                throw;
             }
 
             return strMensajeError;

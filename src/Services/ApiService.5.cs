@@ -2,6 +2,7 @@ using Melretix.AppCode;
 using Melretix.Models;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -125,7 +126,7 @@ namespace Melretix.Services
                                                     // words[i + 1] is out of range when "saldo" is the
                                                     // last token; the exception is caught by the outer
                                                     // handler.
-                                                    if (double.TryParse(words[i + 1].Trim(), out _))
+                                                    if (double.TryParse(words[i + 1].Trim(), NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out _))
                                                     {
                                                         UserConf.newSaleServices.dbSubTotal = Convert.ToDouble(words[i + 1].Trim(), Constants.cultureInfo);
                                                         break;
@@ -213,7 +214,7 @@ namespace Melretix.Services
                                             }
                                             else
                                             {
-                                                if (UserConf.ServicesShowData.Applicative_Value.Contains(UserConf.newSaleServices.strProductCode))
+                                                if (UserConf.ServicesShowData.Applicative_Value.Split(';').Any(x => x.StartsWith(UserConf.newSaleServices.strProductCode + ":")))
                                                 {
                                                     // ServicesShowData is read as
                                                     // "code:field1,field2;code2:..." entries. Only the

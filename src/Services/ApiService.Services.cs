@@ -142,9 +142,8 @@ namespace Melretix.Services
         }
 
         /// <summary>
-        /// Sends the bill payment built from newSaleServices. The product and verification checks
-        /// set a response code but do not stop the request, which is still sent and whose reply
-        /// overwrites that code.
+        /// Sends the bill payment built from newSaleServices. When the product or verification
+        /// check fails, its response code is returned and nothing is sent.
         /// </summary>
         public async Task<TransactionResponse> SaleServices()
         {
@@ -178,6 +177,9 @@ namespace Melretix.Services
                         }
                     }
 
+                    if (!string.IsNullOrEmpty(trResponse.responseCode))
+                        return trResponse;
+
                     billPaymentRequest TxConstants = new billPaymentRequest();
                     TxConstants.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
                     TxConstants.Reference = UserConf.newSaleServices.strReference;
@@ -206,9 +208,7 @@ namespace Melretix.Services
                 }
                 else
                 {
-                    // This puts a description text, not a code, into responseCode, unlike the
-                    // other failure paths.
-                    trResponse.responseCode = GetCodeDescription("11");
+                    trResponse.responseCode = "11";
                 }
 
             }

@@ -111,9 +111,10 @@ namespace Melretix.Services
             if (Code == "99")
                 Code = "20";
             
-            var new_error_code = UserConf.UserInfo.Error_Codes.Where(c => c.Error_Code == Code).Select(c => c.Error_Description).SingleOrDefault();
-            // Every code other than 00 is shown as an error; an unknown code prints with an empty
-            // description, and SingleOrDefault throws if two entries share a code.
+            var new_error_code = UserConf.UserInfo?.Error_Codes.Where(c => c.Error_Code == Code).Select(c => c.Error_Description).SingleOrDefault();
+            // Every code other than 00 is shown as an error; an unknown code, or no user info
+            // loaded, prints with an empty description, and SingleOrDefault throws if two entries
+            // share a code.
             if (Code != "00")
                 return string.Format(Dictionary.LABEL_ERROR_VALUE + " #{0}\n{1}", Code, new_error_code);
             

@@ -28,6 +28,10 @@ namespace Melretix.Tests
             Assert.Equal("Transacción exitosa!", apiService.GetCodeDescription("00"));
             Assert.Equal("Error #05\nSaldo insuficiente", apiService.GetCodeDescription("05"));
             Assert.Equal("Error #20\nServicio no disponible", apiService.GetCodeDescription("99"));
+
+            // With no user info loaded the error still comes back, with the code alone.
+            UserConf.UserInfo = null;
+            Assert.Equal("Error #11\n", apiService.FillSaleTokaObject("5512340001", "TOKA01", "ana.ruiz@mail.example").Result);
         }
 
         [Fact]

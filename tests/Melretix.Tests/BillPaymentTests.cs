@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using Melretix.Models;
+using Melretix.Services;
 using Xunit;
 
 namespace Melretix.Tests
@@ -103,6 +106,34 @@ namespace Melretix.Tests
 
                 session.Do("tap btnSend", "tap fSuccess");
                 Assert.Equal(5000m - 327.75m, session.Balance(1001));
+            }
+        }
+
+        [Fact]
+        public void A_product_code_found_only_inside_another_show_data_entry_still_validates()
+        {
+            using (var session = new AppSession())
+            {
+                session.Server.State.Configuration.Single(c => c.Applicative_Key == "services_show_data").Applicative_Value = "PS_GASN010:Nombre,Saldo";
+                session.Restart();
+                session.SignIn();
+                var shown = session.Do("tap lblServices", "tap Gas Natural del Norte", "type etyReference 6600778899", "type etyAmount 410", "tap btnNext");
+                Assert.Contains("[lblTotal] Label: Total: $419.00", shown);
+            }
+        }
+
+        [Fact]
+        public void A_bill_the_app_does_not_list_under_its_type_is_refused_and_not_sent()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                UserConf.newSaleServices = new SaleServices { intSptID = 1, strProductCode = "PS_LUZ01", strReference = "100200300400",
+                    dbSubTotal = 450, dbFee = 10, intCodeVerification = -1, optionalFields = new List<OptionalFields>() };
+
+                Assert.Equal("28", new ApiService().SaleServices().Result.responseCode);
+                Assert.Empty(session.Server.State.Sales);
+                Assert.Equal(5000m, session.Balance(1001));
             }
         }
     }

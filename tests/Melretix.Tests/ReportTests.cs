@@ -1,5 +1,7 @@
+using System;
 using System.Net.Http;
 using System.Text;
+using Melretix.Services;
 using Xunit;
 
 namespace Melretix.Tests
@@ -101,6 +103,23 @@ namespace Melretix.Tests
                 shown = session.Do("tap btnBack");
                 Assert.Contains("  0: 5512345601 |", shown);
                 Assert.Contains("[lblPages] Label: 1-10", shown);
+            }
+        }
+
+        [Fact]
+        public void Each_report_is_empty_when_the_service_cannot_be_reached()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Server.Stop();
+                var apiService = new ApiService();
+
+                Assert.Equal(string.Empty, apiService.GetCurrentBalance().Result);
+                Assert.Equal(string.Empty, apiService.SalesReport(DateTime.Today, DateTime.Today).Result);
+                Assert.Equal(string.Empty, apiService.TransactionsReport(DateTime.Today, DateTime.Today, 1).Result);
+                Assert.Equal(string.Empty, apiService.TransfersReport(DateTime.Today, DateTime.Today).Result);
+                Assert.Equal(string.Empty, apiService.TransfersReceivedReport(DateTime.Today, DateTime.Today).Result);
             }
         }
     }
