@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -28,6 +30,26 @@ namespace Melretix.Tests
                 Assert.False(string.IsNullOrEmpty(pin));
                 Assert.Contains("\n    PIN: " + pin + "\n", shown);
             }
+        }
+
+        [Fact]
+        public void A_pin_with_cents_sells_at_its_price_where_the_phone_uses_decimal_commas()
+        {
+            InCulture("de-DE", () =>
+            {
+                using (var session = new AppSession())
+                {
+                    session.Server.State.Products[14].Single(p => p.Product_Code == "ZG_GAME200").Public_Price = 199.5m;
+                    session.SignIn();
+                    session.Do("tap lblOtherServices", "tap logo_14_OTHER_SERVICES.png", "tap logo_ZG_GAME200_OTHER_SERVICES.png",
+                               "type etyPhone 5551234567");
+                    var shown = session.Do("tap btnSend");
+                    Assert.Contains("por $199.50?", shown);
+
+                    session.Do("tap fSuccess");
+                    Assert.Equal(4795.5m, session.Balance(1001));
+                }
+            });
         }
 
         [Fact]
@@ -99,6 +121,21 @@ namespace Melretix.Tests
                 Assert.Contains("Saldo actual: $4,794.00", shown);
                 Assert.Equal(4794m, session.Balance(1001));
                 Assert.Equal("iaveSale", session.Server.State.Sales.Single().Method);
+            }
+        }
+
+        /// <summary>Runs the test with the phone set to the named culture (the app itself keeps es-MX).</summary>
+        private static void InCulture(string name, Action test)
+        {
+            var saved = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(name);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = saved;
             }
         }
     }

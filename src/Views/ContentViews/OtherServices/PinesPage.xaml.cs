@@ -153,7 +153,7 @@ namespace Melretix.Views.ContentViews.OtherServices
                                     HasShadow = false,
                                     WidthRequest = 95,
                                     HeightRequest = 95,
-                                    AutomationId = String.Format("{0}|{1}|{2}|{3}", data.productName.ToString(), data.value, data.fee, data.product)
+                                    AutomationId = String.Format(Constants.cultureInfo, "{0}|{1}|{2}|{3}", data.productName.ToString(), data.value, data.fee, data.product)
                                 };
                                 frameBrand.SetDynamicResource(Frame.BorderColorProperty, "FrameBorderColor");
                                 frameBrand.SetDynamicResource(BackgroundColorProperty, "FrameBackgroundColor");
@@ -193,7 +193,7 @@ namespace Melretix.Views.ContentViews.OtherServices
                                 // itemValue uses the same "name|value|fee|code" layout as the tile
                                 // AutomationId, because listView_ItemTapped splits it the same
                                 // way.
-                                ListProducts.Add(new ListProducts() { itemValue = listProducts.productName.ToString() + "|" + listProducts.value.ToString() + "|" + listProducts.fee.ToString() + "|" + listProducts.product.ToString(), itemText = listProducts.productName });
+                                ListProducts.Add(new ListProducts() { itemValue = listProducts.productName.ToString() + "|" + listProducts.value.ToString(Constants.cultureInfo) + "|" + listProducts.fee.ToString() + "|" + listProducts.product.ToString(), itemText = listProducts.productName });
                             }
                         }
                     }
@@ -254,6 +254,7 @@ namespace Melretix.Views.ContentViews.OtherServices
                 etyFee.Text = strProducts[2].ToString();
                 etyProductCode.Text = strProducts[3].ToString();
                 etyPhone.Text = string.Empty;
+                etyEmail.Text = string.Empty;
 
                 slMoreServices.IsVisible = false;
                 slBrandSelect.IsVisible = false;
@@ -383,7 +384,8 @@ namespace Melretix.Views.ContentViews.OtherServices
                 }
                 finally
                 {
-                    btnClear.Icon = (FileImageSource)"alertas_borrar.png";
+                    // A completed sale has gone back to the brand grid, where the icon stays hidden.
+                    btnClear.Icon = slVenta.IsVisible ? (FileImageSource)"alertas_borrar.png" : null;
 
                     IsBusy = false;
                     Constants.OPEN_PAGE = false;
@@ -408,7 +410,7 @@ namespace Melretix.Views.ContentViews.OtherServices
 
                 // The form is reset before the outcome is shown, so the user returns to the brand
                 // grid whether the sale succeeded or failed.
-                ClearControls();
+                await ClearControls();
                 string strResponseMessage = apiService.GetCodeDescription(varResponse.responseCode);
                 // A failed sale is recognised only by "Error" appearing in the looked-up
                 // description for the response code.
@@ -427,7 +429,7 @@ namespace Melretix.Views.ContentViews.OtherServices
             }
         }
 
-        private async void ClearControls()
+        private async Task ClearControls()
         {
             etyPhone.Text = string.Empty;
             etyAmount.Text = string.Empty;

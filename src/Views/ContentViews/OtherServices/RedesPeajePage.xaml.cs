@@ -252,7 +252,7 @@ namespace Melretix.Views.ContentViews.OtherServices {
             var isQuestion = await this.dialogService.ShowQuestionPopup((await this.apiService.StringFormatQuestion(string.Format(Melretix.AppCode.Dictionary.LABEL_REDES_PEAJE_QUESTION_VALUE, this.etyBrand.Text.ToUpper().Trim(), this.etyTag.Text, dbSubTotal.ToString("c", Melretix.AppCode.Constants.cultureInfo), dbFee.ToString("c", Melretix.AppCode.Constants.cultureInfo), dbTotal.ToString("c", Melretix.AppCode.Constants.cultureInfo)))), Melretix.AppCode.Dictionary.LABEL_QUESTION_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_YES_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_NO_VALUE);
             if (isQuestion) {
                 Melretix.Models.TransactionResponse rspSale = await this.apiService.SaleRedesPeaje(this.etyTag.Text, this.etyBrand.Text, this.etyProductCode.Text, dbSubTotal, dbFee, dbTotal);
-                this.ClearControls();
+                await this.ClearControls();
                 string responseCode = this.apiService.GetCodeDescription(rspSale.responseCode);
                 if (responseCode.Contains("Error")) {
                     await this.dialogService.ShowAlertPopup(responseCode, Melretix.AppCode.Dictionary.LABEL_ERROR_TRANSACTION_VALUE, "Error");
@@ -266,7 +266,7 @@ namespace Melretix.Views.ContentViews.OtherServices {
             }
         }
         
-        private async void ClearControls() {
+        private async System.Threading.Tasks.Task ClearControls() {
             this.etyTag.Text = string.Empty;
             this.etyProduct.Text = string.Empty;
             this.etyProductText.Text = string.Empty;
