@@ -52,22 +52,33 @@ namespace Melretix.Tests
             });
         }
 
-        [Fact]
-        public void A_toka_cash_in_adds_the_amount_to_the_card_and_shows_its_balance()
+        [Theory]
+        [InlineData("es-MX")]
+        [InlineData("de-DE")]
+        public void A_toka_cash_in_adds_the_amount_to_the_card_and_shows_its_balance(string phoneCulture)
         {
-            using (var session = new AppSession())
+            // The amount is read in the app's culture, whatever the phone's is.
+            InCulture(phoneCulture, () =>
             {
-                session.SignIn();
-                session.Do("tap lblOtherServices", "tap logo_22_OTHER_SERVICES.png", "type etyName ana.ruiz@mail.example",
-                           "type etyProxy 5512340001", "type etyAmount 100");
-                var shown = session.Do("leave etyAmount");
-                Assert.Contains("[lblTotal] Label: Total: $112.00", shown);
+                using (var session = new AppSession())
+                {
+                    session.SignIn();
+                    var shown = session.Do("tap lblOtherServices", "tap logo_22_OTHER_SERVICES.png", "type etyName ana.ruiz@mail.example",
+                                           "type etyProxy 5512340001", "type etyAmount 1.2.3", "leave etyAmount");
+                    Assert.DoesNotContain("! error", shown);
 
-                shown = session.Do("tap btnSend", "tap fSuccess");
-                Assert.Contains("Saldo de la tarjeta:  $350.00", shown);
-                Assert.Equal(350m, session.Server.State.TokaCards.Single(c => c.Reference == "5512340001").Balance);
-                Assert.Equal(4888m, session.Balance(1001));
-            }
+                    shown = session.Do("type etyAmount 100", "leave etyAmount");
+                    Assert.Contains("[lblTotal] Label: Total: $112.00", shown);
+
+                    shown = session.Do("tap btnSend");
+                    Assert.Contains("la cantidad de $100.00?", shown);
+
+                    shown = session.Do("tap fSuccess");
+                    Assert.Contains("Saldo de la tarjeta:  $350.00", shown);
+                    Assert.Equal(350m, session.Server.State.TokaCards.Single(c => c.Reference == "5512340001").Balance);
+                    Assert.Equal(4888m, session.Balance(1001));
+                }
+            });
         }
 
         [Fact]
@@ -87,6 +98,7 @@ namespace Melretix.Tests
 
                 shown = session.Do("tap fSuccess");
                 Assert.StartsWith("== TicketDialog", shown);
+                Assert.Contains("Saldo actual: $5,770.00", shown);
                 Assert.Equal(0m, session.Server.State.TokaCards.Single(c => c.Reference == "5512340002").Balance);
                 Assert.Equal(5770m, session.Balance(1001));
             }

@@ -8,6 +8,7 @@ using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -341,9 +342,9 @@ namespace Melretix.Views.ContentViews.OtherServices
 
             if (!string.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
             {
-                // Text such as "1.2.3" still passes the filter above, and this conversion then
-                // throws a FormatException from the event handler.
-                dcmAmount = Convert.ToDouble(etyAmount.Text, Constants.cultureInfo);
+                // Text such as "1.2.3" still passes the filter above; it reads as 0 and hides the
+                // totals.
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out dcmAmount);
             }
 
             if (dcmAmount > 0)
@@ -405,11 +406,10 @@ namespace Melretix.Views.ContentViews.OtherServices
                             btnClear.Icon = null;
                             IsBusy = true;
 
-                            // These parse with the device culture. Preview and confirmation use
-                            // Constants.cultureInfo, so the two can differ under a comma-decimal
-                            // locale.
+                            // The fee parses with the device culture that wrote it; the amount
+                            // with Constants.cultureInfo, which the preview formatted it in.
                             decimal dcmFee = Convert.ToDecimal(etyFee.Text);
-                            decimal dcmSubTotal = Convert.ToDecimal(etyAmount.Text);
+                            decimal dcmSubTotal = Convert.ToDecimal(etyAmount.Text, Constants.cultureInfo);
                             decimal dcmTotal = dcmSubTotal + dcmFee;
 
                             int intDv = 0;
@@ -561,7 +561,7 @@ namespace Melretix.Views.ContentViews.OtherServices
         private async Task ContinueSaleToka(int intDv, decimal dcmSubTotal, decimal dcmFee, decimal dcmTotal, object sender, EventArgs e)
         {
             if (await dialogService.ShowQuestionPopup(await apiService.StringFormatQuestion(string.Format(Dictionary.LABEL_QUESTION_OTHER_SERVICES_SEND_TOKA_CASH_IN_VALUE,
-                                                                                            etyName.Text, etyProxy.Text, Convert.ToDecimal(etyAmount.Text).ToString("c", Constants.cultureInfo))) + "\n" +
+                                                                                            etyName.Text, etyProxy.Text, Convert.ToDecimal(etyAmount.Text, Constants.cultureInfo).ToString("c", Constants.cultureInfo))) + "\n" +
                                                                                             lblComision.Text + "\n" + lblTotal.Text,
                                                                                             Dictionary.LABEL_QUESTION_VALUE, Dictionary.LABEL_BUTTON_YES_VALUE, Dictionary.LABEL_BUTTON_NO_VALUE))
             {
@@ -569,10 +569,9 @@ namespace Melretix.Views.ContentViews.OtherServices
 
                 string str = string.Empty;
 
-                if (result.optionalFields != null)
+                // Without a "Saldo" field the receipt shows no card balance.
+                if (result.optionalFields != null && result.optionalFields.Any(x => x.name.Equals("Saldo")))
                 {
-                    // FirstOrDefault().value throws when optional fields exist but none is named
-                    // "Saldo".
                     var dbBalance = result.optionalFields.Where(x => x.name.Equals("Saldo")).FirstOrDefault().value;
                     str = Convert.ToDecimal(dbBalance, Constants.cultureInfo).ToString("c", Constants.cultureInfo);
                 }
@@ -631,6 +630,8 @@ namespace Melretix.Views.ContentViews.OtherServices
                 }
                 else
                 {
+                    // The receipt shows the balance after the sale, not the one loaded at start.
+                    await GetCurrentBalance();
                     await dialogService.ShowTicketPopup((result.providerFolio != null && result.responseCode == "00" ? Dictionary.LABEL_FOLIO_VALUE + ": " + result.providerFolio : "") + "\n" +
                                                     lblSaldo.Text,
                                                     result.providerFolio,
