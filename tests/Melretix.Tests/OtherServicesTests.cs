@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -31,21 +33,52 @@ namespace Melretix.Tests
         }
 
         [Fact]
-        public void A_toka_cash_in_adds_the_amount_to_the_card_and_shows_its_balance()
+        public void A_pin_with_cents_sells_at_its_price_where_the_phone_uses_decimal_commas()
         {
-            using (var session = new AppSession())
+            InCulture("de-DE", () =>
             {
-                session.SignIn();
-                session.Do("tap lblOtherServices", "tap logo_22_OTHER_SERVICES.png", "type etyName ana.ruiz@mail.example",
-                           "type etyProxy 5512340001", "type etyAmount 100");
-                var shown = session.Do("leave etyAmount");
-                Assert.Contains("[lblTotal] Label: Total: $112.00", shown);
+                using (var session = new AppSession())
+                {
+                    session.Server.State.Products[14].Single(p => p.Product_Code == "ZG_GAME200").Public_Price = 199.5m;
+                    session.SignIn();
+                    session.Do("tap lblOtherServices", "tap logo_14_OTHER_SERVICES.png", "tap logo_ZG_GAME200_OTHER_SERVICES.png",
+                               "type etyPhone 5551234567");
+                    var shown = session.Do("tap btnSend");
+                    Assert.Contains("por $199.50?", shown);
 
-                shown = session.Do("tap btnSend", "tap fSuccess");
-                Assert.Contains("Saldo de la tarjeta:  $350.00", shown);
-                Assert.Equal(350m, session.Server.State.TokaCards.Single(c => c.Reference == "5512340001").Balance);
-                Assert.Equal(4888m, session.Balance(1001));
-            }
+                    session.Do("tap fSuccess");
+                    Assert.Equal(4795.5m, session.Balance(1001));
+                }
+            });
+        }
+
+        [Theory]
+        [InlineData("es-MX")]
+        [InlineData("de-DE")]
+        public void A_toka_cash_in_adds_the_amount_to_the_card_and_shows_its_balance(string phoneCulture)
+        {
+            // The amount is read in the app's culture, whatever the phone's is.
+            InCulture(phoneCulture, () =>
+            {
+                using (var session = new AppSession())
+                {
+                    session.SignIn();
+                    var shown = session.Do("tap lblOtherServices", "tap logo_22_OTHER_SERVICES.png", "type etyName ana.ruiz@mail.example",
+                                           "type etyProxy 5512340001", "type etyAmount 1.2.3", "leave etyAmount");
+                    Assert.DoesNotContain("! error", shown);
+
+                    shown = session.Do("type etyAmount 100", "leave etyAmount");
+                    Assert.Contains("[lblTotal] Label: Total: $112.00", shown);
+
+                    shown = session.Do("tap btnSend");
+                    Assert.Contains("la cantidad de $100.00?", shown);
+
+                    shown = session.Do("tap fSuccess");
+                    Assert.Contains("Saldo de la tarjeta:  $350.00", shown);
+                    Assert.Equal(350m, session.Server.State.TokaCards.Single(c => c.Reference == "5512340001").Balance);
+                    Assert.Equal(4888m, session.Balance(1001));
+                }
+            });
         }
 
         [Fact]
@@ -65,6 +98,7 @@ namespace Melretix.Tests
 
                 shown = session.Do("tap fSuccess");
                 Assert.StartsWith("== TicketDialog", shown);
+                Assert.Contains("Saldo actual: $5,770.00", shown);
                 Assert.Equal(0m, session.Server.State.TokaCards.Single(c => c.Reference == "5512340002").Balance);
                 Assert.Equal(5770m, session.Balance(1001));
             }
@@ -99,6 +133,21 @@ namespace Melretix.Tests
                 Assert.Contains("Saldo actual: $4,794.00", shown);
                 Assert.Equal(4794m, session.Balance(1001));
                 Assert.Equal("iaveSale", session.Server.State.Sales.Single().Method);
+            }
+        }
+
+        /// <summary>Runs the test with the phone set to the named culture (the app itself keeps es-MX).</summary>
+        private static void InCulture(string name, Action test)
+        {
+            var saved = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(name);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = saved;
             }
         }
     }
