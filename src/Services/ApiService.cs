@@ -18,9 +18,8 @@ namespace Melretix.Services
         public async Task<string> M3rcurioWSAsync(JObject JRequest, string method){
             string jsonResponse = string.Empty;
             var url = string.Format(Constants.WS_URL, method);
-            // Blocks on .Result and uses the shared client; a non-success status throws before the
-            // body is read.
-            HttpResponseMessage response = Constants.CLIENT.PostAsync(url, new StringContent(JRequest.ToString(), Encoding.UTF8, "application/json")).Result; 
+            // Uses the shared client; a non-success status throws before the body is read.
+            HttpResponseMessage response = await Constants.CLIENT.PostAsync(url, new StringContent(JRequest.ToString(), Encoding.UTF8, "application/json")); 
             response.EnsureSuccessStatusCode();
             // Only the value of the first top-level property is returned, so a response of
             // {"x":{...}} yields the inner JSON text and an empty object yields an empty string.
@@ -35,7 +34,7 @@ namespace Melretix.Services
             var client = new HttpClient();
             client.Timeout = TimeSpan.FromSeconds(30);
             var url = string.Format(Constants.WS_URL, method);
-            HttpResponseMessage response =  client.PostAsync(url, new StringContent(JRequest.ToString(), Encoding.UTF8, "application/json")).Result; 
+            HttpResponseMessage response =  await client.PostAsync(url, new StringContent(JRequest.ToString(), Encoding.UTF8, "application/json")); 
             response.EnsureSuccessStatusCode();
             var data =  JObject.Parse(await response.Content.ReadAsStringAsync()).Values().FirstOrDefault();
             if(data != null)
