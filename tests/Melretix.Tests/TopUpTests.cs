@@ -47,5 +47,19 @@ namespace Melretix.Tests
                 Assert.Equal(15m, session.Balance(1003));
             }
         }
+
+        [Fact]
+        public void A_brand_order_with_a_trailing_separator_still_opens_the_top_up_form()
+        {
+            using (var session = new AppSession())
+            {
+                session.Server.State.Configuration.Single(c => c.Applicative_Key == "tae_main_products").Applicative_Value = "1,CMX;2,MVN;";
+                session.Restart();
+                session.SignIn();
+                var shown = session.Do("tap lblTAE");
+                Assert.Contains("[etyPhone] Entry (placeholder): Número telefónico", shown);
+                Assert.Contains("[btnSend] Button: Enviar", shown);
+            }
+        }
     }
 }

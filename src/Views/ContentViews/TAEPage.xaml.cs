@@ -136,9 +136,9 @@ namespace Melretix.Views.ContentViews
                         {
                             strBrandPriority = objBrandPriority.Split(',');
 
-                            // A configured code with no matching product is skipped, so it gets no
-                            // frame.
-                            var objBrand = objBrands.Where(w => w.code.Equals(strBrandPriority[1])).FirstOrDefault();
+                            // A configured code with no matching product, or an entry with no
+                            // second field, is skipped, so it gets no frame.
+                            var objBrand = objBrands.Where(w => w.code.Equals(strBrandPriority.ElementAtOrDefault(1))).FirstOrDefault();
 
                             if (objBrand != null)
                             {
@@ -194,14 +194,12 @@ namespace Melretix.Views.ContentViews
                                     {
                                         if (odbImg.Source != null)
                                         {
-                                            // The stream is created once and returned by the
-                                            // factory each time, so the image source reads this
-                                            // same stream instance.
-                                            var ms = new System.IO.MemoryStream(odbImg.Source);
+                                            // The factory opens a new stream over the stored
+                                            // bytes each time, so every load reads from the start.
                                             var imageFrame = new Image
                                             {
                                                 HorizontalOptions = LayoutOptions.Center,
-                                                Source = ImageSource.FromStream(() => { return ms; }),
+                                                Source = ImageSource.FromStream(() => { return new System.IO.MemoryStream(odbImg.Source); }),
                                                 Aspect = Aspect.AspectFit
                                             };
                                             frameImages.Content = imageFrame;
@@ -244,6 +242,7 @@ namespace Melretix.Views.ContentViews
             }
             catch (Exception)
             {
+                await dialogService.ShowAlertPopup(Dictionary.LABEL_TAE_ERROR_PRODUCTS_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
             }
         }
 
@@ -593,9 +592,9 @@ namespace Melretix.Views.ContentViews
                 var objTransactionResponse =
                     await apiService.SaleTAE(this.etyPhone.Text, this.etyBrandID.Text, this.etyProduct.Text);
 
-                // Clearing also starts a balance refresh. This method does not await that refresh,
-                // so it may still be running when lblSaldo is read for the ticket.
-                ClearControls();
+                // Clearing also refreshes the balance, awaited so lblSaldo holds the new balance
+                // when it is read for the ticket.
+                await ClearControls();
 
                 var strCodeDescription = apiService.GetCodeDescription(objTransactionResponse.responseCode);
                 // Failure is detected by the description text containing "Error", not by the
@@ -667,7 +666,7 @@ namespace Melretix.Views.ContentViews
             ClearControls();
         }
 
-        private async void ClearControls()
+        private async Task ClearControls()
         {
             this.etyPhone.Text = string.Empty;
             this.etyProductText.Text = string.Empty;
