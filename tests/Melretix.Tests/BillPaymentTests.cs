@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using WsMobile;
 using Xunit;
 
 namespace Melretix.Tests
@@ -103,6 +105,43 @@ namespace Melretix.Tests
 
                 session.Do("tap btnSend", "tap fSuccess");
                 Assert.Equal(5000m - 327.75m, session.Balance(1001));
+            }
+        }
+
+        [Fact]
+        public void A_gas_lookup_shows_every_configured_field_of_the_reply()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                var shown = session.Do("tap lblServices", "tap Gas Natural del Norte", "type etyReference 6600778899", "type etyAmount 410", "tap btnNext");
+                Assert.Contains("[lblName] Label: Nombre:\n    Raúl Castro\n    Saldo:\n    410.00", shown);
+            }
+        }
+
+        [Fact]
+        public void A_lone_point_amount_and_a_short_deposit_scan_leave_the_form_usable()
+        {
+            using (var session = new AppSession())
+            {
+                session.Server.State.Configuration.Single(c => c.Applicative_Key == "current.brands").Applicative_Value += ",PS_ABOE";
+                session.Server.State.Products[2].Add(new Product { Brand_Code = "PS_ABOE", Brand_Name = "Abono Referenciado", Product_Allias = "Abono Referenciado", Product_Code = "PS_ABOE", Product_Name = "Abono Referenciado", PT_ID = 1 });
+                session.Restart();
+                session.SignIn();
+                var shown = session.Do("tap lblServices", "tap lblMoreServicesPri", "type etSearch abono", "pick listView 0", "type etyAmount .", "leave etyAmount");
+                Assert.DoesNotContain("! error", shown);
+
+                Environment.SetEnvironmentVariable("MELRETIX_SCAN", "$$$1234");
+                try
+                {
+                    shown = session.Do("tap alertas_barcode.png");
+                    Assert.DoesNotContain("! error", shown);
+                    Assert.StartsWith("== ImageDialog", session.Do("tap alertas_referencia.png"));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("MELRETIX_SCAN", null);
+                }
             }
         }
     }

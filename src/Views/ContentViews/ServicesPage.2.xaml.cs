@@ -324,7 +324,7 @@ namespace Melretix.Views.ContentViews
                                     {
                                         if (optField.name.ToString().Equals(strComp))
                                         {
-                                            showFields = strComp + ":\n" + optField.value;
+                                            showFields += (showFields.Length > 0 ? "\n" : "") + strComp + ":\n" + optField.value;
                                         }
                                     }
                                 }

@@ -8,6 +8,7 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -278,7 +279,7 @@ namespace Melretix.Views.ContentViews
                                         // refused.
                                         if (!dbAmountValue.Equals(saldo))
                                         {
-                                            await dialogService.ShowAlertPopup(string.Format(Dictionary.LABEL_SERVICES_ERROR_MINIMUM_AMOUNT_VALUE, etyReference.Text, Convert.ToDouble(etyAmount.Text).ToString("c", Constants.cultureInfo)), Dictionary.LABEL_ERROR_VALUE, "Error");
+                                            await dialogService.ShowAlertPopup(string.Format(Dictionary.LABEL_SERVICES_ERROR_MINIMUM_AMOUNT_VALUE, etyReference.Text, saldo.ToString("c", Constants.cultureInfo)), Dictionary.LABEL_ERROR_VALUE, "Error");
                                             return;
                                         }
 
@@ -367,9 +368,9 @@ namespace Melretix.Views.ContentViews
 								{
 									// For referenced deposits the reference is the 18 characters
 									// starting at offset 7 of the scan, taken only when the scan
-									// contains the "$$$" marker. Otherwise the reference is set to
-									// empty.
-									if (result.Text.Contains("$$$"))
+									// contains the "$$$" marker and is long enough to hold them.
+									// Otherwise the reference is set to empty.
+									if (result.Text.Contains("$$$") && result.Text.Length >= 25)
 									{
 										referenceInput = result.Text.Substring(7, 18);
 									}
@@ -624,9 +625,8 @@ namespace Melretix.Views.ContentViews
 
 			if (!string.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
 			{
-                // Text that still will not parse, such as a lone ".", throws here, because this
-                // handler has no catch.
-                dbAmountEty = Convert.ToDouble(etyAmount.Text, Constants.cultureInfo);
+                // Text that still will not parse, such as a lone ".", leaves the amount at zero.
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out dbAmountEty);
             }
 
 			if (dbAmountEty > 0)
