@@ -83,10 +83,9 @@ namespace Melretix.Views.ContentViews
 					{
 						if (objImageProvider.Source != null)
 						{
-							// The stream is captured by the lambda and not disposed here, because
-							// the image source may read it after this method returns.
-							MemoryStream ms = new MemoryStream(objImageProvider.Source);
-							imgService.Source = ImageSource.FromStream(() => ms);
+							// The factory opens a new stream over the stored bytes each time, so
+							// every load of the logo reads from the start.
+							imgService.Source = ImageSource.FromStream(() => new MemoryStream(objImageProvider.Source));
 							imgService.IsVisible = true;
 							lblService.IsVisible = false;
 						}

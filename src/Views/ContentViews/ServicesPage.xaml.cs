@@ -217,11 +217,10 @@ namespace Melretix.Views.ContentViews
                                     {
                                         if (images.Source != null)
                                         {
-                                            MemoryStream ms = new MemoryStream(images.Source);
                                             var image = new Image
                                             {
                                                 HorizontalOptions = LayoutOptions.Center,
-                                                Source = ImageSource.FromStream(() => ms),
+                                                Source = ImageSource.FromStream(() => new MemoryStream(images.Source)),
                                                 Aspect = Aspect.AspectFit
                                             };
 
@@ -387,8 +386,7 @@ namespace Melretix.Views.ContentViews
                         {
                             if (images.Source != null)
                             {
-                                MemoryStream ms = new MemoryStream(images.Source);
-                                imgService.Source = ImageSource.FromStream(() => ms);
+                                imgService.Source = ImageSource.FromStream(() => new MemoryStream(images.Source));
                             }
                             else
                             {
