@@ -302,7 +302,7 @@ namespace Melretix.Views.ContentViews
                             // matches none of them leaves the screen as it is.
                             if (swClean)
                             {
-                                ClearControls();
+                                await ClearControls();
                             }
 
                         }
@@ -536,8 +536,9 @@ namespace Melretix.Views.ContentViews
             {
                 var resultWebService = await apiService.SaleServices();
                 // The controls are cleared right after the call returns, so the form is reset
-                // whether the sale succeeded or not.
-                ClearControls();
+                // whether the sale succeeded or not, and the balance label is refreshed before
+                // the ticket reads it.
+                await ClearControls();
                 string strMessage = apiService.GetCodeDescription(resultWebService.responseCode);
 
                 // A failed sale is recognised only by the word "Error" in the code description,

@@ -518,10 +518,10 @@ namespace Melretix.Views.ContentViews
 
 
 		/// <summary>
-		/// async void: this runs the full reset and then refreshes the balance without the caller
-		/// waiting, and any exception from GetCurrentBalance is not observed here.
+		/// Runs the full reset and then refreshes the balance; callers await it so the balance
+		/// label is current when they go on.
 		/// </summary>
-		private async void ClearControls()
+		private async Task ClearControls()
 		{
 			etyReference.Text = string.Empty;
 
