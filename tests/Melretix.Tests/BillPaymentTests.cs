@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melretix.Models;
 using Melretix.Services;
+using WsMobile;
 using Xunit;
 
 namespace Melretix.Tests
@@ -123,6 +125,17 @@ namespace Melretix.Tests
         }
 
         [Fact]
+        public void A_gas_lookup_shows_every_configured_field_of_the_reply()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                var shown = session.Do("tap lblServices", "tap Gas Natural del Norte", "type etyReference 6600778899", "type etyAmount 410", "tap btnNext");
+                Assert.Contains("[lblName] Label: Nombre:\n    Raúl Castro\n    Saldo:\n    410.00", shown);
+            }
+        }
+
+        [Fact]
         public void A_bill_the_app_does_not_list_under_its_type_is_refused_and_not_sent()
         {
             using (var session = new AppSession())
@@ -134,6 +147,32 @@ namespace Melretix.Tests
                 Assert.Equal("28", new ApiService().SaleServices().Result.responseCode);
                 Assert.Empty(session.Server.State.Sales);
                 Assert.Equal(5000m, session.Balance(1001));
+            }
+        }
+
+        [Fact]
+        public void A_lone_point_amount_and_a_short_deposit_scan_leave_the_form_usable()
+        {
+            using (var session = new AppSession())
+            {
+                session.Server.State.Configuration.Single(c => c.Applicative_Key == "current.brands").Applicative_Value += ",PS_ABOE";
+                session.Server.State.Products[2].Add(new Product { Brand_Code = "PS_ABOE", Brand_Name = "Abono Referenciado", Product_Allias = "Abono Referenciado", Product_Code = "PS_ABOE", Product_Name = "Abono Referenciado", PT_ID = 1 });
+                session.Restart();
+                session.SignIn();
+                var shown = session.Do("tap lblServices", "tap lblMoreServicesPri", "type etSearch abono", "pick listView 0", "type etyAmount .", "leave etyAmount");
+                Assert.DoesNotContain("! error", shown);
+
+                Environment.SetEnvironmentVariable("MELRETIX_SCAN", "$$$1234");
+                try
+                {
+                    shown = session.Do("tap alertas_barcode.png");
+                    Assert.DoesNotContain("! error", shown);
+                    Assert.StartsWith("== ImageDialog", session.Do("tap alertas_referencia.png"));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("MELRETIX_SCAN", null);
+                }
             }
         }
     }

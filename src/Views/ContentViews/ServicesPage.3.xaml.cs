@@ -8,6 +8,7 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -82,10 +83,9 @@ namespace Melretix.Views.ContentViews
 					{
 						if (objImageProvider.Source != null)
 						{
-							// The stream is captured by the lambda and not disposed here, because
-							// the image source may read it after this method returns.
-							MemoryStream ms = new MemoryStream(objImageProvider.Source);
-							imgService.Source = ImageSource.FromStream(() => ms);
+							// The factory opens a new stream over the stored bytes each time, so
+							// every load of the logo reads from the start.
+							imgService.Source = ImageSource.FromStream(() => new MemoryStream(objImageProvider.Source));
 							imgService.IsVisible = true;
 							lblService.IsVisible = false;
 						}
@@ -278,7 +278,7 @@ namespace Melretix.Views.ContentViews
                                         // refused.
                                         if (!dbAmountValue.Equals(saldo))
                                         {
-                                            await dialogService.ShowAlertPopup(string.Format(Dictionary.LABEL_SERVICES_ERROR_MINIMUM_AMOUNT_VALUE, etyReference.Text, Convert.ToDouble(etyAmount.Text).ToString("c", Constants.cultureInfo)), Dictionary.LABEL_ERROR_VALUE, "Error");
+                                            await dialogService.ShowAlertPopup(string.Format(Dictionary.LABEL_SERVICES_ERROR_MINIMUM_AMOUNT_VALUE, etyReference.Text, saldo.ToString("c", Constants.cultureInfo)), Dictionary.LABEL_ERROR_VALUE, "Error");
                                             return;
                                         }
 
@@ -367,9 +367,9 @@ namespace Melretix.Views.ContentViews
 								{
 									// For referenced deposits the reference is the 18 characters
 									// starting at offset 7 of the scan, taken only when the scan
-									// contains the "$$$" marker. Otherwise the reference is set to
-									// empty.
-									if (result.Text.Contains("$$$"))
+									// contains the "$$$" marker and is long enough to hold them.
+									// Otherwise the reference is set to empty.
+									if (result.Text.Contains("$$$") && result.Text.Length >= 25)
 									{
 										referenceInput = result.Text.Substring(7, 18);
 									}
@@ -518,10 +518,10 @@ namespace Melretix.Views.ContentViews
 
 
 		/// <summary>
-		/// async void: this runs the full reset and then refreshes the balance without the caller
-		/// waiting, and any exception from GetCurrentBalance is not observed here.
+		/// Runs the full reset and then refreshes the balance; callers await it so the balance
+		/// label is current when they go on.
 		/// </summary>
-		private async void ClearControls()
+		private async Task ClearControls()
 		{
 			etyReference.Text = string.Empty;
 
@@ -624,9 +624,8 @@ namespace Melretix.Views.ContentViews
 
 			if (!string.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
 			{
-                // Text that still will not parse, such as a lone ".", throws here, because this
-                // handler has no catch.
-                dbAmountEty = Convert.ToDouble(etyAmount.Text, Constants.cultureInfo);
+                // Text that still will not parse, such as a lone ".", leaves the amount at zero.
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out dbAmountEty);
             }
 
 			if (dbAmountEty > 0)
