@@ -71,6 +71,22 @@ namespace Melretix.Tests
         }
 
         [Fact]
+        public void The_balance_page_appears_again_when_the_page_over_it_is_left()
+        {
+            using (var session = new AppSession())
+            {
+                // The service's column title differs from the one written in the page.
+                session.Server.State.Labels[1]["LABEL_DESCRIPTION"] = "Concepto";
+                session.Restart();
+                session.SignIn();
+                // The printer page goes over the balance; leaving it for the reports shows the balance again.
+                var shown = session.Do("tap lblReports", "tap btnBalance", "menu", "pick listView 7", "menu", "pick listView 6");
+                Assert.DoesNotContain("! error", shown);
+                Assert.StartsWith("== ReportsPage", shown);
+            }
+        }
+
+        [Fact]
         public void Eleven_sales_page_ten_and_one()
         {
             using (var session = new AppSession())

@@ -70,11 +70,10 @@ namespace Melretix.Views.ContentViews.Reports
             this.lblClient.Text = Dictionary.LABEL_ALIAS_CLIENT_VALUE;
             this.lblDate.Text = Dictionary.LABEL_CUTOFF_DATE_VALUE;
 
-            // Columns are found by the header text written in the XAML. If that text changes, or
-            // no longer matches when this runs, the lookup yields null and the renaming below
-            // throws.
-            Telerik.XamarinForms.DataGrid.DataGridTextColumn column1 = this.DataGrid.Columns.Where(x => x.HeaderText.Equals("Descripción")).FirstOrDefault() as DataGridTextColumn;
-            Telerik.XamarinForms.DataGrid.DataGridTextColumn column2 = this.DataGrid.Columns.Where(x => x.HeaderText.Equals("Valor")).FirstOrDefault() as DataGridTextColumn;
+            // Columns are found by the Name set in the XAML, which the renaming below leaves as
+            // it is, so they are found again each time the page appears.
+            Telerik.XamarinForms.DataGrid.DataGridTextColumn column1 = this.DataGrid.Columns.Where(x => x.Name.Equals("Title")).FirstOrDefault() as DataGridTextColumn;
+            Telerik.XamarinForms.DataGrid.DataGridTextColumn column2 = this.DataGrid.Columns.Where(x => x.Name.Equals("Value")).FirstOrDefault() as DataGridTextColumn;
 
             column1.HeaderText = Dictionary.LABEL_DESCRIPTION_VALUE;
             column2.HeaderText = Dictionary.LABEL_VALUE_VALUE;
