@@ -146,7 +146,8 @@ namespace Melretix.Views.ContentViews.Reports
                     });
                 }
 
-                this.DataGrid.ItemsSource = opciones;
+                // A new list each time, so the grid is told of the change and shows the new rows.
+                this.DataGrid.ItemsSource = new List<Balance>(opciones);
                 this.slData.IsVisible = true;
             }
             catch (Exception ex)
