@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using Xunit;
@@ -83,6 +85,59 @@ namespace Melretix.Tests
                 var shown = session.Do("tap lblReports", "tap btnBalance", "menu", "pick listView 7", "menu", "pick listView 6");
                 Assert.DoesNotContain("! error", shown);
                 Assert.StartsWith("== ReportsPage", shown);
+            }
+        }
+
+        [Fact]
+        public void A_sales_report_on_June_days_in_French()
+        {
+            SignedInWithCulture("fr-FR", session =>
+            {
+                // Both days show as "05/JUI/2025", as a July day would.
+                var shown = session.Do("tap lblReports", "tap btnSales", "date dateStart 2025-06-05", "date dateEnd 2025-06-05", "tap btnGenerar");
+                Assert.Contains("[fReportDateEnd] Entry (disabled): 05/JUI/2025", shown);
+                Assert.Contains("[lblNoDatos] Image: avisoNoRegistros.png", shown);
+            });
+        }
+
+        [Fact]
+        public void The_report_pages_in_Japanese_whose_month_names_are_two_characters()
+        {
+            SignedInWithCulture("ja-JP", session =>
+            {
+                var shown = session.Do("tap lblReports", "tap btnSales", "date dateStart 2025-06-05");
+                Assert.Contains("[fReportDateStart] Entry (disabled): 05/6月/2025", shown);
+
+                shown = session.Do("menu", "pick listView 6", "tap btnTransactions", "tap lblToday");
+                Assert.StartsWith("== TransactionsPage", shown);
+                Assert.Contains("[lblNoDatos] Image: avisoNoRegistros.png", shown);
+
+                shown = session.Do("menu", "pick listView 6", "tap btnTransfersReceived", "date date 2025-06-05");
+                Assert.StartsWith("== TransfersReceivedPage", shown);
+                Assert.Contains("[lblNoDatos] Image: avisoNoRegistros.png", shown);
+
+                shown = session.Do("menu", "pick listView 6", "tap btnTransfers", "tap lblToday");
+                Assert.StartsWith("== TransfersPage", shown);
+                Assert.Contains("[lblNoDatos] Image: avisoNoRegistros.png", shown);
+            });
+        }
+
+        // Runs the app as on a phone set to the given culture, signed in as tienda1.
+        static void SignedInWithCulture(string name, Action<AppSession> run)
+        {
+            var before = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(name);
+            try
+            {
+                using (var session = new AppSession())
+                {
+                    session.SignIn();
+                    run(session);
+                }
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = before;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using Melretix.AppCode;
 using Melretix.Services;
@@ -62,8 +63,8 @@ namespace Melretix.Views.ContentViews.Reports
             
 
             // Takes the first three letters of the localized month name, e.g. "ENE" for January in
-            // Spanish; a month name shorter than three characters would make Substring throw.
-            var sMonth = $"{ CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Substring(0, 3)}".ToUpper();
+            // Spanish, or the whole name when it is shorter, as in Japanese.
+            var sMonth = $"{ string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3))}".ToUpper();
 
             // The day is zero-padded by hand, e.g. the 5th of March 2024 in Spanish gives
             // "05/MAR/2024".
@@ -79,7 +80,7 @@ namespace Melretix.Views.ContentViews.Reports
             try
 
             {
-                var sMonth = $"{ CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(dateStart.Date.Month).Substring(0, 3)}".ToUpper();
+                var sMonth = $"{ string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(dateStart.Date.Month).Take(3))}".ToUpper();
 
                 fReportDateStart.Text = $"{((dateStart.Date.Day < 10) ? $"0{ dateStart.Date.Day }" : $"{ dateStart.Date.Day}")}/{ sMonth }/{ dateStart.Date.Year }";
             }
@@ -95,7 +96,7 @@ namespace Melretix.Views.ContentViews.Reports
             try
 
             {
-                var sMonth = $"{ CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(dateEnd.Date.Month).Substring(0, 3)}".ToUpper();
+                var sMonth = $"{ string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(dateEnd.Date.Month).Take(3))}".ToUpper();
 
                 fReportDateEnd.Text = $"{((dateEnd.Date.Day < 10) ? $"0{ dateEnd.Date.Day }" : $"{ dateEnd.Date.Day}")}/{ sMonth }/{ dateEnd.Date.Year }";
             }
@@ -111,19 +112,16 @@ namespace Melretix.Views.ContentViews.Reports
             IsBusy = true;
             try
             {
-                // Only both fields empty is rejected here; one empty field reaches
-                // Convert.ToDateTime, which returns default(DateTime) for an empty string and is
-                // then filtered by the default check below.
+                // Only both fields empty is rejected here.
                 if (string.IsNullOrEmpty(fReportDateStart.Text) && string.IsNullOrEmpty(fReportDateEnd.Text))
                     await dialogService.ShowAlertPopup(Dictionary.LABEL_REPORTS_ERROR_DATES_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                 else
                 {
-                    // The text is the "dd/MMM/yyyy" display string with an upper-case,
-                    // culture-specific month abbreviation, so parsing relies on the current
-                    // culture accepting it; a failure throws and lands in the catch, which shows
-                    // the sales error popup.
-                    DateTime dtReportDateStart = Convert.ToDateTime(fReportDateStart.Text);
-                    DateTime dtReportDateEnd = Convert.ToDateTime(fReportDateEnd.Text);
+                    // The dates are the pickers' own, which the fields show: the fields' first
+                    // three letters of a month name cannot always be read back, e.g. "JUI" for
+                    // both June and July in French.
+                    DateTime dtReportDateStart = dateStart.Date;
+                    DateTime dtReportDateEnd = dateEnd.Date;
 
                     if (dtReportDateEnd < dtReportDateStart)
                     {
@@ -139,8 +137,7 @@ namespace Melretix.Views.ContentViews.Reports
                             slReporte.IsVisible = true;
                         }
 
-                        // A default date means an empty field was converted, so no request is sent
-                        // and the no-data image is left unchanged.
+                        // A default date sends no request and leaves the no-data image unchanged.
                         if (dtReportDateStart != default(DateTime) && dtReportDateEnd != default(DateTime))
                         {
                             // The API call runs on a worker thread so the UI and busy overlay stay

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Melretix.Services;
@@ -112,14 +113,14 @@ namespace Melretix.Views.ContentViews.Reports
 						lblDate.Text = fReportDateToday.Text;
 
 						if (!string.IsNullOrEmpty(etyProductCode.Text))
-							GenerateReport(fReportDateToday.Text, etyProductCode.Text);
+							GenerateReport(DateTime.Now.Date, etyProductCode.Text);
 					}
 					else if (((TappedEventArgs)e).Parameter.ToString().Equals("ayer"))
 					{
 						lblDate.Text = fReportDateYesterday.Text;
 
 						if (!string.IsNullOrEmpty(etyProductCode.Text))
-							GenerateReport(fReportDateYesterday.Text, etyProductCode.Text);
+							GenerateReport(DateTime.Now.AddDays(-1).Date, etyProductCode.Text);
 					}
 					else
 					{
@@ -154,14 +155,14 @@ namespace Melretix.Views.ContentViews.Reports
 				// later pick of the same past day firing DateSelected again.
 				if (this.date.Date.Day != DateTime.Now.Day || this.date.Date.Month != DateTime.Now.Month || this.date.Date.Year != DateTime.Now.Year)
 				{
-					// Builds "dd/MMM/yyyy" with an uppercased three-letter month name from the
-					// current culture, e.g. 5 March 2024 gives "05/MAR/2024" in an English
-					// culture. GenerateReport parses it back with the same current culture.
+					// Builds "dd/MMM/yyyy" with the uppercased first three letters (or fewer) of the
+					// month name from the current culture, e.g. 5 March 2024 gives "05/MAR/2024" in
+					// an English culture. GenerateReport gets the picker's date itself.
 					fReportDate.Text = string.Format("{0}/{1}/{2}", this.date.Date.Day >= 10 ? string.Format("{0}", this.date.Date.Day) :
-						string.Format("0{0}", this.date.Date.Day), ((object)CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(this.date.Date.Month).Substring(0, 3)).ToString().ToUpper(), this.date.Date.Year);
+						string.Format("0{0}", this.date.Date.Day), ((object)string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(this.date.Date.Month).Take(3))).ToString().ToUpper(), this.date.Date.Year);
 
 					lblDate.Text = fReportDate.Text;
-					GenerateReport(fReportDate.Text, etyProductCode.Text);
+					GenerateReport(this.date.Date, etyProductCode.Text);
 				}
 			}
 			catch (Exception)
@@ -171,18 +172,15 @@ namespace Melretix.Views.ContentViews.Reports
 		}
 
 		//generate de report and open the result page
-		private async void GenerateReport(string strReportDate, string SPT_ID)
+		private async void GenerateReport(DateTime dtReportDate, string SPT_ID)
 		{
 			try
 			{
 
 				this.IsBusy = true;
-				DateTime dtReportDate;
 
 				try
 				{
-
-					dtReportDate = Convert.ToDateTime(strReportDate, CultureInfo.CurrentCulture);
 
 					if (string.IsNullOrEmpty(SPT_ID))
 					{
@@ -190,8 +188,7 @@ namespace Melretix.Views.ContentViews.Reports
 						return;
 					}
 
-					// A parse failure throws before this check, so this only skips the request
-					// when the parsed value is DateTime.MinValue.
+					// This only skips the request when the date is DateTime.MinValue.
 					if (dtReportDate != default(DateTime))
 					{
 						// The same date is passed as both range bounds, so the server is asked for
@@ -270,10 +267,10 @@ namespace Melretix.Views.ContentViews.Reports
 		//set up the initial values when open the page
 		private void CargarRepInicial()
 		{
-			string strToday = ((object)CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Substring(0, 3)).ToString().ToUpper();
+			string strToday = ((object)string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3))).ToString().ToUpper();
 			// Yesterday's month and year come from DateTime.Now.AddDays(-1), so on the 1st of a
 			// month the label rolls back, e.g. 1 JAN 2025 gives "31/DEC/2024".
-			string strYesterday = ((object)CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.AddDays(-1).Month).Substring(0, 3)).ToString().ToUpper();
+			string strYesterday = ((object)string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.AddDays(-1).Month).Take(3))).ToString().ToUpper();
 
 			fReportDateToday.Text = string.Format("{0}/{1}/{2}", DateTime.Now.Day >= 10 ? string.Format("{0}", DateTime.Now.Day) :
 						string.Format("0{0}", DateTime.Now.Day), strToday, DateTime.Now.Year);

@@ -3,6 +3,7 @@ using Melretix.Services;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -103,12 +104,12 @@ namespace Melretix.Views.ContentViews.Reports
                         lblDate.Text = fReportDateToday.Text;
                         // GenerateReport is async void and is not awaited. The code below it and
                         // the finally block run before the server reply arrives.
-                        this.GenerateReport(fReportDateToday.Text);
+                        this.GenerateReport(DateTime.Now.Date);
                     }
                     else if (((TappedEventArgs)e).Parameter.ToString().Equals("ayer"))
                     {
                         lblDate.Text = fReportDateYesterday.Text;
-                        this.GenerateReport(fReportDateYesterday.Text);
+                        this.GenerateReport(DateTime.Now.AddDays(-1).Date);
                     }
                     else
                     {
@@ -151,10 +152,10 @@ namespace Melretix.Views.ContentViews.Reports
                 if ((date.Date.Day != DateTime.Now.Day) || (date.Date.Month != DateTime.Now.Month) || (date.Date.Year != DateTime.Now.Year))
                 {
                     DateTimeFormatInfo formatMonth = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
-                    string month = formatMonth.GetMonthName(date.Date.Month).Substring(0, 3).ToString().ToUpper();
+                    string month = string.Concat(formatMonth.GetMonthName(date.Date.Month).Take(3)).ToString().ToUpper();
                     fReportDate.Text = string.Format("{0}/{1}/{2}", (date.Date.Day >= 10 ? string.Format("{0}", date.Date.Day) : string.Format("0{0}", date.Date.Day)), month, date.Date.Year);
                     lblDate.Text = fReportDate.Text;
-                    this.GenerateReport(fReportDate.Text);
+                    this.GenerateReport(date.Date);
 
                     if (!slReporte.IsVisible)
                     {
@@ -168,17 +169,14 @@ namespace Melretix.Views.ContentViews.Reports
             }
         }
 
-        private async void GenerateReport(string strReportDate)
+        private async void GenerateReport(DateTime reportDate)
         {
-            DateTime reportDate;
             IsBusy = true;
 
             try
             {
-                // The text comes from CargarRepInicial or date_DateSelected as day/MMM/year, for
-                // example day 5 gives "05". The month abbreviation comes from CurrentCulture, so
-                // parsing relies on the same culture being active.
-                reportDate = Convert.ToDateTime(strReportDate);
+                // The date is given, not read back from the day/MMM/year text, whose first three
+                // letters of a month name cannot always be parsed in the current culture.
                 if (reportDate != default(DateTime))
                 {
                     // The API call is synchronous, so it runs on a worker thread to keep the UI
@@ -221,10 +219,10 @@ namespace Melretix.Views.ContentViews.Reports
         private void CargarRepInicial()
         {
             DateTimeFormatInfo formatMonth = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
-            string monthToday = formatMonth.GetMonthName(DateTime.Now.Month).Substring(0, 3).ToString().ToUpper();
+            string monthToday = string.Concat(formatMonth.GetMonthName(DateTime.Now.Month).Take(3)).ToString().ToUpper();
             // Yesterday's month is taken from AddDays(-1), so on the 1st it shows the previous
             // month. On the 1st of January the year also goes back one.
-            string monthYesterDay = formatMonth.GetMonthName(DateTime.Now.AddDays(-1).Month).Substring(0, 3).ToString().ToUpper();
+            string monthYesterDay = string.Concat(formatMonth.GetMonthName(DateTime.Now.AddDays(-1).Month).Take(3)).ToString().ToUpper();
             fReportDateToday.Text = string.Format("{0}/{1}/{2}", (DateTime.Now.Day >= 10 ? string.Format("{0}", DateTime.Now.Day) : string.Format("0{0}", DateTime.Now.Day)), monthToday, DateTime.Now.Year);
             fReportDateYesterday.Text = string.Format("{0}/{1}/{2}", (DateTime.Now.AddDays(-1).Day >= 10 ? string.Format("{0}", DateTime.Now.AddDays(-1).Day) : string.Format("0{0}", DateTime.Now.AddDays(-1).Day)), monthYesterDay, DateTime.Now.AddDays(-1).Year);
             date.Date = DateTime.Now;

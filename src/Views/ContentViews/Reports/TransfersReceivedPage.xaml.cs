@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Melretix.AppCode;
@@ -99,12 +100,12 @@ namespace Melretix.Views.ContentViews.Reports
                         lblDate.Text = fReportDateToday.Text;
                         // GenerateReport is async void and is not awaited, so OPEN_PAGE is cleared
                         // before the fetch finishes; its errors are handled inside it.
-                        GenerateReport(fReportDateToday.Text);
+                        GenerateReport(DateTime.Now.Date);
                     }
                     else if(((TappedEventArgs)e).Parameter.ToString().Equals("ayer"))
                     {
                         lblDate.Text = fReportDateYesterday.Text;
-                        GenerateReport(fReportDateYesterday.Text);
+                        GenerateReport(DateTime.Now.AddDays(-1).Date);
                     }
                     else
                     {
@@ -149,7 +150,7 @@ namespace Melretix.Views.ContentViews.Reports
                 if (date.Date.Day != DateTime.Now.Day || date.Date.Month != DateTime.Now.Month || date.Date.Year != DateTime.Now.Year)
                 {
                     DateTimeFormatInfo currentInfo = CultureInfo.CurrentCulture.DateTimeFormat;
-                    var date3Letters = ((currentInfo.GetMonthName(date.Date.Month).Substring(0, 3)).ToString()).ToUpper();
+                    var date3Letters = ((string.Concat(currentInfo.GetMonthName(date.Date.Month).Take(3))).ToString()).ToUpper();
                     // Example: 5 March 2024 in an English culture gives "05/MAR/2024", the same
                     // form as the today and yesterday fields.
                     fReportDate.Text = string.Format("{0}/{1}/{2}",
@@ -157,7 +158,7 @@ namespace Melretix.Views.ContentViews.Reports
                     date3Letters,
                     date.Date.Year);
                     lblDate.Text = fReportDate.Text;
-                    GenerateReport(fReportDate.Text);
+                    GenerateReport(date.Date);
 
                     if (!slReporte.IsVisible)
                     {
@@ -174,16 +175,14 @@ namespace Melretix.Views.ContentViews.Reports
         }
 
         /// <summary>
-        /// Parses the display text back with the current culture. A string it cannot read throws
-        /// and shows the load error instead of fetching.
+        /// Fetches the given day; the display text is not read back, since the first three
+        /// letters of a month name cannot always be parsed in the current culture.
         /// </summary>
-        private async void GenerateReport(string strReportDate)
+        private async void GenerateReport(DateTime dtReportDate)
         {
             IsBusy = true;
-            DateTime dtReportDate = new DateTime();
             try
             {
-                dtReportDate = Convert.ToDateTime(strReportDate);
                 if(dtReportDate != default(DateTime))
                 {
                     // Runs the service call off the UI thread; from and to are the same date, so
@@ -220,15 +219,16 @@ namespace Melretix.Views.ContentViews.Reports
         }
 
         /// <summary>
-        /// Formats today and yesterday as "dd/MMM/yyyy" using the culture's month name. Yesterday's
-        /// month and year come from AddDays(-1), so 1 March gives the last day of February.
+        /// Formats today and yesterday as "dd/MMM/yyyy" using the first three letters (or fewer)
+        /// of the culture's month name. Yesterday's month and year come from AddDays(-1), so 1
+        /// March gives the last day of February.
         /// </summary>
         private void CargarRepInicial()
         {
             DateTimeFormatInfo currentInfo = CultureInfo.CurrentCulture.DateTimeFormat;
-            string dateToday = ((currentInfo.GetMonthName(DateTime.Now.Month).Substring(0, 3)).ToString()).ToUpper();
+            string dateToday = ((string.Concat(currentInfo.GetMonthName(DateTime.Now.Month).Take(3))).ToString()).ToUpper();
             currentInfo = CultureInfo.CurrentCulture.DateTimeFormat;
-            string dateYesterday = ((currentInfo.GetMonthName(DateTime.Now.AddDays(-1).Month).Substring(0, 3)).ToString()).ToUpper();
+            string dateYesterday = ((string.Concat(currentInfo.GetMonthName(DateTime.Now.AddDays(-1).Month).Take(3))).ToString()).ToUpper();
             currentInfo = null;
 
             fReportDateToday.Text = string.Format("{0}/{1}/{2}",
