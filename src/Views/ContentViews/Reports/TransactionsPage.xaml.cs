@@ -113,14 +113,14 @@ namespace Melretix.Views.ContentViews.Reports
 						lblDate.Text = fReportDateToday.Text;
 
 						if (!string.IsNullOrEmpty(etyProductCode.Text))
-							GenerateReport(DateTime.Now.Date, etyProductCode.Text);
+							await GenerateReport(DateTime.Now.Date, etyProductCode.Text);
 					}
 					else if (((TappedEventArgs)e).Parameter.ToString().Equals("ayer"))
 					{
 						lblDate.Text = fReportDateYesterday.Text;
 
 						if (!string.IsNullOrEmpty(etyProductCode.Text))
-							GenerateReport(DateTime.Now.AddDays(-1).Date, etyProductCode.Text);
+							await GenerateReport(DateTime.Now.AddDays(-1).Date, etyProductCode.Text);
 					}
 					else
 					{
@@ -162,7 +162,7 @@ namespace Melretix.Views.ContentViews.Reports
 						string.Format("0{0}", this.date.Date.Day), ((object)string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(this.date.Date.Month).Take(3))).ToString().ToUpper(), this.date.Date.Year);
 
 					lblDate.Text = fReportDate.Text;
-					GenerateReport(this.date.Date, etyProductCode.Text);
+					await GenerateReport(this.date.Date, etyProductCode.Text);
 				}
 			}
 			catch (Exception)
@@ -172,7 +172,7 @@ namespace Melretix.Views.ContentViews.Reports
 		}
 
 		//generate de report and open the result page
-		private async void GenerateReport(DateTime dtReportDate, string SPT_ID)
+		private async Task GenerateReport(DateTime dtReportDate, string SPT_ID)
 		{
 			try
 			{

@@ -102,14 +102,14 @@ namespace Melretix.Views.ContentViews.Reports
                     if (((TappedEventArgs)e).Parameter.ToString().Equals("hoy"))
                     {
                         lblDate.Text = fReportDateToday.Text;
-                        // GenerateReport is async void and is not awaited. The code below it and
-                        // the finally block run before the server reply arrives.
-                        this.GenerateReport(DateTime.Now.Date);
+                        // GenerateReport is awaited, so the finally block clears the flag only
+                        // once the server reply has been dealt with.
+                        await this.GenerateReport(DateTime.Now.Date);
                     }
                     else if (((TappedEventArgs)e).Parameter.ToString().Equals("ayer"))
                     {
                         lblDate.Text = fReportDateYesterday.Text;
-                        this.GenerateReport(DateTime.Now.AddDays(-1).Date);
+                        await this.GenerateReport(DateTime.Now.AddDays(-1).Date);
                     }
                     else
                     {
@@ -155,7 +155,7 @@ namespace Melretix.Views.ContentViews.Reports
                     string month = string.Concat(formatMonth.GetMonthName(date.Date.Month).Take(3)).ToString().ToUpper();
                     fReportDate.Text = string.Format("{0}/{1}/{2}", (date.Date.Day >= 10 ? string.Format("{0}", date.Date.Day) : string.Format("0{0}", date.Date.Day)), month, date.Date.Year);
                     lblDate.Text = fReportDate.Text;
-                    this.GenerateReport(date.Date);
+                    await this.GenerateReport(date.Date);
 
                     if (!slReporte.IsVisible)
                     {
@@ -169,7 +169,7 @@ namespace Melretix.Views.ContentViews.Reports
             }
         }
 
-        private async void GenerateReport(DateTime reportDate)
+        private async Task GenerateReport(DateTime reportDate)
         {
             IsBusy = true;
 

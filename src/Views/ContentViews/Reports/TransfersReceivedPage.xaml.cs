@@ -98,14 +98,14 @@ namespace Melretix.Views.ContentViews.Reports
                     if (((TappedEventArgs)e).Parameter.ToString().Equals("hoy"))
                     {
                         lblDate.Text = fReportDateToday.Text;
-                        // GenerateReport is async void and is not awaited, so OPEN_PAGE is cleared
-                        // before the fetch finishes; its errors are handled inside it.
-                        GenerateReport(DateTime.Now.Date);
+                        // GenerateReport is awaited, so OPEN_PAGE stays set until the fetch
+                        // finishes; its errors are handled inside it.
+                        await GenerateReport(DateTime.Now.Date);
                     }
                     else if(((TappedEventArgs)e).Parameter.ToString().Equals("ayer"))
                     {
                         lblDate.Text = fReportDateYesterday.Text;
-                        GenerateReport(DateTime.Now.AddDays(-1).Date);
+                        await GenerateReport(DateTime.Now.AddDays(-1).Date);
                     }
                     else
                     {
@@ -158,7 +158,7 @@ namespace Melretix.Views.ContentViews.Reports
                     date3Letters,
                     date.Date.Year);
                     lblDate.Text = fReportDate.Text;
-                    GenerateReport(date.Date);
+                    await GenerateReport(date.Date);
 
                     if (!slReporte.IsVisible)
                     {
@@ -178,7 +178,7 @@ namespace Melretix.Views.ContentViews.Reports
         /// Fetches the given day; the display text is not read back, since the first three
         /// letters of a month name cannot always be parsed in the current culture.
         /// </summary>
-        private async void GenerateReport(DateTime dtReportDate)
+        private async Task GenerateReport(DateTime dtReportDate)
         {
             IsBusy = true;
             try
