@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Melretix.AppCode;
@@ -102,15 +103,14 @@ namespace Melretix.Views.ContentViews.Reports
                     if (e.Parameter.ToString().Equals("hoy"))
                     {
                         lblDate.Text = fReportDateToday.Text;
-                        // GenerateReport is async void and is not awaited, so the finally below
-                        // clears OPEN_PAGE before the fetch ends; its errors are caught inside it,
-                        // not here.
-                        GenerateReport(fReportDateToday.Text);
+                        // GenerateReport is awaited, so the finally below clears OPEN_PAGE only
+                        // once the fetch ends; its errors are caught inside it, not here.
+                        await GenerateReport(DateTime.Now.Date);
                     }
                     else if (e.Parameter.ToString().Equals("ayer"))
                     {
                         lblDate.Text = fReportDateYesterday.Text;
-                        GenerateReport(fReportDateYesterday.Text);
+                        await GenerateReport(DateTime.Now.AddDays(-1).Date);
                     }
                     else
                     {
@@ -158,7 +158,7 @@ namespace Melretix.Views.ContentViews.Reports
                 if (date.Date.Day != DateTime.Now.Day || date.Date.Month != DateTime.Now.Month || date.Date.Year != DateTime.Now.Year)
                 {
                     DateTimeFormatInfo currentInfo = CultureInfo.CurrentCulture.DateTimeFormat;
-                    var date3Letters = ((currentInfo.GetMonthName(date.Date.Month).Substring(0, 3)).ToString()).ToUpper();
+                    var date3Letters = ((string.Concat(currentInfo.GetMonthName(date.Date.Month).Take(3))).ToString()).ToUpper();
                     // Builds the same "dd/MMM/yyyy" text as CargarRepInicial. Example: 5 March
                     // 2024 in an English culture gives "05/MAR/2024".
                     fReportDate.Text = string.Format("{0}/{1}/{2}",
@@ -166,7 +166,7 @@ namespace Melretix.Views.ContentViews.Reports
                     date3Letters,
                     date.Date.Year);
                     lblDate.Text = fReportDate.Text;
-                    GenerateReport(fReportDate.Text);
+                    await GenerateReport(date.Date);
 
                     if (!slReporte.IsVisible)
                     {
@@ -183,17 +183,14 @@ namespace Melretix.Views.ContentViews.Reports
         }
 
         /// <summary>
-        /// The date travels as display text and is parsed back here. Convert.ToDateTime uses the
-        /// current culture, so the month abbreviation must be one that culture can read; a failed
-        /// parse lands in the catch and shows the load error.
+        /// Fetches the given day; the display text is not read back, since the first three
+        /// letters of a month name cannot always be parsed in the current culture.
         /// </summary>
-        private async void GenerateReport(string strReportDate)
+        private async Task GenerateReport(DateTime dtReportDate)
         {
             IsBusy = true;
-            DateTime dtReportDate = new DateTime();
             try
             {
-                dtReportDate = Convert.ToDateTime(strReportDate);
                 if (dtReportDate != default(DateTime))
                 {
                     // The service call runs on a worker thread so the busy overlay stays
@@ -234,15 +231,15 @@ namespace Melretix.Views.ContentViews.Reports
 
         /// <summary>
         /// Fills the hidden fields with today and yesterday as "dd/MMM/yyyy", with the month cut to
-        /// three letters of the current culture's name. Yesterday takes its month and year from
+        /// three letters (or fewer) of the current culture's name. Yesterday takes its month and year from
         /// AddDays(-1), so 1 January gives "31/DEC/" with the previous year.
         /// </summary>
         private void CargarRepInicial()
         {
             DateTimeFormatInfo currentInfo = CultureInfo.CurrentCulture.DateTimeFormat;
-            string dateToday = ((currentInfo.GetMonthName(DateTime.Now.Month).Substring(0, 3)).ToString()).ToUpper();
+            string dateToday = ((string.Concat(currentInfo.GetMonthName(DateTime.Now.Month).Take(3))).ToString()).ToUpper();
             currentInfo = CultureInfo.CurrentCulture.DateTimeFormat;
-            string dateYesterday = ((currentInfo.GetMonthName(DateTime.Now.AddDays(-1).Month).Substring(0, 3)).ToString()).ToUpper();
+            string dateYesterday = ((string.Concat(currentInfo.GetMonthName(DateTime.Now.AddDays(-1).Month).Take(3))).ToString()).ToUpper();
             currentInfo = null;
 
             fReportDateToday.Text = string.Format("{0}/{1}/{2}",
