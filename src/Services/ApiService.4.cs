@@ -5,6 +5,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -182,7 +183,7 @@ namespace Melretix.Services
                 // Parent_ID is passed as Client_id and Client_ID as Child_id.
                 // GetTransactionsReport returns "[]" for an empty reply, but if it throws the
                 // string stays empty and items is null.
-                Transactions[] items = JsonConvert.DeserializeObject<Transactions[]>(await GetTransactionsReport(UserConf.UserInfo.Parent_ID, UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd"), End.ToString("yyyy-MM-dd"), 1, SPT_ID));
+                Transactions[] items = JsonConvert.DeserializeObject<Transactions[]>(await GetTransactionsReport(UserConf.UserInfo.Parent_ID, UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), End.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), 1, SPT_ID));
                 // Returns an empty string, not "[]", when there are no transactions or the call
                 // failed, so callers can test for emptiness.
                 if (items != null && items.Count() > 0)
@@ -254,7 +255,7 @@ namespace Melretix.Services
                 // "--" is the brand code sent for every report here, as in the balance request.
                 string strBrand_Code = "--";
 
-                TransfersDictionary[] items = JsonConvert.DeserializeObject<TransfersDictionary[]>(await GetTransfersReport(UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd"), End.ToString("yyyy-MM-dd"), 1, strBrand_Code));
+                TransfersDictionary[] items = JsonConvert.DeserializeObject<TransfersDictionary[]>(await GetTransfersReport(UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), End.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), 1, strBrand_Code));
                 // A failed call leaves the reply empty and items null; the result is then empty.
                 if (items == null)
                     return strRespuesta;
@@ -326,7 +327,7 @@ namespace Melretix.Services
 
             if (UserConf.UserInfo != null)
             {
-                TransfersDictionary[] items = JsonConvert.DeserializeObject<TransfersDictionary[]>(await GetTransfersReceivedReport(UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd"), End.ToString("yyyy-MM-dd"), 1));
+                TransfersDictionary[] items = JsonConvert.DeserializeObject<TransfersDictionary[]>(await GetTransfersReceivedReport(UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), End.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), 1));
                 if (items == null)
                     return strRespuesta;
 
@@ -399,7 +400,7 @@ namespace Melretix.Services
             {
                 // CreditStatus is always true here, and Parent_ID goes in as Client_id with
                 // Client_ID as Child_id, as in the transactions report.
-                Sales[] items = JsonConvert.DeserializeObject<Sales[]>(await GetSalesReport(UserConf.UserInfo.Parent_ID, UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd"), End.ToString("yyyy-MM-dd"), true, 1));
+                Sales[] items = JsonConvert.DeserializeObject<Sales[]>(await GetSalesReport(UserConf.UserInfo.Parent_ID, UserConf.UserInfo.Client_ID, Start.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), End.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), true, 1));
                 if (items != null && items.Count() > 0)
                     strRespuesta = JsonConvert.SerializeObject(items);
             }
@@ -522,7 +523,7 @@ namespace Melretix.Services
         {
             TicketResponse resp = new TicketResponse();
             // The sale date is sent as yyyy-MM-dd so the service can find the ticket in history.
-            resp.TicketLong = await Ticket_History(Client_ID, Supplier_Folio, dtDate.ToString("yyyy-MM-dd"), Ticket_Name, Lang_ID, SubProductTypes.TAE.ToInt(), Constants.GET_TICKET_TAE_HISTORY);
+            resp.TicketLong = await Ticket_History(Client_ID, Supplier_Folio, dtDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), Ticket_Name, Lang_ID, SubProductTypes.TAE.ToInt(), Constants.GET_TICKET_TAE_HISTORY);
             resp.Status = true;
             return JsonConvert.SerializeObject(resp);
         }
@@ -533,7 +534,7 @@ namespace Melretix.Services
         public async Task<string> GetServicesTicket_History(int Client_ID, long Supplier_Folio, DateTime dtDate, TicketNames Ticket_Name, int Lang_ID)
         {
             TicketResponse resp = new TicketResponse();
-            resp.TicketLong = await Ticket_History(Client_ID, Supplier_Folio, dtDate.ToString("yyyy-MM-dd"), Ticket_Name, Lang_ID, SubProductTypes.PagoDeServicios.ToInt(), Constants.GET_TICKET_SERVICES_HISTORY);
+            resp.TicketLong = await Ticket_History(Client_ID, Supplier_Folio, dtDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), Ticket_Name, Lang_ID, SubProductTypes.PagoDeServicios.ToInt(), Constants.GET_TICKET_SERVICES_HISTORY);
             resp.Status = true;
             return JsonConvert.SerializeObject(resp);
         }

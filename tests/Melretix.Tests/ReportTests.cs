@@ -123,6 +123,17 @@ namespace Melretix.Tests
             });
         }
 
+        [Fact]
+        public void A_sales_report_on_a_phone_with_the_buddhist_calendar_asks_for_the_right_year()
+        {
+            SignedInWithCulture("th-TH", session =>
+            {
+                session.Do("tap lblTAE", "tap Celumex", "tap stMonto", "pick fList 1", "type etyPhone 5512345678", "tap btnSend", "tap fSuccess", "tap btnBack");
+                var shown = session.Do("menu", "pick listView 6", "tap btnSales", "tap btnGenerar");
+                Assert.Contains("[dataGridSales] Grid: Marca | Monto\n  0: Celumex | $50.00", shown);
+            });
+        }
+
         // Runs the app as on a phone set to the given culture, signed in as tienda1.
         static void SignedInWithCulture(string name, Action<AppSession> run)
         {
