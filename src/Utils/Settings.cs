@@ -1,5 +1,7 @@
+using Melretix.Interfaces;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
+using Xamarin.Forms;
 
 namespace Melretix.Utils
 {
@@ -28,10 +30,11 @@ namespace Melretix.Utils
             set => AppSettings.AddOrUpdateValue(nameof(LastUsername), value);
         }
 
+        // The saved password is a secret: the platform's secure store keeps it, not the plain settings.
         public static string LastPassword
         {
-            get => AppSettings.GetValueOrDefault(nameof(LastPassword), string.Empty);
-            set => AppSettings.AddOrUpdateValue(nameof(LastPassword), value);
+            get => DependencyService.Get<ISecureStorage>().GetValue(nameof(LastPassword));
+            set => DependencyService.Get<ISecureStorage>().SetValue(nameof(LastPassword), value);
         }
 
         public static string SaveUser

@@ -66,6 +66,7 @@ namespace Melretix.Host
             DependencyService.RegisterSingleton<IImageChecker>(new ImageChecker());
             DependencyService.RegisterSingleton<ICloseApplication>(new CloseApplication());
             DependencyService.RegisterSingleton<IBlueToothPrinter>(new BlueToothPrinter());
+            DependencyService.RegisterSingleton<ISecureStorage>(new SecureStorage());
         }
 
         /// <summary>Replaces the main thread with a fresh one; the old one stops.</summary>

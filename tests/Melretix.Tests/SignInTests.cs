@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Melretix.Tests
@@ -42,6 +43,7 @@ namespace Melretix.Tests
             {
                 session.Do("tap swRememberSession");
                 session.SignIn();
+                Assert.DoesNotContain("1234", File.ReadAllText(Path.Combine(session.Folder, "settings.json")));
 
                 var shown = session.Restart();
                 Assert.StartsWith("== MainPage", shown);
