@@ -38,6 +38,22 @@ namespace Melretix.Tests
         }
 
         [Fact]
+        public void An_amount_that_is_no_number_is_left_as_typed_on_the_transfer_and_deposit_pages()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do("menu", "pick listView 5", "pick listView 0");
+                foreach (var step in new[] { "type etyAmount abc", "leave etyAmount", "enter etyAmount", "menu", "pick listView 2",
+                    "type etyAmount abc", "leave etyAmount", "enter etyAmount" })
+                {
+                    Assert.DoesNotContain("! error", session.Do(step));
+                }
+                Assert.Contains("[etyAmount] Entry: abc", session.Do("show"));
+            }
+        }
+
+        [Fact]
         public void A_deposit_mails_the_photo_to_the_owners_deposit_address()
         {
             using (var session = new AppSession())

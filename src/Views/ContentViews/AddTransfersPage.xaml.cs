@@ -4,6 +4,7 @@ using Melretix.Services;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -94,10 +95,10 @@ namespace Melretix.Views.ContentViews
         {
             double amount = 0;
             // This rewrites the amount with two decimals in Constants.cultureInfo. Text that does
-            // not parse throws here, and nothing in this handler catches it.
+            // not parse is left as typed; Enviar then refuses it.
             if (!String.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
             {
-                amount = Convert.ToDouble(etyAmount.Text, Constants.cultureInfo);
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out amount);
             }
             if (amount != 0)
             {
@@ -110,7 +111,7 @@ namespace Melretix.Views.ContentViews
             double amount = 0;
             if (!String.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
             {
-                amount = Convert.ToDouble(etyAmount.Text, Constants.cultureInfo);
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out amount);
             }
             if (amount != 0)
             {

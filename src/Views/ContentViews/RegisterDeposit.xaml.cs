@@ -123,7 +123,7 @@ namespace Melretix.Views.ContentViews
                             await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_FOLIO_EMPTY_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                         else if (PhotoImage.Source == null)
                             await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_PROOF_EMPTY_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
-                        else if (Convert.ToDecimal(etyAmount.Text, Constants.cultureInfo).Equals(Decimal.Zero))
+                        else if (Convert.ToDecimal(etyAmount.Text, Constants.cultureInfo) <= Decimal.Zero)
                             await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_AMOUNT_ZERO_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                         else
                         {
@@ -565,14 +565,15 @@ namespace Melretix.Views.ContentViews
 
         /// <summary>
         /// Reformats a positive amount to two decimals with Constants.cultureInfo, so "12.5"
-        /// becomes "12.50". Empty text, "0.00", zero and negative values are left as typed.
+        /// becomes "12.50". Empty text, "0.00", zero, negative values and text that is not a number
+        /// are left as typed.
         /// </summary>
         private void etyAmount_Completed(object sender, EventArgs e)
         {
             double d1 = 0;
 
             if (!string.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
-                d1 = Convert.ToDouble(etyAmount.Text, Constants.cultureInfo);
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out d1);
 
             if (d1 > 0)
                 etyAmount.Text = d1.ToString("0.00", Constants.cultureInfo);
@@ -587,7 +588,7 @@ namespace Melretix.Views.ContentViews
             double d1 = 0;
 
             if (!string.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
-                d1 = Convert.ToDouble(etyAmount.Text, Constants.cultureInfo);
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out d1);
 
             if (d1 > 0)
                 etyAmount.Text = d1.ToString("0.00", Constants.cultureInfo);
