@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -87,6 +88,26 @@ namespace Melretix.Tests
 
                 shown = session.Do("tap btnClose", "type etyFolio 999", "tap btnSend");
                 Assert.Contains("No se encontró el ticket", shown);
+            }
+        }
+
+        [Fact]
+        public void A_ticket_date_in_a_month_with_a_short_name_shows_the_whole_name()
+        {
+            var culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ja-JP");
+            try
+            {
+                using (var session = new AppSession())
+                {
+                    session.SignIn();
+                    var shown = session.Do("menu", "pick listView 8", "date date 2025-06-05");
+                    Assert.Contains("[etyDateText] Entry (disabled): 05/6月/2025", shown);
+                }
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
             }
         }
 

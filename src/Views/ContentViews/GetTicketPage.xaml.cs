@@ -5,6 +5,7 @@ using Melretix.Services;
 using Newtonsoft.Json;
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -58,14 +59,13 @@ namespace Melretix.Views.ContentViews
 
             date.Date = DateTime.Now;
             string month = string.Empty;
-            // The first three letters of the month name, upper-cased, give a date such as
-            // 05/ENE/2024 under a Spanish culture. Substring(0, 3) throws if a culture's month
-            // name is shorter than three characters.
-            month = CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Substring(0, 3).ToString().ToUpper();
+            // The first three letters of the month name (all of it when shorter), upper-cased,
+            // give a date such as 05/ENE/2024 under a Spanish culture.
+            month = new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3).ToArray()).ToUpper();
             // Days below 10 get a leading zero, so 5 becomes "05".
             etyDateText.Text = $"{(date.Date.Day < 10 ? $"0{date.Date.Day}" : $"{date.Date.Day}")}/{(month)}/{date.Date.Year}";
-            // etyDate is the hidden copy that validation and parsing read. etyDateText is only
-            // what the user sees.
+            // etyDate is the hidden copy that validation reads. etyDateText is only what the user
+            // sees.
             etyDate.Text = etyDateText.Text;
         }
         void btnClear_Clicked(object sender, EventArgs e)
@@ -80,7 +80,7 @@ namespace Melretix.Views.ContentViews
             // After clearing, the date is reset to today, so the date field is never left empty.
             date.Date = DateTime.Now;
             string month = string.Empty;
-            month = CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Substring(0, 3).ToString().ToUpper();
+            month = new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3).ToArray()).ToUpper();
             etyDateText.Text = $"{(date.Date.Day < 10 ? $"0{date.Date.Day}" : $"{date.Date.Day}")}/{(month)}/{date.Date.Year}";
             etyDate.Text = etyDateText.Text;
         }
@@ -145,7 +145,7 @@ namespace Melretix.Views.ContentViews
         {
             try
             {
-                string month = CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Substring(0, 3).ToString().ToUpper();
+                string month = new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Take(3).ToArray()).ToUpper();
                 etyDateText.Text = $"{(date.Date.Day < 10 ? $"0{date.Date.Day}" : $"{date.Date.Day}")}/{(month)}/{date.Date.Year}";
                 etyDate.Text = etyDateText.Text;
             }
@@ -187,15 +187,14 @@ namespace Melretix.Views.ContentViews
                     // the page then returns with no popup and no message.
                     if (etyProductTypeID.Text.Equals("1"))
                     {
-                        // Convert.ToDateTime parses etyDate.Text under the current culture, in the
-                        // dd/MMM/yyyy form built from that culture's month names. long.Parse
+                        // The date is the picker's, which etyDate.Text always shows. long.Parse
                         // throws on a folio that is blank-padded, too long or non-numeric, and the
                         // outer catch turns that into the send-error alert.
-                        response = await Task.Run(() => apiService.GetTaeTicket_History(UserInfo.Client_ID, long.Parse(etyFolio.Text), Convert.ToDateTime(etyDate.Text), TicketNames.TopUp, 1));
+                        response = await Task.Run(() => apiService.GetTaeTicket_History(UserInfo.Client_ID, long.Parse(etyFolio.Text), date.Date, TicketNames.TopUp, 1));
                     }
                     else if (etyProductTypeID.Text.Equals("2"))
                     {
-                        response = await Task.Run(() => apiService.GetServicesTicket_History(UserInfo.Client_ID, long.Parse(etyFolio.Text), Convert.ToDateTime(etyDate.Text), TicketNames.SERVICES, 1));
+                        response = await Task.Run(() => apiService.GetServicesTicket_History(UserInfo.Client_ID, long.Parse(etyFolio.Text), date.Date, TicketNames.SERVICES, 1));
                     }
 
                     if (!string.IsNullOrEmpty(response))
@@ -203,7 +202,7 @@ namespace Melretix.Views.ContentViews
                         Constants.TICKETRESPONSE = new TicketResponse();
                         Constants.TICKETRESPONSE = JsonConvert.DeserializeObject<TicketResponse>(response);
 
-                        // When Status is false, nothing is shown to the user.
+                        // When Status is false, the send-error alert is shown.
                         if (Constants.TICKETRESPONSE.Status)
                         {
                             string ticket = Constants.TICKETRESPONSE.TicketLong;
@@ -215,6 +214,10 @@ namespace Melretix.Views.ContentViews
                             // not cover the popup.
                             IsBusy = false;
                             await dialogService.ShowTicketDetailsPopup(ticket, etyFolio.Text, etyProductTypeID.Text.Equals("1") ? "TAE" : "SERVICES");
+                        }
+                        else
+                        {
+                            await dialogService.ShowAlertPopup(Dictionary.LABEL_GET_TICKET_ERROR_SEND_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                         }
                     }
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 
 using Xamarin.Forms;
@@ -74,11 +75,11 @@ namespace Melretix.Views.ContentViews
             btnCapture.Text = Dictionary.LABEL_BUTTON_CAPTURE_DEPOSIT_VALUE;
             btnSelect.Text = Dictionary.LABEL_BUTTON_SELECT_DEPOSIT_VALUE;
 
-            // The day is zero-padded and the month is the current culture's abbreviated name in
-            // upper case. The hidden fDateSelect keeps the same text that validation and the mail
-            // read.
+            // The day is zero-padded and the month is the first three letters of the current
+            // culture's month name (all of it when shorter) in upper case. The hidden fDateSelect
+            // keeps the same text that validation and the mail read.
             etyDate.Text = fDateSelect.Text = $"{(DateTime.Now.Day >= 10 ? $"{DateTime.Now.Day}" : $"0{DateTime.Now.Day}")}/" +
-                $"{CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Substring(0, 3).ToString().ToUpper()}" +
+                $"{new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3).ToArray()).ToUpper()}" +
                 $"/{DateTime.Now.Year}";
 
             // Uses 12-hour "hh:mm tt" with Constants.cultureInfo, matching the picker's Format.
@@ -529,9 +530,10 @@ namespace Melretix.Views.ContentViews
             try
             {
                 // Builds the same text as the initial date: a two-digit day, the first three
-                // letters of the current culture's month name in upper case, and the year. For
-                // example, day 5 in March under English gives "05/MAR/" plus the four-digit year.
-                var strMonth = CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Substring(0, 3).ToString().ToUpper();
+                // letters of the current culture's month name (all of it when shorter) in upper
+                // case, and the year. For example, day 5 in March under English gives "05/MAR/"
+                // plus the four-digit year.
+                var strMonth = new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Take(3).ToArray()).ToUpper();
                 etyDate.Text = $"{(date.Date.Day < 10 ? $"0{date.Date.Day}" : $"{date.Date.Day}")}/{strMonth}/{date.Date.Year}";
                 fDateSelect.Text = etyDate.Text;
             }
