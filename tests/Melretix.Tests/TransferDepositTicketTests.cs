@@ -39,6 +39,19 @@ namespace Melretix.Tests
         }
 
         [Fact]
+        public void A_transfer_question_closed_with_back_leaves_the_form_ready()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do("menu", "pick listView 5", "pick listView 0", "type etyAmount 100", "type etyNotes prueba", "tap btnTransfer");
+                var shown = session.Do("back");
+                Assert.StartsWith("== AddTransfersPage", shown);
+                Assert.DoesNotContain("Procesando", shown);
+            }
+        }
+
+        [Fact]
         public void An_amount_that_is_no_number_is_left_as_typed_on_the_transfer_and_deposit_pages()
         {
             using (var session = new AppSession())
@@ -71,6 +84,17 @@ namespace Melretix.Tests
                 Assert.Contains("To: depositos.norte@mail.example", mail);
                 Assert.Contains("Content-Disposition: attachment", mail);
                 Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(photo)), mail);
+            }
+        }
+
+        [Fact]
+        public void The_ticket_seen_after_a_sale_ends_without_the_paper_feed()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do(TopUpSale);
+                Assert.Contains("Gracias por su preferencia\nArea (tap)", session.Do("tap btnSee"));
             }
         }
 

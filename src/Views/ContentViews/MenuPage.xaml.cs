@@ -74,11 +74,10 @@ namespace Melretix.Views.ContentViews
         {
             if (!Constants.OPEN_PAGE)
             {
-                // The flag is set inside the posted action, not before it, so two clicks queued
-                // before it runs can each open a confirmation popup.
+                // The flag is set before the action is posted, so a second click is ignored.
+                Constants.OPEN_PAGE = true;
                 Device.BeginInvokeOnMainThread(async () =>
                 {
-                    Constants.OPEN_PAGE = true;
                     var answer = await dialogService.ShowQuestionPopup(Dictionary.LABEL_QUESTION_CLOSE_APP_MESSAGE_VALUE, Dictionary.LABEL_QUESTION_VALUE, Dictionary.LABEL_BUTTON_YES_VALUE, Dictionary.LABEL_BUTTON_NO_VALUE);
                     if (answer)
                     {

@@ -275,7 +275,8 @@ namespace Melretix.Views.ContentViews
                             // The photo is taken inside a queued callback that is not awaited. The
                             // finally block below runs first: it hides the Capturar/Seleccionar
                             // panel and clears OPEN_PAGE while the camera is still open. Errors
-                            // inside the callback are handled by its own catch, not the outer one.
+                            // inside the callback are handled by its own catch, which shows the
+                            // same photo-error popup as the outer one.
                             Device.BeginInvokeOnMainThread(async () =>
                             {
                                 try
@@ -323,6 +324,9 @@ namespace Melretix.Views.ContentViews
                                         var strMesageError = error.ToString();
                                         await SMTP_MailMessage.sendMessage(strEmailSMTP, strPasswordSMTP, "debug@errors.example", strSubject, strMesageError, null, null);
                                     }
+
+                                    await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_PHOTO_VALUE,
+                                        Dictionary.LABEL_ERROR_VALUE, "Error");
                                 }
                             });
                         }
@@ -419,6 +423,9 @@ namespace Melretix.Views.ContentViews
                                         var strMesageError = error.ToString();
                                         await SMTP_MailMessage.sendMessage(strEmailSMTP, strPasswordSMTP, "debug@errors.example", strSubject, strMesageError, null, null);
                                     }
+
+                                    await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_PHOTO_VALUE,
+                                        Dictionary.LABEL_ERROR_VALUE, "Error");
                                 }
                             });
                         }

@@ -113,7 +113,7 @@ namespace Melretix.Views.Popups
         /// <param name="e"></param>
         void etyAmount_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (!Regex.IsMatch(etyAmount.Text, @"^?\d\d\d+$", RegexOptions.RightToLeft))
+            if (!Regex.IsMatch(etyAmount.Text, @"^\d\d\d+$", RegexOptions.RightToLeft))
             {
                 // Drop every character except digits and '.', for example "1a2,5" becomes "125".
                 etyAmount.Text = Regex.Replace(etyAmount.Text, "[^0-9.]", string.Empty);

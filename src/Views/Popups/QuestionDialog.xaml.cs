@@ -54,8 +54,14 @@ namespace Melretix.Views.Popups
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            // Runs however the popup is dismissed, including paths that never set a result.
+            // Runs however the popup is dismissed; one closed without a button answers no, so the
+            // waiter resumes.
             AppCode.Constants.OPEN_PAGE = false;
+            if (AppCode.Constants.RESPONSE == false)
+            {
+                AppCode.Constants.RESPONSE = true;
+                AppCode.Constants.TCS.TrySetResult(false);
+            }
         }
     }
 }

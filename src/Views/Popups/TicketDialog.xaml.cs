@@ -133,14 +133,14 @@ namespace Melretix.Views.Popups
                         {
                                 string TicketString = Constants.TICKETRESPONSE.TicketLong;
                                 // This throws when TicketLong is shorter than six characters, and
-                                // the catch turns that into the error alert. The trimmed string is
-                                // never used; the popup gets the untrimmed TicketLong.
+                                // the catch turns that into the error alert. The popup gets the
+                                // ticket without its last six characters.
                                 TicketString= TicketString.Substring(0, TicketString.Length-6);
                                 // The overlay is lowered before awaiting the details popup, so it
                                 // does not cover that popup while it is open.
                                 IsBusy = false;
 
-                                await dialogService.ShowTicketDetailsPopup(Constants.TICKETRESPONSE.TicketLong, etyFolio.Text, etyTicketType.Text);
+                                await dialogService.ShowTicketDetailsPopup(TicketString, etyFolio.Text, etyTicketType.Text);
 
                         }
                     }
