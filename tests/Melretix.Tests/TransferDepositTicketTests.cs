@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -38,6 +39,35 @@ namespace Melretix.Tests
         }
 
         [Fact]
+        public void A_transfer_question_closed_with_back_leaves_the_form_ready()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do("menu", "pick listView 5", "pick listView 0", "type etyAmount 100", "type etyNotes prueba", "tap btnTransfer");
+                var shown = session.Do("back");
+                Assert.StartsWith("== AddTransfersPage", shown);
+                Assert.DoesNotContain("Procesando", shown);
+            }
+        }
+
+        [Fact]
+        public void An_amount_that_is_no_number_is_left_as_typed_on_the_transfer_and_deposit_pages()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do("menu", "pick listView 5", "pick listView 0");
+                foreach (var step in new[] { "type etyAmount abc", "leave etyAmount", "enter etyAmount", "menu", "pick listView 2",
+                    "type etyAmount abc", "leave etyAmount", "enter etyAmount" })
+                {
+                    Assert.DoesNotContain("! error", session.Do(step));
+                }
+                Assert.Contains("[etyAmount] Entry: abc", session.Do("show"));
+            }
+        }
+
+        [Fact]
         public void A_deposit_mails_the_photo_to_the_owners_deposit_address()
         {
             using (var session = new AppSession())
@@ -58,6 +88,17 @@ namespace Melretix.Tests
         }
 
         [Fact]
+        public void The_ticket_seen_after_a_sale_ends_without_the_paper_feed()
+        {
+            using (var session = new AppSession())
+            {
+                session.SignIn();
+                session.Do(TopUpSale);
+                Assert.Contains("Gracias por su preferencia\nArea (tap)", session.Do("tap btnSee"));
+            }
+        }
+
+        [Fact]
         public void A_past_ticket_is_found_by_type_date_and_folio()
         {
             using (var session = new AppSession())
@@ -71,6 +112,26 @@ namespace Melretix.Tests
 
                 shown = session.Do("tap btnClose", "type etyFolio 999", "tap btnSend");
                 Assert.Contains("No se encontró el ticket", shown);
+            }
+        }
+
+        [Fact]
+        public void A_ticket_date_in_a_month_with_a_short_name_shows_the_whole_name()
+        {
+            var culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ja-JP");
+            try
+            {
+                using (var session = new AppSession())
+                {
+                    session.SignIn();
+                    var shown = session.Do("menu", "pick listView 8", "date date 2025-06-05");
+                    Assert.Contains("[etyDateText] Entry (disabled): 05/6月/2025", shown);
+                }
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 
 using Xamarin.Forms;
@@ -74,11 +75,11 @@ namespace Melretix.Views.ContentViews
             btnCapture.Text = Dictionary.LABEL_BUTTON_CAPTURE_DEPOSIT_VALUE;
             btnSelect.Text = Dictionary.LABEL_BUTTON_SELECT_DEPOSIT_VALUE;
 
-            // The day is zero-padded and the month is the current culture's abbreviated name in
-            // upper case. The hidden fDateSelect keeps the same text that validation and the mail
-            // read.
+            // The day is zero-padded and the month is the first three letters of the current
+            // culture's month name (all of it when shorter) in upper case. The hidden fDateSelect
+            // keeps the same text that validation and the mail read.
             etyDate.Text = fDateSelect.Text = $"{(DateTime.Now.Day >= 10 ? $"{DateTime.Now.Day}" : $"0{DateTime.Now.Day}")}/" +
-                $"{CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Substring(0, 3).ToString().ToUpper()}" +
+                $"{new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3).ToArray()).ToUpper()}" +
                 $"/{DateTime.Now.Year}";
 
             // Uses 12-hour "hh:mm tt" with Constants.cultureInfo, matching the picker's Format.
@@ -123,7 +124,7 @@ namespace Melretix.Views.ContentViews
                             await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_FOLIO_EMPTY_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                         else if (PhotoImage.Source == null)
                             await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_PROOF_EMPTY_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
-                        else if (Convert.ToDecimal(etyAmount.Text, Constants.cultureInfo).Equals(Decimal.Zero))
+                        else if (Convert.ToDecimal(etyAmount.Text, Constants.cultureInfo) <= Decimal.Zero)
                             await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_AMOUNT_ZERO_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                         else
                         {
@@ -274,7 +275,8 @@ namespace Melretix.Views.ContentViews
                             // The photo is taken inside a queued callback that is not awaited. The
                             // finally block below runs first: it hides the Capturar/Seleccionar
                             // panel and clears OPEN_PAGE while the camera is still open. Errors
-                            // inside the callback are handled by its own catch, not the outer one.
+                            // inside the callback are handled by its own catch, which shows the
+                            // same photo-error popup as the outer one.
                             Device.BeginInvokeOnMainThread(async () =>
                             {
                                 try
@@ -322,6 +324,9 @@ namespace Melretix.Views.ContentViews
                                         var strMesageError = error.ToString();
                                         await SMTP_MailMessage.sendMessage(strEmailSMTP, strPasswordSMTP, "debug@errors.example", strSubject, strMesageError, null, null);
                                     }
+
+                                    await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_PHOTO_VALUE,
+                                        Dictionary.LABEL_ERROR_VALUE, "Error");
                                 }
                             });
                         }
@@ -418,6 +423,9 @@ namespace Melretix.Views.ContentViews
                                         var strMesageError = error.ToString();
                                         await SMTP_MailMessage.sendMessage(strEmailSMTP, strPasswordSMTP, "debug@errors.example", strSubject, strMesageError, null, null);
                                     }
+
+                                    await dialogService.ShowAlertPopup(Dictionary.LABEL_DEPOSITS_ERROR_PHOTO_VALUE,
+                                        Dictionary.LABEL_ERROR_VALUE, "Error");
                                 }
                             });
                         }
@@ -529,9 +537,10 @@ namespace Melretix.Views.ContentViews
             try
             {
                 // Builds the same text as the initial date: a two-digit day, the first three
-                // letters of the current culture's month name in upper case, and the year. For
-                // example, day 5 in March under English gives "05/MAR/" plus the four-digit year.
-                var strMonth = CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Substring(0, 3).ToString().ToUpper();
+                // letters of the current culture's month name (all of it when shorter) in upper
+                // case, and the year. For example, day 5 in March under English gives "05/MAR/"
+                // plus the four-digit year.
+                var strMonth = new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Take(3).ToArray()).ToUpper();
                 etyDate.Text = $"{(date.Date.Day < 10 ? $"0{date.Date.Day}" : $"{date.Date.Day}")}/{strMonth}/{date.Date.Year}";
                 fDateSelect.Text = etyDate.Text;
             }
@@ -565,14 +574,15 @@ namespace Melretix.Views.ContentViews
 
         /// <summary>
         /// Reformats a positive amount to two decimals with Constants.cultureInfo, so "12.5"
-        /// becomes "12.50". Empty text, "0.00", zero and negative values are left as typed.
+        /// becomes "12.50". Empty text, "0.00", zero, negative values and text that is not a number
+        /// are left as typed.
         /// </summary>
         private void etyAmount_Completed(object sender, EventArgs e)
         {
             double d1 = 0;
 
             if (!string.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
-                d1 = Convert.ToDouble(etyAmount.Text, Constants.cultureInfo);
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out d1);
 
             if (d1 > 0)
                 etyAmount.Text = d1.ToString("0.00", Constants.cultureInfo);
@@ -587,7 +597,7 @@ namespace Melretix.Views.ContentViews
             double d1 = 0;
 
             if (!string.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
-                d1 = Convert.ToDouble(etyAmount.Text, Constants.cultureInfo);
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out d1);
 
             if (d1 > 0)
                 etyAmount.Text = d1.ToString("0.00", Constants.cultureInfo);
