@@ -23,6 +23,7 @@ namespace Melretix.Tests
 
                 shown = session.Do("tap fSuccess");
                 Assert.StartsWith("== TicketDialog", shown);
+                Assert.Contains("Saldo actual: $4,540.00", shown);
                 Assert.Equal(5000m - 460m, session.Balance(1001));
 
                 shown = session.Do("tap btnSee");

@@ -24,7 +24,7 @@ namespace Melretix.Tests
                 var sale = session.Server.State.Sales.Single();
                 Assert.Equal(4950m, session.Balance(1001));
                 Assert.StartsWith("== TicketDialog", shown);
-                Assert.Contains("Folio: " + sale.Folio, shown);
+                Assert.Contains("Folio: " + sale.Folio + "\n    Saldo actual: $4,950.00", shown);
 
                 shown = session.Do("tap btnSee");
                 Assert.StartsWith("== TicketDetailsDialog", shown);
