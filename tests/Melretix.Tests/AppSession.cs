@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Melretix.AppCode;
@@ -66,6 +67,21 @@ namespace Melretix.Tests
         public decimal Balance(int clientId)
         {
             return Server.State.Clients.Single(c => c.Client_ID == clientId).Balance;
+        }
+
+        /// <summary>Runs the test with the phone set to the named culture (the app itself keeps es-MX).</summary>
+        public static void InCulture(string name, Action test)
+        {
+            var saved = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(name);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = saved;
+            }
         }
 
         public void Dispose()

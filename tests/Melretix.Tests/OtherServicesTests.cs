@@ -1,5 +1,3 @@
-using System;
-using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -35,7 +33,7 @@ namespace Melretix.Tests
         [Fact]
         public void A_pin_with_cents_sells_at_its_price_where_the_phone_uses_decimal_commas()
         {
-            InCulture("de-DE", () =>
+            AppSession.InCulture("de-DE", () =>
             {
                 using (var session = new AppSession())
                 {
@@ -58,7 +56,7 @@ namespace Melretix.Tests
         public void A_toka_cash_in_adds_the_amount_to_the_card_and_shows_its_balance(string phoneCulture)
         {
             // The amount is read in the app's culture, whatever the phone's is.
-            InCulture(phoneCulture, () =>
+            AppSession.InCulture(phoneCulture, () =>
             {
                 using (var session = new AppSession())
                 {
@@ -133,21 +131,6 @@ namespace Melretix.Tests
                 Assert.Contains("Saldo actual: $4,794.00", shown);
                 Assert.Equal(4794m, session.Balance(1001));
                 Assert.Equal("iaveSale", session.Server.State.Sales.Single().Method);
-            }
-        }
-
-        /// <summary>Runs the test with the phone set to the named culture (the app itself keeps es-MX).</summary>
-        private static void InCulture(string name, Action test)
-        {
-            var saved = CultureInfo.DefaultThreadCurrentCulture;
-            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(name);
-            try
-            {
-                test();
-            }
-            finally
-            {
-                CultureInfo.DefaultThreadCurrentCulture = saved;
             }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using Melretix.Services;
@@ -137,20 +136,14 @@ namespace Melretix.Tests
         // Runs the app as on a phone set to the given culture, signed in as tienda1.
         static void SignedInWithCulture(string name, Action<AppSession> run)
         {
-            var before = CultureInfo.DefaultThreadCurrentCulture;
-            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(name);
-            try
+            AppSession.InCulture(name, () =>
             {
                 using (var session = new AppSession())
                 {
                     session.SignIn();
                     run(session);
                 }
-            }
-            finally
-            {
-                CultureInfo.DefaultThreadCurrentCulture = before;
-            }
+            });
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -118,9 +117,7 @@ namespace Melretix.Tests
         [Fact]
         public void A_ticket_date_in_a_month_with_a_short_name_shows_the_whole_name()
         {
-            var culture = CultureInfo.DefaultThreadCurrentCulture;
-            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ja-JP");
-            try
+            AppSession.InCulture("ja-JP", () =>
             {
                 using (var session = new AppSession())
                 {
@@ -128,11 +125,7 @@ namespace Melretix.Tests
                     var shown = session.Do("menu", "pick listView 8", "date date 2025-06-05");
                     Assert.Contains("[etyDateText] Entry (disabled): 05/6月/2025", shown);
                 }
-            }
-            finally
-            {
-                CultureInfo.DefaultThreadCurrentCulture = culture;
-            }
+            });
         }
 
         [Fact]
