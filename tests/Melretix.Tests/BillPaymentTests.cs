@@ -81,21 +81,27 @@ namespace Melretix.Tests
             }
         }
 
-        [Fact]
-        public void An_oriflame_order_picked_from_the_list_is_paid_and_leaves_the_list()
+        [Theory]
+        [InlineData("es-MX")]
+        [InlineData("de-DE")]
+        public void An_oriflame_order_picked_from_the_list_is_paid_and_leaves_the_list(string phoneCulture)
         {
-            using (var session = new AppSession())
+            // The order amounts are read in the app's culture, whatever the phone's is.
+            AppSession.InCulture(phoneCulture, () =>
             {
-                session.SignIn();
-                session.Do("tap lblServices", "tap Oriflame", "type etyReference 40001234", "tap btnNext", "tap slAccountOriflame",
-                    "pick fListOriflame 1");
-                var shown = session.Do("tap btnSend");
-                Assert.Contains("por $125.50?\n    Comisión: $6.00", shown);
+                using (var session = new AppSession())
+                {
+                    session.SignIn();
+                    session.Do("tap lblServices", "tap Oriflame", "type etyReference 40001234", "tap btnNext", "tap slAccountOriflame",
+                        "pick fListOriflame 1");
+                    var shown = session.Do("tap btnSend");
+                    Assert.Contains("por $125.50?\n    Comisión: $6.00", shown);
 
-                session.Do("tap fSuccess");
-                Assert.Equal(5000m - 131.50m, session.Balance(1001));
-                Assert.Equal(new[] { "P1001" }, session.Server.State.Bills.Single(b => b.Reference == "40001234").Orders.Select(o => o.pedido));
-            }
+                    session.Do("tap fSuccess");
+                    Assert.Equal(5000m - 131.50m, session.Balance(1001));
+                    Assert.Equal(new[] { "P1001" }, session.Server.State.Bills.Single(b => b.Reference == "40001234").Orders.Select(o => o.pedido));
+                }
+            });
         }
 
         [Fact]

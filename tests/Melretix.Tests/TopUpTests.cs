@@ -12,25 +12,31 @@ namespace Melretix.Tests
                 "type etyPhone 5512345678", "tap btnSend");
         }
 
-        [Fact]
-        public void A_top_up_takes_the_amount_off_the_balance_and_shows_the_services_ticket()
+        [Theory]
+        [InlineData("es-MX")]
+        [InlineData("de-DE")]
+        public void A_top_up_takes_the_amount_off_the_balance_and_shows_the_services_ticket(string phoneCulture)
         {
-            using (var session = new AppSession())
+            // The amounts are read in the app's culture, whatever the phone's is.
+            AppSession.InCulture(phoneCulture, () =>
             {
-                session.SignIn("tienda1", "1234");
-                SellCelumex(session, 1);
-                var shown = session.Do("tap fSuccess");
+                using (var session = new AppSession())
+                {
+                    session.SignIn("tienda1", "1234");
+                    SellCelumex(session, 1);
+                    var shown = session.Do("tap fSuccess");
 
-                var sale = session.Server.State.Sales.Single();
-                Assert.Equal(4950m, session.Balance(1001));
-                Assert.StartsWith("== TicketDialog", shown);
-                Assert.Contains("Folio: " + sale.Folio + "\n    Saldo actual: $4,950.00", shown);
+                    var sale = session.Server.State.Sales.Single();
+                    Assert.Equal(4950m, session.Balance(1001));
+                    Assert.StartsWith("== TicketDialog", shown);
+                    Assert.Contains("Folio: " + sale.Folio + "\n    Saldo actual: $4,950.00", shown);
 
-                shown = session.Do("tap btnSee");
-                Assert.StartsWith("== TicketDetailsDialog", shown);
-                Assert.Contains("Teléfono: 5512345678", shown);
-                Assert.Contains("Folio: " + sale.Folio, shown);
-            }
+                    shown = session.Do("tap btnSee");
+                    Assert.StartsWith("== TicketDetailsDialog", shown);
+                    Assert.Contains("Teléfono: 5512345678", shown);
+                    Assert.Contains("Folio: " + sale.Folio, shown);
+                }
+            });
         }
 
         [Fact]

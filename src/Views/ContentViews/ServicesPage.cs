@@ -36,12 +36,12 @@ namespace Melretix.Views.ContentViews {
                         etyAmount.Text = strValues[1];
                         lblAccountOriflame.Text = strValues[0];
                         lblDateOriflame.Text = strValues[2];
-                        lblAmountOriflame.Text = Convert.ToDouble(strValues[1]).ToString("c", Constants.cultureInfo);
+                        lblAmountOriflame.Text = Convert.ToDouble(strValues[1], Constants.cultureInfo).ToString("c", Constants.cultureInfo);
                         slDataOriflame.IsVisible = true;
                         slAccountOriflame.IsVisible = false;
 
                         //Se procesa el valor para mostrar y guardar la comision y monto total.
-                        UserConf.newSaleServices.dbSubTotal = Convert.ToDouble(strValues[1]);
+                        UserConf.newSaleServices.dbSubTotal = Convert.ToDouble(strValues[1], Constants.cultureInfo);
 
                         // The total is the subtotal plus the fee already held, e.g. 250.00 + 10.00
                         // = 260.00.

@@ -168,7 +168,7 @@ namespace Melretix.Views.ContentViews
                                 {
                                     CornerRadius = 5,
                                     HasShadow = false,
-                                    AutomationId = string.Format("{0}|{1}|{2}|{3}", objBrand.product, objBrand.sptID, objBrand.fee, objBrand.name),
+                                    AutomationId = string.Format(Constants.cultureInfo, "{0}|{1}|{2}|{3}", objBrand.product, objBrand.sptID, objBrand.fee, objBrand.name),
                                     WidthRequest = 95,
                                     HeightRequest= 95
                                 };
@@ -282,7 +282,7 @@ namespace Melretix.Views.ContentViews
                             {
                                 ListProducts.Add(new ListProducts
                                 {
-                                    itemValue = item.product.ToString() + "|" + item.sptID.ToString() + "|" + item.fee.ToString(),
+                                    itemValue = item.product.ToString() + "|" + item.sptID.ToString() + "|" + item.fee.ToString(Constants.cultureInfo),
                                     itemText = item.name
                                 });
                             }

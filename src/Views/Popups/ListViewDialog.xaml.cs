@@ -52,7 +52,7 @@ namespace Melretix.Views.Popups
                     ListProducts.Add(new Models.ListProducts
                     {
                         itemValue = item.product.ToString(),
-                       itemText = Convert.ToDouble(item.value).ToString("c", Constants.cultureInfo)
+                       itemText = Convert.ToDouble(item.value, Constants.cultureInfo).ToString("c", Constants.cultureInfo)
                     });
                 }
             }
@@ -67,7 +67,7 @@ namespace Melretix.Views.Popups
                 {
                     ListProducts.Add(new Models.ListProducts
                     {
-                        itemValue = item.product.ToString() + "|" + item.sptID.ToString() + "|" + item.fee.ToString(),
+                        itemValue = item.product.ToString() + "|" + item.sptID.ToString() + "|" + item.fee.ToString(Constants.cultureInfo),
                         itemText = item.name
                     });
                 }
@@ -84,7 +84,7 @@ namespace Melretix.Views.Popups
                     ListAccountsOriflames.Add(new Models.ListAccountsOriflame
                     {
                         itemValue = item.pedido.ToString() + "|" + item.monto.ToString() + "|" + item.fecha.ToString(),
-                        itemAmount = Convert.ToDouble(item.monto).ToString("c", Constants.cultureInfo),
+                        itemAmount = Convert.ToDouble(item.monto, Constants.cultureInfo).ToString("c", Constants.cultureInfo),
                         itemAccount = "Pedido: " + item.pedido,
                         itemDate = "Fecha: " + Convert.ToDateTime(item.fecha).ToString("dd/MM/yyyy"),
                     });
@@ -103,8 +103,8 @@ namespace Melretix.Views.Popups
                 {
                     ListProducts.Add(new Models.ListProducts
                     {
-                        itemValue = item.product.ToString() + "|" + item.fee.ToString(),
-                        itemText = Convert.ToDouble(item.value).ToString("c", Constants.cultureInfo),
+                        itemValue = item.product.ToString() + "|" + item.fee.ToString(Constants.cultureInfo),
+                        itemText = Convert.ToDouble(item.value, Constants.cultureInfo).ToString("c", Constants.cultureInfo),
                     });
                 }
             }

@@ -45,7 +45,7 @@ namespace Melretix.Views.Popups
                 {
                     CornerRadius = 5f,
                     HasShadow = false,
-                    AutomationId = string.Format("{0}|{1}|{2}|{3}", brand.product.ToString(), brand.sptID, brand.fee, brand.name),
+                    AutomationId = string.Format(Constants.cultureInfo, "{0}|{1}|{2}|{3}", brand.product.ToString(), brand.sptID, brand.fee, brand.name),
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
