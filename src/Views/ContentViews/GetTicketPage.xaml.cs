@@ -61,7 +61,7 @@ namespace Melretix.Views.ContentViews
             string month = string.Empty;
             // The first three letters of the month name (all of it when shorter), upper-cased,
             // give a date such as 05/ENE/2024 under a Spanish culture.
-            month = new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3).ToArray()).ToUpper();
+            month = string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3)).ToUpper();
             // Days below 10 get a leading zero, so 5 becomes "05".
             etyDateText.Text = $"{(date.Date.Day < 10 ? $"0{date.Date.Day}" : $"{date.Date.Day}")}/{(month)}/{date.Date.Year}";
             // etyDate is the hidden copy that validation reads. etyDateText is only what the user
@@ -80,7 +80,7 @@ namespace Melretix.Views.ContentViews
             // After clearing, the date is reset to today, so the date field is never left empty.
             date.Date = DateTime.Now;
             string month = string.Empty;
-            month = new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3).ToArray()).ToUpper();
+            month = string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3)).ToUpper();
             etyDateText.Text = $"{(date.Date.Day < 10 ? $"0{date.Date.Day}" : $"{date.Date.Day}")}/{(month)}/{date.Date.Year}";
             etyDate.Text = etyDateText.Text;
         }
@@ -145,7 +145,7 @@ namespace Melretix.Views.ContentViews
         {
             try
             {
-                string month = new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Take(3).ToArray()).ToUpper();
+                string month = string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Take(3)).ToUpper();
                 etyDateText.Text = $"{(date.Date.Day < 10 ? $"0{date.Date.Day}" : $"{date.Date.Day}")}/{(month)}/{date.Date.Year}";
                 etyDate.Text = etyDateText.Text;
             }

@@ -79,7 +79,7 @@ namespace Melretix.Views.ContentViews
             // culture's month name (all of it when shorter) in upper case. The hidden fDateSelect
             // keeps the same text that validation and the mail read.
             etyDate.Text = fDateSelect.Text = $"{(DateTime.Now.Day >= 10 ? $"{DateTime.Now.Day}" : $"0{DateTime.Now.Day}")}/" +
-                $"{new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3).ToArray()).ToUpper()}" +
+                $"{string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3)).ToUpper()}" +
                 $"/{DateTime.Now.Year}";
 
             // Uses 12-hour "hh:mm tt" with Constants.cultureInfo, matching the picker's Format.
@@ -540,7 +540,7 @@ namespace Melretix.Views.ContentViews
                 // letters of the current culture's month name (all of it when shorter) in upper
                 // case, and the year. For example, day 5 in March under English gives "05/MAR/"
                 // plus the four-digit year.
-                var strMonth = new string(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Take(3).ToArray()).ToUpper();
+                var strMonth = string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(date.Date.Month).Take(3)).ToUpper();
                 etyDate.Text = $"{(date.Date.Day < 10 ? $"0{date.Date.Day}" : $"{date.Date.Day}")}/{strMonth}/{date.Date.Year}";
                 fDateSelect.Text = etyDate.Text;
             }
