@@ -493,8 +493,8 @@ namespace Melretix.Views.ContentViews
         /// </summary>
         private void etSearch_TextChanged(object sender, TextChangedEventArgs e)
 		{
-			string keyboard = etSearch.Text.ToLower();
-			listView.ItemsSource = ListProducts.Where(x => x.itemText.ToLower().Contains(keyboard));
+			string search = etSearch.Text.ToLower();
+			listView.ItemsSource = ListProducts.Where(x => x.itemText.ToLower().Contains(search));
 		}
 
 		private void slMore_Clicked(object sender, EventArgs e)

@@ -213,7 +213,7 @@ namespace Melretix.Views.ContentViews
                                 etyAmount.Text = dbAmount.ToString("0.00", Constants.cultureInfo);
                                 etyAmount.IsEnabled = false;
 
-                                UserConf.newSaleServices.dbSubTotal = Convert.ToDouble(dbAmount, Constants.cultureInfo);
+                                UserConf.newSaleServices.dbSubTotal = dbAmount;
                                 UserConf.newSaleServices.dbAmount = UserConf.newSaleServices.dbFee + UserConf.newSaleServices.dbSubTotal;
 
                                 etyReference.IsEnabled = false;

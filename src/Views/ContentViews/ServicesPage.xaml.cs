@@ -331,11 +331,11 @@ namespace Melretix.Views.ContentViews
         {
             try
             {
-                bool swOriflame = true;
+                bool swContinue = true;
 
-                var tapGestureRecognizer = (Frame)sender;
+                var frame = (Frame)sender;
 
-                string[] strValues = tapGestureRecognizer.AutomationId.Split('|');
+                string[] strValues = frame.AutomationId.Split('|');
 
                 etyBrandCode.Text = strValues[0].ToString();
                 etyBrandText.Text = strValues[3].ToString();
@@ -345,11 +345,10 @@ namespace Melretix.Views.ContentViews
                 {
                     // For PS_ECO01 an extra selection step runs first. When it returns false, the
                     // form is not opened and the copied brand values are cleared.
-                    var ecoDes = await ObtarelItems();
-                    swOriflame = ecoDes;
+                    swContinue = await ObtarelItems();
                 }
 
-                if (swOriflame)
+                if (swContinue)
                 {
                     etyReference.Text = string.Empty;
                     etyDV.Text = string.Empty;
