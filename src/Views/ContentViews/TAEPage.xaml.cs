@@ -86,17 +86,17 @@ namespace Melretix.Views.ContentViews
             try
             {
                 var jsonBalanceCurrent = await apiService.GetCurrentBalance();
-                var _jsonBalanceCurrent = JsonConvert.DeserializeObject<List<CurrentBalance>>(jsonBalanceCurrent);
+                var balances = JsonConvert.DeserializeObject<List<CurrentBalance>>(jsonBalanceCurrent);
 
                 // Each entry overwrites dcmSaldo, so if the list has several entries the last one
                 // is the balance returned. If the list is empty the result stays 0.
-                foreach (var __jsonBalanceCurrent in _jsonBalanceCurrent)
+                foreach (var balance in balances)
                 {
-                    dcmSaldo = Convert.ToDecimal(__jsonBalanceCurrent.Balance_Current, Constants.cultureInfo);
+                    dcmSaldo = Convert.ToDecimal(balance.Balance_Current, Constants.cultureInfo);
                     if (swActualiza)
                     {
                         this.lblSaldo.Text = Dictionary.LABEL_CURRENT_BALANCE_VALUE + ": " +
-                            Convert.ToDecimal(__jsonBalanceCurrent.Balance_Current, Constants.cultureInfo).ToString("c", Constants.cultureInfo);
+                            Convert.ToDecimal(balance.Balance_Current, Constants.cultureInfo).ToString("c", Constants.cultureInfo);
                     }
                 }
             }
@@ -174,8 +174,8 @@ namespace Melretix.Views.ContentViews
                                 // Logo lookup order is a bundled image named logo_<code>_TAE.png,
                                 // then image bytes stored in UserConf.ProductsImages, then a plain
                                 // text label with the brand name.
-                                var dependencyService = DependencyService.Get<IImageChecker>();
-                                bool exists = dependencyService.DoesImageExist("logo_" + objBrand.code + "_TAE.png");
+                                var imageChecker = DependencyService.Get<IImageChecker>();
+                                bool exists = imageChecker.DoesImageExist("logo_" + objBrand.code + "_TAE.png");
                                 if (exists)
                                 {
                                     var imageFrame = new Image
@@ -312,8 +312,7 @@ namespace Melretix.Views.ContentViews
                                     strDescription = Dictionary.LABEL_RECHARGE_VALUE;
                                 else
                                 {
-                                    var strValueLabel = await apiService.SetLabel(Constants.LABEL_TAE_BRAND_CODE + objBrand.code);
-                                    strDescription = strValueLabel;
+                                    strDescription = await apiService.SetLabel(Constants.LABEL_TAE_BRAND_CODE + objBrand.code);
                                 }
 
                                 var spFrame = new StackLayout
@@ -368,9 +367,9 @@ namespace Melretix.Views.ContentViews
                     // Only the first segment is highlighted and made the current selection,
                     // because of the break. Its code then replaces the brand code, so the amount
                     // list is filtered by that package.
-                    foreach (StackLayout mtsMiunu in this.gdCompany.Children)
+                    foreach (StackLayout mtsMenu in this.gdCompany.Children)
                     {
-                        foreach (StackLayout spMenu in mtsMiunu.Children)
+                        foreach (StackLayout spMenu in mtsMenu.Children)
                         {
                             spMenu.SetDynamicResource(StackLayout.BackgroundColorProperty, "SegmentStackSelectedBackgroundColor");
                             foreach (Label lblMenu in spMenu.Children)
@@ -379,7 +378,7 @@ namespace Melretix.Views.ContentViews
                             }
                         }
 
-                        var idCode = mtsMiunu.AutomationId.Split('|');
+                        var idCode = mtsMenu.AutomationId.Split('|');
                         this.etyBrandCode.Text = idCode[0].ToString();
                         this.etyBrandText.Text = idCode[1].ToString();
                         this.etyBrandID.Text = string.Empty;
@@ -519,8 +518,8 @@ namespace Melretix.Views.ContentViews
                     // type at all, needs a balance at least equal to the amount.
                     if (UserConf.NewClientInfo.Client_Info.Client_Type != null)
                     {
-                        var x = UserConf.NewClientInfo.Client_Info.Client_Type.ToString();
-                        if (x.Equals(ClientTypes.Credit.ToString()))
+                        var strClientType = UserConf.NewClientInfo.Client_Info.Client_Type.ToString();
+                        if (strClientType.Equals(ClientTypes.Credit.ToString()))
                         {
                             // Nuevo esquema si el usuario es un crédito, vende sin importar el saldo que tenga.
                             await ContinueSale(dbTotal);
@@ -582,10 +581,10 @@ namespace Melretix.Views.ContentViews
         /// </summary>
         private async Task ContinueSale(decimal dbTotal)
         {
-            var stringEotp = await apiService.StringFormatQuestion(string.Format(Dictionary.LABEL_QUESTION_TAE_VALUE,
+            var strQuestion = await apiService.StringFormatQuestion(string.Format(Dictionary.LABEL_QUESTION_TAE_VALUE,
                                     this.etyPhone.Text, this.etyBrandText.Text, dbTotal.ToString("c", Constants.cultureInfo)));
 
-            bool answer = await dialogService.ShowQuestionPopup(stringEotp,
+            bool answer = await dialogService.ShowQuestionPopup(strQuestion,
                 Dictionary.LABEL_QUESTION_VALUE, Dictionary.LABEL_BUTTON_YES_VALUE, Dictionary.LABEL_BUTTON_NO_VALUE);
             if (answer)
             {
