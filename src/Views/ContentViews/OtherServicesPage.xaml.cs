@@ -72,7 +72,7 @@ namespace Melretix.Views.ContentViews
                         gdCompanys.IsVisible = true;
                         // Deserialization uses an anonymous shape, so JSON fields with other names
                         // are left at their defaults instead of failing.
-                        var dictSubProducts = JsonConvert.DeserializeAnonymousType(strListProducts, new[] { new { name = "", sptID = "", limitAmount = 0.0, imageLogo = "", ProductID = "" }}).ToList().OrderBy(s => s.name);
+                        var subProducts = JsonConvert.DeserializeAnonymousType(strListProducts, new[] { new { name = "", sptID = "", limitAmount = 0.0, imageLogo = "", ProductID = "" }}).ToList().OrderBy(s => s.name);
 
                         var subProductsPriority = UserConf.OthersServicesMainProducts.Applicative_Value.Split(';');
 
@@ -92,7 +92,7 @@ namespace Melretix.Views.ContentViews
                             // If the configuration names an sptID the response does not return, no
                             // tile is made and the grid position is not advanced, so later tiles
                             // close the gap.
-                            var product = dictSubProducts.Where(w => w.sptID.Equals(strSubProductsPriority[1])).FirstOrDefault();
+                            var product = subProducts.Where(w => w.sptID.Equals(strSubProductsPriority[1])).FirstOrDefault();
 
                             if (product != null)
                             {
@@ -185,9 +185,9 @@ namespace Melretix.Views.ContentViews
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     Constants.OPEN_PAGE = true;
-                    bool exists = await dialogService.ShowQuestionPopup(Dictionary.LABEL_QUESTION_CLOSE_APP_MESSAGE_VALUE, Dictionary.LABEL_QUESTION_VALUE, Dictionary.LABEL_BUTTON_YES_VALUE, Dictionary.LABEL_BUTTON_NO_VALUE);
+                    bool answer = await dialogService.ShowQuestionPopup(Dictionary.LABEL_QUESTION_CLOSE_APP_MESSAGE_VALUE, Dictionary.LABEL_QUESTION_VALUE, Dictionary.LABEL_BUTTON_YES_VALUE, Dictionary.LABEL_BUTTON_NO_VALUE);
 
-                    if (exists)
+                    if (answer)
                     {
                         await navigationService.Navigate("", null);
                     }

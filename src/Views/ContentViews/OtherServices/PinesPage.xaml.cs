@@ -62,7 +62,7 @@ namespace Melretix.Views.ContentViews.OtherServices
             }
             else
             {
-                btnClear.Icon = (FileImageSource)"alertas_borrar.png";
+                btnClear.Icon = "alertas_borrar.png";
             }
 
             // FillProductBrands must run before ItemsSource is set. It fills ListProducts only
@@ -188,12 +188,12 @@ namespace Melretix.Views.ContentViews.OtherServices
 
                         if (listView.ItemsSource == null)
                         {
-                            foreach (var listProducts in ListProductsPIN)
+                            foreach (var productPin in ListProductsPIN)
                             {
                                 // itemValue uses the same "name|value|fee|code" layout as the tile
                                 // AutomationId, because listView_ItemTapped splits it the same
                                 // way.
-                                ListProducts.Add(new ListProducts() { itemValue = listProducts.productName.ToString() + "|" + listProducts.value.ToString(Constants.cultureInfo) + "|" + listProducts.fee.ToString() + "|" + listProducts.product.ToString(), itemText = listProducts.productName });
+                                ListProducts.Add(new ListProducts() { itemValue = productPin.productName.ToString() + "|" + productPin.value.ToString(Constants.cultureInfo) + "|" + productPin.fee.ToString() + "|" + productPin.product.ToString(), itemText = productPin.productName });
                             }
                         }
                     }
@@ -233,7 +233,7 @@ namespace Melretix.Views.ContentViews.OtherServices
                 slVenta.IsVisible = true;
                 slMore.IsVisible = false;
                 btnAtras.IsVisible = true;
-                btnClear.Icon = (FileImageSource)"alertas_borrar.png";
+                btnClear.Icon = "alertas_borrar.png";
             }
             catch (Exception)
             {
@@ -261,7 +261,7 @@ namespace Melretix.Views.ContentViews.OtherServices
                 slVenta.IsVisible = true;
                 slMore.IsVisible = false;
                 btnAtras.IsVisible = true;
-                btnClear.Icon = (FileImageSource)"alertas_borrar.png";
+                btnClear.Icon = "alertas_borrar.png";
             }
             catch (Exception)
             {
@@ -273,8 +273,8 @@ namespace Melretix.Views.ContentViews.OtherServices
         {
             // The match is a case-insensitive substring on the display text. An empty search
             // matches every product.
-            string keyboard = etSearch.Text.ToLower();
-            listView.ItemsSource = ListProducts.Where(x => x.itemText.ToLower().Contains(keyboard));
+            string search = etSearch.Text.ToLower();
+            listView.ItemsSource = ListProducts.Where(x => x.itemText.ToLower().Contains(search));
         }
 
         private void etyPhone_TextChanged(object sender, TextChangedEventArgs e)
@@ -335,8 +335,8 @@ namespace Melretix.Views.ContentViews.OtherServices
                     // treated like any other non-credit client.
                     if (UserConf.NewClientInfo.Client_Info.Client_Type != null)
                     {
-                        var str = UserConf.NewClientInfo.Client_Info.Client_Type.ToString();
-                        if (str.Equals("Credit"))
+                        var strClientType = UserConf.NewClientInfo.Client_Info.Client_Type.ToString();
+                        if (strClientType.Equals("Credit"))
                         {
                             await ContinueSale(dbTotal);
                         }
@@ -522,7 +522,7 @@ namespace Melretix.Views.ContentViews.OtherServices
                 slVenta.IsVisible = true;
                 slMore.IsVisible = false;
                 btnAtras.IsVisible = true;
-                btnClear.Icon = (FileImageSource)"alertas_borrar.png";
+                btnClear.Icon = "alertas_borrar.png";
             }
         }
 
