@@ -79,11 +79,10 @@ namespace Melretix.Views.ContentViews.OtherServices {
                             strBrandPriority = strBrand[i].Split(',');
                             var dataOtrosServicios = dataProducts.Where(w => w.product.Equals(strBrandPriority[1])).FirstOrDefault();
                             if ((dataOtrosServicios != null)) {
-                                Frame frameContainer = new Frame();
-                                frameContainer.CornerRadius = 5;
-                                frameContainer.HasShadow = false;
-                                frameContainer.AutomationId = ((dataOtrosServicios.code).ToString() + ("|" + (dataOtrosServicios.product + ("|" + dataOtrosServicios.brand))));
-                                Frame frame = frameContainer;
+                                Frame frame = new Frame();
+                                frame.CornerRadius = 5;
+                                frame.HasShadow = false;
+                                frame.AutomationId = ((dataOtrosServicios.code).ToString() + ("|" + (dataOtrosServicios.product + ("|" + dataOtrosServicios.brand))));
                                 frame.SetDynamicResource(Frame.BorderColorProperty, "FrameBorderColor");
                                 frame.SetDynamicResource(VisualElement.BackgroundColorProperty, "FrameBackgroundColor");
                                 Image img = new Image();
@@ -119,8 +118,8 @@ namespace Melretix.Views.ContentViews.OtherServices {
         
         private async void OnButtonBrands(object sender, EventArgs e) {
             try {
-                Frame btn = ((Frame)(sender));
-                var infBrand = btn.AutomationId.Split('|');
+                Frame frame = ((Frame)(sender));
+                var infBrand = frame.AutomationId.Split('|');
                 this.etyBrandCode.Text = (infBrand[0]).ToString();
                 this.imgService.Source = ("logo_" + (infBrand[1] + "_OTHER_SERVICES.png"));
                 this.etyBrand.Text = (infBrand[2]).ToString().ToLower();
@@ -144,23 +143,21 @@ namespace Melretix.Views.ContentViews.OtherServices {
                         == false)) {
                 Melretix.AppCode.Constants.OPEN_PAGE = true;
                 try {
-                    double dbComisionDefault = 0;
+                    double dbSubTotal = 0;
                     double dbFee = 0;
                     double dbTotal = 0;
-                    object result;
-                    result = await this.dialogService.ShowListViewPopup(this.strListProducts, "RedesPeajePage", this.etyBrandCode.Text);
+                    object result = await this.dialogService.ShowListViewPopup(this.strListProducts, "RedesPeajePage", this.etyBrandCode.Text);
                     if ((result != null)) {
                         Melretix.Models.ListProducts selectedProduct = ((Melretix.Models.ListProducts)(result));
                         this.etyProduct.Text = selectedProduct.itemText.Replace('$', ' ').Trim();
                         this.etyProductText.Text = Convert.ToDecimal(selectedProduct.itemText.Replace('$', ' ').Trim(), Melretix.AppCode.Constants.cultureInfo).ToString("0.00", Melretix.AppCode.Constants.cultureInfo);
-                        string[] strBrandPriority;
-                        strBrandPriority = selectedProduct.itemValue.Split('|');
-                        this.etyProductCode.Text = (strBrandPriority[0]).ToString();
-                        this.etyFee.Text = (strBrandPriority[1]).ToString();
-                        if (string.IsNullOrEmpty(strBrandPriority[1]) == false) {
-                            dbComisionDefault = Convert.ToDouble(this.etyProduct.Text, Melretix.AppCode.Constants.cultureInfo);
+                        string[] strValues = selectedProduct.itemValue.Split('|');
+                        this.etyProductCode.Text = (strValues[0]).ToString();
+                        this.etyFee.Text = (strValues[1]).ToString();
+                        if (string.IsNullOrEmpty(strValues[1]) == false) {
+                            dbSubTotal = Convert.ToDouble(this.etyProduct.Text, Melretix.AppCode.Constants.cultureInfo);
                             dbFee = Convert.ToDouble(this.etyFee.Text, Melretix.AppCode.Constants.cultureInfo);
-                            dbTotal = (dbComisionDefault + dbFee);
+                            dbTotal = (dbSubTotal + dbFee);
                             if ((dbFee > 0)) {
                                 this.slTotals.IsVisible = true;
                             }
@@ -249,13 +246,13 @@ namespace Melretix.Views.ContentViews.OtherServices {
         }
         
         private async System.Threading.Tasks.Task ContinueSale(double dbSubTotal, double dbFee, double dbTotal) {
-            var isQuestion = await this.dialogService.ShowQuestionPopup((await this.apiService.StringFormatQuestion(string.Format(Melretix.AppCode.Dictionary.LABEL_REDES_PEAJE_QUESTION_VALUE, this.etyBrand.Text.ToUpper().Trim(), this.etyTag.Text, dbSubTotal.ToString("c", Melretix.AppCode.Constants.cultureInfo), dbFee.ToString("c", Melretix.AppCode.Constants.cultureInfo), dbTotal.ToString("c", Melretix.AppCode.Constants.cultureInfo)))), Melretix.AppCode.Dictionary.LABEL_QUESTION_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_YES_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_NO_VALUE);
-            if (isQuestion) {
+            var answer = await this.dialogService.ShowQuestionPopup((await this.apiService.StringFormatQuestion(string.Format(Melretix.AppCode.Dictionary.LABEL_REDES_PEAJE_QUESTION_VALUE, this.etyBrand.Text.ToUpper().Trim(), this.etyTag.Text, dbSubTotal.ToString("c", Melretix.AppCode.Constants.cultureInfo), dbFee.ToString("c", Melretix.AppCode.Constants.cultureInfo), dbTotal.ToString("c", Melretix.AppCode.Constants.cultureInfo)))), Melretix.AppCode.Dictionary.LABEL_QUESTION_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_YES_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_NO_VALUE);
+            if (answer) {
                 Melretix.Models.TransactionResponse rspSale = await this.apiService.SaleRedesPeaje(this.etyTag.Text, this.etyBrand.Text, this.etyProductCode.Text, dbSubTotal, dbFee, dbTotal);
                 await this.ClearControls();
-                string responseCode = this.apiService.GetCodeDescription(rspSale.responseCode);
-                if (responseCode.Contains("Error")) {
-                    await this.dialogService.ShowAlertPopup(responseCode, Melretix.AppCode.Dictionary.LABEL_ERROR_TRANSACTION_VALUE, "Error");
+                string strCodeDescription = this.apiService.GetCodeDescription(rspSale.responseCode);
+                if (strCodeDescription.Contains("Error")) {
+                    await this.dialogService.ShowAlertPopup(strCodeDescription, Melretix.AppCode.Dictionary.LABEL_ERROR_TRANSACTION_VALUE, "Error");
                 }
                 else {
                     await this.dialogService.ShowTicketPopup((((rspSale.providerFolio != null) 
@@ -323,8 +320,8 @@ namespace Melretix.Views.ContentViews.OtherServices {
             if ((Melretix.AppCode.Constants.OPEN_PAGE == false)) {
                 Xamarin.Forms.Device.BeginInvokeOnMainThread(async () => {
                     Melretix.AppCode.Constants.OPEN_PAGE = true;
-                    var isQuestion = await this.dialogService.ShowQuestionPopup(Melretix.AppCode.Dictionary.LABEL_QUESTION_CLOSE_APP_MESSAGE_VALUE, Melretix.AppCode.Dictionary.LABEL_QUESTION_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_YES_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_NO_VALUE);
-                    if (isQuestion) {
+                    var answer = await this.dialogService.ShowQuestionPopup(Melretix.AppCode.Dictionary.LABEL_QUESTION_CLOSE_APP_MESSAGE_VALUE, Melretix.AppCode.Dictionary.LABEL_QUESTION_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_YES_VALUE, Melretix.AppCode.Dictionary.LABEL_BUTTON_NO_VALUE);
+                    if (answer) {
                         await this.navigationService.Navigate("");
                     }
                     Melretix.AppCode.Constants.OPEN_PAGE = false;
