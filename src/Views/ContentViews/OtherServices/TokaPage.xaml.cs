@@ -567,13 +567,13 @@ namespace Melretix.Views.ContentViews.OtherServices
             {
                 var result = await Task.Run(() => apiService.OtherServicesTokaCashIn(etyName.Text, etyProxy.Text, dcmSubTotal, dcmFee, dcmTotal, etyProductCode.Text, intDv));
 
-                string str = string.Empty;
+                string strBalanceToka = string.Empty;
 
                 // Without a "Saldo" field the receipt shows no card balance.
                 if (result.optionalFields != null && result.optionalFields.Any(x => x.name.Equals("Saldo")))
                 {
-                    var dbBalance = result.optionalFields.Where(x => x.name.Equals("Saldo")).FirstOrDefault().value;
-                    str = Convert.ToDecimal(dbBalance, Constants.cultureInfo).ToString("c", Constants.cultureInfo);
+                    var strBalance = result.optionalFields.Where(x => x.name.Equals("Saldo")).FirstOrDefault().value;
+                    strBalanceToka = Convert.ToDecimal(strBalance, Constants.cultureInfo).ToString("c", Constants.cultureInfo);
                 }
 
                 var strDescription = apiService.GetCodeDescription(result.responseCode);
@@ -589,7 +589,7 @@ namespace Melretix.Views.ContentViews.OtherServices
                     // The folio line is shown only for response "00" with a folio. In every other
                     // case the receipt starts with an empty line.
                     await dialogService.ShowTicketPopup((result.providerFolio != null && result.responseCode == "00" ? Dictionary.LABEL_FOLIO_VALUE + ": " + result.providerFolio : "") + "\n " +
-                                                        Dictionary.LABEL_CURRENT_BALANCE_TOKA_VALUE + ":  " + str,
+                                                        Dictionary.LABEL_CURRENT_BALANCE_TOKA_VALUE + ":  " + strBalanceToka,
                                                         result.providerFolio,
                                                         "SERVICES");
                 }
