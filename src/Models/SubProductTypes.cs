@@ -64,20 +64,19 @@ namespace Melretix.Models
         public override string ToString()
         {
             var fields = typeof(SubProductTypes).GetFields();
-            var subproducttype = fields
+            return fields
                 .Where(f => this.value == ((SubProductTypes)f.GetValue(null)).value)
                 .Select(f => f.Name).FirstOrDefault();
-            return subproducttype;
         }
         public string ToString(string type)
         {
             if(type == "Attribute")
             {
                 var fields = typeof(SubProductTypes).GetFields();
-                var subproducttype = fields
+                var field = fields
                                     .Where(f => this.value == ((SubProductTypes)f.GetValue(null)).value).FirstOrDefault();
 
-                var display = (DisplayAttribute)subproducttype.GetCustomAttributes(typeof(DisplayAttribute), false).First();
+                var display = (DisplayAttribute)field.GetCustomAttributes(typeof(DisplayAttribute), false).First();
                 return display.Name;
             }
 
@@ -87,8 +86,7 @@ namespace Melretix.Models
         public static List<SubProductTypes> ToList()
         {
             var fields = typeof(SubProductTypes).GetFields();
-            var fieldslist = fields.Select(f => (SubProductTypes)f.GetValue(null)).ToList();
-            return fieldslist;
+            return fields.Select(f => (SubProductTypes)f.GetValue(null)).ToList();
         }
     }
 }
