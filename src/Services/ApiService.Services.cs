@@ -180,28 +180,28 @@ namespace Melretix.Services
                     if (!string.IsNullOrEmpty(trResponse.responseCode))
                         return trResponse;
 
-                    billPaymentRequest TxConstants = new billPaymentRequest();
-                    TxConstants.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
-                    TxConstants.Reference = UserConf.newSaleServices.strReference;
-                    TxConstants.ClientID = UserConf.UserInfo.Client_ID;
-                    TxConstants.CurrencyID = UserConf.UserInfo.Currency_ID;
+                    billPaymentRequest request = new billPaymentRequest();
+                    request.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
+                    request.Reference = UserConf.newSaleServices.strReference;
+                    request.ClientID = UserConf.UserInfo.Client_ID;
+                    request.CurrencyID = UserConf.UserInfo.Currency_ID;
                     // Bill payments send an empty IMEI, while the other sales send Constants.IMEI.
-                    TxConstants.IMEI = string.Empty;
-                    TxConstants.MACAddress = Constants.MAC;
-                    TxConstants.ParentID = UserConf.UserInfo.Parent_ID;
-                    TxConstants.ProductCode = UserConf.newSaleServices.strProductCode;
-                    TxConstants.STraceIP = Constants.IP_ADDRESS;
-                    TxConstants.STracePort = 0;
-                    TxConstants.TTID = UserConf.UserInfo.TT_ID;
-                    TxConstants.UserLogin = UserConf.Login;
-                    TxConstants.UserPassword = UserConf.Password;
+                    request.IMEI = string.Empty;
+                    request.MACAddress = Constants.MAC;
+                    request.ParentID = UserConf.UserInfo.Parent_ID;
+                    request.ProductCode = UserConf.newSaleServices.strProductCode;
+                    request.STraceIP = Constants.IP_ADDRESS;
+                    request.STracePort = 0;
+                    request.TTID = UserConf.UserInfo.TT_ID;
+                    request.UserLogin = UserConf.Login;
+                    request.UserPassword = UserConf.Password;
 
-                    TxConstants.ProductAmount = UserConf.newSaleServices.dbSubTotal;
-                    TxConstants.BillingReferenceParity = UserConf.newSaleServices.intCodeVerification;
-                    TxConstants.TransactionFee = UserConf.newSaleServices.dbFee;
-                    TxConstants.OptionalFields = UserConf.newSaleServices.optionalFields;
+                    request.ProductAmount = UserConf.newSaleServices.dbSubTotal;
+                    request.BillingReferenceParity = UserConf.newSaleServices.intCodeVerification;
+                    request.TransactionFee = UserConf.newSaleServices.dbFee;
+                    request.OptionalFields = UserConf.newSaleServices.optionalFields;
 
-                    var JsonObject = JObject.FromObject(new { request = TxConstants });
+                    var JsonObject = JObject.FromObject(new { request });
                     trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_SERVICES_SALE));
                     if (trResponse == null)
                         trResponse = new TransactionResponse { responseCode = "99" };

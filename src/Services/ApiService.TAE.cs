@@ -22,7 +22,7 @@ namespace Melretix.Services
             {
                 if (UserConf.UserInfo != null)
                 {
-                    TAERequest TxConstants = new TAERequest();
+                    TAERequest request = new TAERequest();
 
                     // The amount is parsed with the app's fixed culture so the decimal separator
                     // does not depend on device settings. Unparsable text throws and becomes "99".
@@ -30,25 +30,25 @@ namespace Melretix.Services
 
                     if (amount > 0)
                     {
-                        TxConstants.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
-                        TxConstants.CellNumber = strNumber;
-                        TxConstants.ClientID = UserConf.UserInfo.Client_ID;
-                        TxConstants.CurrencyID = UserConf.UserInfo.Currency_ID;
-                        TxConstants.IMEI = Constants.IMEI;
-                        TxConstants.MACAddress = Constants.MAC;
-                        TxConstants.ParentID = UserConf.UserInfo.Parent_ID;
-                        TxConstants.ProductCode = strProductCode;
-                        TxConstants.STraceIP = Constants.IP_ADDRESS;
+                        request.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
+                        request.CellNumber = strNumber;
+                        request.ClientID = UserConf.UserInfo.Client_ID;
+                        request.CurrencyID = UserConf.UserInfo.Currency_ID;
+                        request.IMEI = Constants.IMEI;
+                        request.MACAddress = Constants.MAC;
+                        request.ParentID = UserConf.UserInfo.Parent_ID;
+                        request.ProductCode = strProductCode;
+                        request.STraceIP = Constants.IP_ADDRESS;
                         // The port is always sent as 0.
-                        TxConstants.STracePort = 0;
-                        TxConstants.TTID = UserConf.UserInfo.TT_ID;
-                        TxConstants.UserLogin = UserConf.Login;
-                        TxConstants.UserPassword = UserConf.Password;
+                        request.STracePort = 0;
+                        request.TTID = UserConf.UserInfo.TT_ID;
+                        request.UserLogin = UserConf.Login;
+                        request.UserPassword = UserConf.Password;
 
-                        TxConstants.Brand_Code = "--";
-                        TxConstants.ProductAmount = amount;
+                        request.Brand_Code = "--";
+                        request.ProductAmount = amount;
 
-                        var JsonObject = JObject.FromObject(new { request = TxConstants });
+                        var JsonObject = JObject.FromObject(new { request });
                         // A null or empty service reply deserializes to null, which is mapped to
                         // "99" below.
                         trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_TOP_UP_SALE_2));

@@ -21,30 +21,30 @@ namespace Melretix.Services
             {
                 if (UserConf.UserInfo != null)
                 {
-                    RedesPeajeRequest TxConstants = new RedesPeajeRequest();
+                    RedesPeajeRequest request = new RedesPeajeRequest();
 
                     if (dbSubTotal > 0)
                     {
-                        TxConstants.TTID = UserConf.UserInfo.TT_ID;
-                        TxConstants.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
-                        TxConstants.ParentID = UserConf.UserInfo.Parent_ID;
-                        TxConstants.ClientID = UserConf.UserInfo.Client_ID;
-                        TxConstants.ProductCode = strProductCode;
-                        TxConstants.ProductAmount = dbSubTotal;
-                        TxConstants.CurrencyID = UserConf.UserInfo.Currency_ID;
-                        TxConstants.Reference = strTag;
+                        request.TTID = UserConf.UserInfo.TT_ID;
+                        request.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
+                        request.ParentID = UserConf.UserInfo.Parent_ID;
+                        request.ClientID = UserConf.UserInfo.Client_ID;
+                        request.ProductCode = strProductCode;
+                        request.ProductAmount = dbSubTotal;
+                        request.CurrencyID = UserConf.UserInfo.Currency_ID;
+                        request.Reference = strTag;
                         // The tag number is sent both as Reference and as Tag, with an empty check
                         // digit.
-                        TxConstants.Tag = strTag;
-                        TxConstants.Dv = string.Empty;
-                        TxConstants.MACAddress = Constants.MAC;
-                        TxConstants.IMEI = Constants.IMEI;
-                        TxConstants.STraceIP = Constants.IP_ADDRESS;
-                        TxConstants.STracePort = 0;
-                        TxConstants.UserLogin = UserConf.Login;
-                        TxConstants.UserPassword = UserConf.Password;
+                        request.Tag = strTag;
+                        request.Dv = string.Empty;
+                        request.MACAddress = Constants.MAC;
+                        request.IMEI = Constants.IMEI;
+                        request.STraceIP = Constants.IP_ADDRESS;
+                        request.STracePort = 0;
+                        request.UserLogin = UserConf.Login;
+                        request.UserPassword = UserConf.Password;
 
-                        var JsonObject = JObject.FromObject(new { request = TxConstants });
+                        var JsonObject = JObject.FromObject(new { request });
                         // Only the brand "televia" (case-insensitive) goes to the Televia
                         // endpoint, and every other brand, including empty, goes to the IAVE
                         // endpoint. A null brand throws and becomes "99".

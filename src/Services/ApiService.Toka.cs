@@ -92,28 +92,28 @@ namespace Melretix.Services
             {
                 if (UserConf.UserInfo != null)
                 {
-                    TokaRequest TxConstants = new TokaRequest();
+                    TokaRequest request = new TokaRequest();
 
                     if (dcmAmount > 0)
                     {
-                        TxConstants.Reference = strReference;
-                        TxConstants.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
-                        TxConstants.ClientID = UserConf.UserInfo.Client_ID;
-                        TxConstants.CurrencyID = UserConf.UserInfo.Currency_ID;
-                        TxConstants.IMEI = Constants.IMEI;
-                        TxConstants.MACAddress = Constants.MAC;
-                        TxConstants.ParentID = UserConf.UserInfo.Parent_ID;
-                        TxConstants.STraceIP = Constants.IP_ADDRESS;
-                        TxConstants.STracePort = 0;
-                        TxConstants.TTID = UserConf.UserInfo.TT_ID;
-                        TxConstants.UserLogin = UserConf.Login;
-                        TxConstants.UserPassword = UserConf.Password;
-                        TxConstants.ProductCode = strProductCode;
-                        TxConstants.ProductAmount = Convert.ToDouble(dcmSubTotal);
-                        TxConstants.TransactionFee = Convert.ToDouble(dbFee);
+                        request.Reference = strReference;
+                        request.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
+                        request.ClientID = UserConf.UserInfo.Client_ID;
+                        request.CurrencyID = UserConf.UserInfo.Currency_ID;
+                        request.IMEI = Constants.IMEI;
+                        request.MACAddress = Constants.MAC;
+                        request.ParentID = UserConf.UserInfo.Parent_ID;
+                        request.STraceIP = Constants.IP_ADDRESS;
+                        request.STracePort = 0;
+                        request.TTID = UserConf.UserInfo.TT_ID;
+                        request.UserLogin = UserConf.Login;
+                        request.UserPassword = UserConf.Password;
+                        request.ProductCode = strProductCode;
+                        request.ProductAmount = Convert.ToDouble(dcmSubTotal);
+                        request.TransactionFee = Convert.ToDouble(dbFee);
                         // 0 is treated as "no verification code" and sent as -1. For example 0
                         // becomes -1 and 5 stays 5.
-                        TxConstants.BillingReferenceParity = intCodeVerification != 0 ? intCodeVerification : -1;
+                        request.BillingReferenceParity = intCodeVerification != 0 ? intCodeVerification : -1;
                         var TxOptionalFields = new System.Collections.Generic.List<OptionalFields>();
                         var TxOptionalField = new OptionalFields();
                         {
@@ -123,9 +123,9 @@ namespace Melretix.Services
                             TxOptionalField.value = ("user:" + strName);
                         }
                         TxOptionalFields.Add(TxOptionalField);
-                        TxConstants.OptionalFields = TxOptionalFields;
+                        request.OptionalFields = TxOptionalFields;
 
-                        var JsonObject = JObject.FromObject(new { request = TxConstants });
+                        var JsonObject = JObject.FromObject(new { request });
                         trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_SERVICES_TOKA));
                         if (trResponse == null)
                             trResponse = new TransactionResponse { responseCode = "99" };

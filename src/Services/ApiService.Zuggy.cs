@@ -22,7 +22,7 @@ namespace Melretix.Services
             {
                 if (UserConf.UserInfo != null)
                 {
-                    ZuggyRequest TxConstants = new ZuggyRequest();
+                    ZuggyRequest request = new ZuggyRequest();
 
                     // The amount is parsed with the app culture. Text such as "abc" throws and
                     // ends as "99".
@@ -30,24 +30,24 @@ namespace Melretix.Services
 
                     if (amount > 0)
                     {
-                        TxConstants.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
-                        TxConstants.CellNumber = strNumber;
-                        TxConstants.ClientID = UserConf.UserInfo.Client_ID;
-                        TxConstants.CurrencyID = UserConf.UserInfo.Currency_ID;
-                        TxConstants.IMEI = Constants.IMEI;
-                        TxConstants.MACAddress = Constants.MAC;
-                        TxConstants.ParentID = UserConf.UserInfo.Parent_ID;
-                        TxConstants.STraceIP = Constants.IP_ADDRESS;
-                        TxConstants.STracePort = 0;
-                        TxConstants.TTID = UserConf.UserInfo.TT_ID;
-                        TxConstants.UserLogin = UserConf.Login;
-                        TxConstants.UserPassword = UserConf.Password;
-                        TxConstants.Email = strEmail;
+                        request.BEOwnerID = UserConf.UserInfo.BE_Owner_ID;
+                        request.CellNumber = strNumber;
+                        request.ClientID = UserConf.UserInfo.Client_ID;
+                        request.CurrencyID = UserConf.UserInfo.Currency_ID;
+                        request.IMEI = Constants.IMEI;
+                        request.MACAddress = Constants.MAC;
+                        request.ParentID = UserConf.UserInfo.Parent_ID;
+                        request.STraceIP = Constants.IP_ADDRESS;
+                        request.STracePort = 0;
+                        request.TTID = UserConf.UserInfo.TT_ID;
+                        request.UserLogin = UserConf.Login;
+                        request.UserPassword = UserConf.Password;
+                        request.Email = strEmail;
 
-                        TxConstants.ProductAmount = amount;
-                        TxConstants.ProductCode = strProductCode;
+                        request.ProductAmount = amount;
+                        request.ProductCode = strProductCode;
 
-                        var JsonObject = JObject.FromObject(new { request = TxConstants });
+                        var JsonObject = JObject.FromObject(new { request });
                         trResponse = JsonConvert.DeserializeObject<TransactionResponse>(await M3rcurioWSAsync(JsonObject, Constants.SEND_ZUGGY_SALE));
                         if (trResponse == null)
                             trResponse = new TransactionResponse { responseCode = "99" };
