@@ -96,8 +96,7 @@ namespace Melretix.Services
                 var page = new CloseAppDialog();
                 page.CloseWhenBackgroundIsClicked = false;
                 await PopupNavigation.Instance.PushAsync(page);
-                var result = await Constants.TCS.Task;
-                return result;
+                return await Constants.TCS.Task;
             }
             catch (InvalidOperationException)
             {
@@ -117,8 +116,7 @@ namespace Melretix.Services
 
                 page.CloseWhenBackgroundIsClicked = false;
                 await PopupNavigation.Instance.PushAsync(page);
-                var result = await Constants.TCS.Task;
-                return result;
+                return await Constants.TCS.Task;
             }
             catch (InvalidOperationException)
             {
@@ -138,8 +136,7 @@ namespace Melretix.Services
 
                 page.CloseWhenBackgroundIsClicked = false;
                 await PopupNavigation.Instance.PushAsync(page);
-                var result = await Constants.TCS.Task;
-                return result;
+                return await Constants.TCS.Task;
             }
             catch (InvalidOperationException)
             {
@@ -164,8 +161,7 @@ namespace Melretix.Services
                 var page = new ListViewDialog(strSource, strPage, strCode, swShowFind);
                 page.CloseWhenBackgroundIsClicked = false;
                 await PopupNavigation.Instance.PushAsync(page);
-                var result = await Constants.TCSJSONLISTVIEW.Task;
-                return result;
+                return await Constants.TCSJSONLISTVIEW.Task;
             }
             catch (InvalidOperationException)
             {
@@ -183,8 +179,7 @@ namespace Melretix.Services
                 var page = new ListViewLangDialog(strLanguage);
                 page.CloseWhenBackgroundIsClicked = false;
                 await PopupNavigation.Instance.PushAsync(page);
-                var result = await Constants.TCSJSONLISTVIEW.Task;
-                return result;
+                return await Constants.TCSJSONLISTVIEW.Task;
             }
             catch (InvalidOperationException)
             {
@@ -207,8 +202,7 @@ namespace Melretix.Services
                 var page = new PromptDialog(strTitle, strMenssage, strPage);
                 page.CloseWhenBackgroundIsClicked = false;
                 await PopupNavigation.Instance.PushAsync(page);
-                var result = await Constants.TCSSTRING.Task;
-                return result;
+                return await Constants.TCSSTRING.Task;
 
             }
             catch (InvalidOperationException)
@@ -229,8 +223,7 @@ namespace Melretix.Services
                 var page = new PromptEmailDialog(strTitle, strMenssage);
                 page.CloseWhenBackgroundIsClicked = false;
                 await PopupNavigation.Instance.PushAsync(page);
-                var result = await Constants.TCSSTRING.Task;
-                return result;
+                return await Constants.TCSSTRING.Task;
 
             }
             catch (InvalidOperationException)
@@ -253,8 +246,7 @@ namespace Melretix.Services
                 var page = new ObtarelItemsDialog(strProducts);
                 page.CloseWhenBackgroundIsClicked = false;
                 await PopupNavigation.Instance.PushAsync(page);
-                var result = await Constants.TCSSTRING.Task;
-                return result;
+                return await Constants.TCSSTRING.Task;
 
             }
             catch (InvalidOperationException)
