@@ -28,11 +28,11 @@ namespace Melretix.Services
             string respuesta = await M3rcurioWSAsync(parameters, Constants.GET_NOTIFICATIONS);
             if (!String.IsNullOrEmpty(respuesta))
             {
-                JObject obj = new JObject();
+                JObject joResponse = new JObject();
                 // The response must be valid JSON or JToken.Parse throws out of this method; the
                 // result is kept only in a local and not stored anywhere.
-                obj["Notifications"] = JToken.Parse(respuesta);
-                respuesta = obj["Notifications"].ToString();
+                joResponse["Notifications"] = JToken.Parse(respuesta);
+                respuesta = joResponse["Notifications"].ToString();
             }
         }
 

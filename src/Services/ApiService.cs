@@ -153,10 +153,9 @@ namespace Melretix.Services
         }
 
         public async Task<string> GetCompanyName(){
-            var jinputconffind = new JObject();
-            jinputconffind.Add("Be_Owner_ID", UserConf.UserInfo.BE_Owner_ID);
-            var response = await M3rcurioWSAsync(jinputconffind, Constants.GET_BUSINESS_ENTITIES_NAME);
-            return response;
+            var jInput = new JObject();
+            jInput.Add("Be_Owner_ID", UserConf.UserInfo.BE_Owner_ID);
+            return await M3rcurioWSAsync(jInput, Constants.GET_BUSINESS_ENTITIES_NAME);
         }
 
         public async Task GetLanguages() {
@@ -196,8 +195,7 @@ namespace Melretix.Services
             jInput.Add("Label_Category_ID", Constants.LABEL_CATEGORY_ID);
             // Settings.Language must hold an integer by now, set above or previously stored.
             jInput.Add("Language_ID", int.Parse(Settings.Language));
-            var response = await this.M3rcurioWSAsync(jInput, Constants.GET_LANGUAGE_LABELS);
-            var jsonResponse = response;
+            var jsonResponse = await this.M3rcurioWSAsync(jInput, Constants.GET_LANGUAGE_LABELS);
             var joResponse = new JObject();
             // Wrapping in a Labels property and reading it back yields the same JSON text before
             // deserializing.
