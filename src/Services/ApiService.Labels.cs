@@ -16,7 +16,7 @@ namespace Melretix.Services
         {
             // Each step follows the same pattern. The Dictionary key constant goes in, and the
             // returned text is written to the field of the same name with a _VALUE suffix. A new
-            // label needs its key constant, its _VALUE field and a pair of lines here. Pairing a
+            // label needs its key constant, its _VALUE field and a line here. Pairing a
             // key with the wrong _VALUE field shows the wrong text with no other sign. Nothing
             // here checks the returned string, so whatever SetLabel returns is stored as it is.
             Dictionary.LABEL_WELCOME_VALUE = await SetLabel(Dictionary.LABEL_WELCOME);

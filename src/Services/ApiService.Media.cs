@@ -66,9 +66,9 @@ namespace Melretix.Services
                         return;
                     }
                     strName = "logo_" + strListBrandLogos + "_TAE.png";
-                    var fichero3 = DependencyService.Get<IImageChecker>();
-                    bool exists3 = fichero3.DoesImageExist(strName);
-                    if (!exists3)
+                    var imageChecker = DependencyService.Get<IImageChecker>();
+                    bool imageExists = imageChecker.DoesImageExist(strName);
+                    if (!imageExists)
                     {
                         byte[] dataOfImage = null;
                         var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -91,7 +91,7 @@ namespace Melretix.Services
         }
 
         /// <summary>
-        /// Same download pass as GetImagesPS's TAE counterpart, but in two stages: service brand
+        /// Same download pass as GetImagesTAE, but in two stages: service brand
         /// logos first, then product reference images. An exception in the logo stage also skips
         /// every reference image.
         /// </summary>
@@ -135,9 +135,9 @@ namespace Melretix.Services
                     else
                     {
                         strName = "logo_" + strListBrandLogos + "_SERVICES.png";
-                        var fichero3 = DependencyService.Get<IImageChecker>();
-                        bool exists3 = fichero3.DoesImageExist(strName);
-                        if (!exists3)
+                        var imageChecker = DependencyService.Get<IImageChecker>();
+                        bool imageExists = imageChecker.DoesImageExist(strName);
+                        if (!imageExists)
                         {
                             byte[] dataOfImage = null;
                             var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -184,9 +184,9 @@ namespace Melretix.Services
                         return;
                     }
                     strName = "img_" + strListProductsReferences + "_referencia.jpg";
-                    var fichero3 = DependencyService.Get<IImageChecker>();
-                    bool exists3 = fichero3.DoesImageExist(strName);
-                    if (!exists3)
+                    var imageChecker = DependencyService.Get<IImageChecker>();
+                    bool imageExists = imageChecker.DoesImageExist(strName);
+                    if (!imageExists)
                     {
                         byte[] dataOfImage = null;
                         var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };

@@ -171,42 +171,42 @@ namespace Melretix.Services
                                     // value that is not XML makes Parse throw and ends in the
                                     // generic error.
                                     var root = string.Concat("<adicional>", strvAdicionales, "</adicional>");
-                                    var currentUser = System.Xml.Linq.XDocument.Parse(root);
-                                    var users = currentUser.Descendants("adicional");
-                                    foreach (var user in users)
+                                    var document = System.Xml.Linq.XDocument.Parse(root);
+                                    var adicionales = document.Descendants("adicional");
+                                    foreach (var adicional in adicionales)
                                     {
-                                        foreach (var user1 in user.Elements())
+                                        foreach (var element in adicional.Elements())
                                         {
-                                            if (user1.Name.ToString().Equals("PagosCliente"))
+                                            if (element.Name.ToString().Equals("PagosCliente"))
                                             {
-                                                foreach (var user2 in user1.Elements())
+                                                foreach (var child in element.Elements())
                                                 {
-                                                    if (user2.Name.ToString().Equals("Cabecero"))
+                                                    if (child.Name.ToString().Equals("Cabecero"))
                                                     {
                                                         // strCodeCompany holds the Cabecero value only until
                                                         // vComsionCliente is read into the same variable
                                                         // further down.
-                                                        strCodeCompany = user2.Value;
+                                                        strCodeCompany = child.Value;
                                                     }
-                                                    if (user2.Name.ToString().Equals("Pagos"))
+                                                    if (child.Name.ToString().Equals("Pagos"))
                                                     {
                                                         // Pagos is read as comma-separated entries of
                                                         // "pedido|monto|fecha". An entry with fewer than
                                                         // three parts throws on the index.
-                                                        foreach (string pedido in user2.Value.Split(','))
+                                                        foreach (string pedido in child.Value.Split(','))
                                                         {
-                                                            string[] pedido2 = pedido.Split('|');
+                                                            string[] datosPedido = pedido.Split('|');
 
-                                                            Payment montoPedidos = new Payment();
-                                                            montoPedidos.pedido = pedido2[0].ToString();
-                                                            montoPedidos.monto = pedido2[1].ToString();
-                                                            montoPedidos.fecha = pedido2[2].ToString();
+                                                            Payment pago = new Payment();
+                                                            pago.pedido = datosPedido[0].ToString();
+                                                            pago.monto = datosPedido[1].ToString();
+                                                            pago.fecha = datosPedido[2].ToString();
 
                                                             // Contains skips entries already in payList, using
                                                             // whatever equality Payment defines.
-                                                            if (!UserConf.newSaleServices.payList.Contains(montoPedidos))
+                                                            if (!UserConf.newSaleServices.payList.Contains(pago))
                                                             {
-                                                                UserConf.newSaleServices.payList.Add(montoPedidos);
+                                                                UserConf.newSaleServices.payList.Add(pago);
                                                             }
                                                         }
                                                     }
@@ -226,12 +226,12 @@ namespace Melretix.Services
                                                     {
                                                         if (!string.IsNullOrEmpty(data))
                                                         {
-                                                            if (user1.Name.ToString().Equals(data))
+                                                            if (element.Name.ToString().Equals(data))
                                                             {
                                                                 OptionalFields datosDeCliente = new OptionalFields();
 
                                                                 datosDeCliente.name = data;
-                                                                datosDeCliente.value = user1.Value.ToString();
+                                                                datosDeCliente.value = element.Value.ToString();
 
                                                                 UserConf.newSaleServices.optionalFields.Add(datosDeCliente);
                                                             }
