@@ -167,11 +167,10 @@ namespace Melretix.Views
                     else
                     {
                         IsBusy = true;
-                       var x = await Task.Run(async () =>
+                       resApi = await Task.Run(async () =>
                         {
                             return await apiService.LogIn(etyUser.Text, etyPass.Text);
                         });
-                        resApi = x;
 
                         if (string.IsNullOrEmpty(resApi))
                         {
