@@ -97,10 +97,10 @@ namespace Melretix.Views.ContentViews
 						}
 
 					}else{
-						await dialogService.ShowAlertPopup((string)Dictionary.LABEL_PRINT_SETTINGS_NO_PRINTERS_ERROR_VALUE, (string)Dictionary.LABEL_ERROR_VALUE, (string)"Error");
+						await dialogService.ShowAlertPopup(Dictionary.LABEL_PRINT_SETTINGS_NO_PRINTERS_ERROR_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
 					}
 				}catch(Exception err){
-					await dialogService.ShowAlertPopup((string)Dictionary.LABEL_PRINT_SETTINGS_PRINTER_ERROR_VALUE, (string)Dictionary.LABEL_ERROR_VALUE, (string)"Error");
+					await dialogService.ShowAlertPopup(Dictionary.LABEL_PRINT_SETTINGS_PRINTER_ERROR_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
 				}finally {
 					this.IsBusy = false;
 					Constants.OPEN_PAGE = false;
@@ -117,13 +117,13 @@ namespace Melretix.Views.ContentViews
 					// means nothing was picked or saved, so nothing is written.
 					if (String.IsNullOrEmpty(etyPrinterID.Text))
                     {
-						await dialogService.ShowAlertPopup((string)Dictionary.LABEL_PRINT_SETTINGS_SELECT_PRINTER_ERROR_VALUE, (string)Dictionary.LABEL_ERROR_VALUE, (string)"Error");
+						await dialogService.ShowAlertPopup(Dictionary.LABEL_PRINT_SETTINGS_SELECT_PRINTER_ERROR_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
 						return;
 					}
 					this.IsBusy = true;
 					Utils.Settings.PrinterName = etyPrinterID.Text;
 				}catch(Exception err){
-					await dialogService.ShowAlertPopup((string)Dictionary.LABEL_PRINT_SETTINGS_APPLY_ERROR_VALUE, (string)Dictionary.LABEL_ERROR_VALUE, (string)"Error");
+					await dialogService.ShowAlertPopup(Dictionary.LABEL_PRINT_SETTINGS_APPLY_ERROR_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
 				}finally {
 					this.IsBusy = false;
 					Constants.OPEN_PAGE = false;

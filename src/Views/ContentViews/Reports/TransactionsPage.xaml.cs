@@ -159,7 +159,7 @@ namespace Melretix.Views.ContentViews.Reports
 					// month name from the current culture, e.g. 5 March 2024 gives "05/MAR/2024" in
 					// an English culture. GenerateReport gets the picker's date itself.
 					fReportDate.Text = string.Format("{0}/{1}/{2}", this.date.Date.Day >= 10 ? string.Format("{0}", this.date.Date.Day) :
-						string.Format("0{0}", this.date.Date.Day), ((object)string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(this.date.Date.Month).Take(3))).ToString().ToUpper(), this.date.Date.Year);
+						string.Format("0{0}", this.date.Date.Day), string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(this.date.Date.Month).Take(3)).ToUpper(), this.date.Date.Year);
 
 					lblDate.Text = fReportDate.Text;
 					await GenerateReport(this.date.Date, etyProductCode.Text);
@@ -267,10 +267,10 @@ namespace Melretix.Views.ContentViews.Reports
 		//set up the initial values when open the page
 		private void CargarRepInicial()
 		{
-			string strToday = ((object)string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3))).ToString().ToUpper();
+			string strToday = string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.Month).Take(3)).ToUpper();
 			// Yesterday's month and year come from DateTime.Now.AddDays(-1), so on the 1st of a
 			// month the label rolls back, e.g. 1 JAN 2025 gives "31/DEC/2024".
-			string strYesterday = ((object)string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.AddDays(-1).Month).Take(3))).ToString().ToUpper();
+			string strYesterday = string.Concat(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(DateTime.Now.AddDays(-1).Month).Take(3)).ToUpper();
 
 			fReportDateToday.Text = string.Format("{0}/{1}/{2}", DateTime.Now.Day >= 10 ? string.Format("{0}", DateTime.Now.Day) :
 						string.Format("0{0}", DateTime.Now.Day), strToday, DateTime.Now.Year);
