@@ -40,18 +40,18 @@ namespace Melretix.Views.ContentViews.Reports
             {
                 // Number of ten-row pages, rounded up. For example, 23 rows give 23 / 10.0 = 2.3,
                 // which rounds up to 3 pages.
-                totalPages = Convert.ToInt32(Math.Ceiling(transfersReport.Count / Convert.ToDouble(10)));
+                totalPages = Convert.ToInt32(Math.Ceiling(transfersReport.Count / Convert.ToDouble(TakeItemsCount)));
 
                 lblPages.Text = "1-10";
 
                 // Uses the current skip field, so the grid starts wherever skip already stands.
                 // The query runs when the grid reads it.
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
+                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransfers.ItemsSource = result;
 
                 // The paging buttons show only when there is more than one page. The view opens on
                 // page one, so Back and Home start disabled.
-                if(transfersReport.Count > 10)
+                if(transfersReport.Count > TakeItemsCount)
                 {
                     btnsPaggination.IsVisible = true;
 
@@ -143,14 +143,14 @@ namespace Melretix.Views.ContentViews.Reports
 
             if (salesReport.Count > 0)
             {
-                totalPages = Convert.ToInt32(Math.Ceiling(salesReport.Count / Convert.ToDouble(10)));
+                totalPages = Convert.ToInt32(Math.Ceiling(salesReport.Count / Convert.ToDouble(TakeItemsCount)));
 
                 lblPages.Text = "1-10";
 
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
+                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
                 dataGridSales.ItemsSource = result;
 
-                if (salesReport.Count > 10)
+                if (salesReport.Count > TakeItemsCount)
                 {
                     btnsPaggination.IsVisible = true;
 
@@ -220,28 +220,28 @@ namespace Melretix.Views.ContentViews.Reports
             // This guard stops skip from going below zero.
             if (skip > 0)
             {
-                skip -= 10;
+                skip -= SkipItemsCount;
             }
 
             // Range label for a full page. For example, page 2 gives "11-20".
-            lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
-                (intPage * 10).ToString();
+            lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
+                (intPage * TakeItemsCount).ToString();
 
             // The grid is chosen by the first non-empty list, checked in the order transactions,
             // transfers, sales. Only one list is expected to hold rows.
             if (transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(10);
+                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransactions.ItemsSource = resultado;
             }
             else if (transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
+                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransfers.ItemsSource = result;
             }
             else if (salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
+                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
                 dataGridSales.ItemsSource = result;
             }
         }
@@ -266,24 +266,24 @@ namespace Melretix.Views.ContentViews.Reports
             // count, so 23 rows on page 3 give "21-23".
             if (intPage < totalPages)
             {
-                lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
-                (intPage * 10).ToString();
+                lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
+                (intPage * TakeItemsCount).ToString();
             }
             else
             {
                 if (strTitle.Equals(Dictionary.LABEL_TRANSACTIONS_VALUE))
                 {
-                    lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                    lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                     transactionsReport.Count.ToString();
                 }
                 else if (strTitle.Equals(Dictionary.LABEL_TRANSFER_VALUE) || strTitle.Equals(Dictionary.LABEL_TRANSFER_RECEIVED_VALUE))
                 {
-                    lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                    lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                     transfersReport.Count.ToString();
                 }
                 else if (strTitle.Equals(Dictionary.LABEL_SALES_VALUE))
                 {
-                    lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                    lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                     salesReport.Count.ToString();
                 }
             }
@@ -313,37 +313,37 @@ namespace Melretix.Views.ContentViews.Reports
             {
                 if (skip < transactionsReport.Count)
                 {
-                    skip += 10;
+                    skip += SkipItemsCount;
                 }
             }
             else if (strTitle.Equals(Dictionary.LABEL_TRANSFER_VALUE) || strTitle.Equals(Dictionary.LABEL_TRANSFER_RECEIVED_VALUE))
             {
                 if (skip < transfersReport.Count)
                 {
-                    skip += 10;
+                    skip += SkipItemsCount;
                 }
             }
             else if (strTitle.Equals(Dictionary.LABEL_SALES_VALUE))
             {
                 if (skip < salesReport.Count)
                 {
-                    skip += 10;
+                    skip += SkipItemsCount;
                 }
             }
 
             if(transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(10);
+                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransactions.ItemsSource = resultado;                
             }
             else if(transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
+                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransfers.ItemsSource = result;
             }
             else if(salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
+                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
                 dataGridSales.ItemsSource = result;
             }
         }
@@ -375,17 +375,17 @@ namespace Melretix.Views.ContentViews.Reports
 
             if (transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(10);
+                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransactions.ItemsSource = resultado;
             }
             else if (transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
+                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransfers.ItemsSource = result;
             }
             else if (salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
+                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
                 dataGridSales.ItemsSource = result;
             }
         }
@@ -399,7 +399,7 @@ namespace Melretix.Views.ContentViews.Reports
             intPage = totalPages;
             // Offset of the last page. For example, 3 pages give skip 20, which shows rows 21 to
             // 23 of 23.
-            skip = (10 * totalPages) - 10;
+            skip = (SkipItemsCount * totalPages) - SkipItemsCount;
 
             #region active and disable buttons
             btnNext.Source = "siguiente_desactivado.png";
@@ -418,33 +418,33 @@ namespace Melretix.Views.ContentViews.Reports
 
             if (strTitle.Equals(Dictionary.LABEL_TRANSACTIONS_VALUE))
             {
-                lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                 transactionsReport.Count.ToString();
             }
             else if (strTitle.Equals(Dictionary.LABEL_TRANSFER_VALUE) || strTitle.Equals(Dictionary.LABEL_TRANSFER_RECEIVED_VALUE))
             {
-                lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                 transfersReport.Count.ToString();
             }
             else if (strTitle.Equals(Dictionary.LABEL_SALES_VALUE))
             {
-                lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                 salesReport.Count.ToString();
             }
 
             if (transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(10);
+                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransactions.ItemsSource = resultado;               
             }
             else if (transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
+                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransfers.ItemsSource = result;
             }
             else if (salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
+                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
                 dataGridSales.ItemsSource = result;
             }
         }

@@ -196,10 +196,10 @@ namespace Melretix.Views.ContentViews.Reports
                 // Home buttons hold only while skip is zero.
                 lblPages.Text = "1-10";
                 // The page holds at most ten rows, matching TakeItemsCount.
-                IEnumerable<Transactions> transactionItem = transactionsReport.Skip(skip).Take(10);
+                IEnumerable<Transactions> transactionItem = transactionsReport.Skip(skip).Take(TakeItemsCount);
                 dataGridTransactions.ItemsSource = transactionItem;
                 // The paging buttons appear only when there is more than one page.
-                if (transactionsReport.Count > 10)
+                if (transactionsReport.Count > TakeItemsCount)
                 {
                     btnsPaggination.IsVisible = true;
                     btnBack.Source = "anterior_desactivado.png";
