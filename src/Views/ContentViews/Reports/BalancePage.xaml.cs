@@ -72,11 +72,11 @@ namespace Melretix.Views.ContentViews.Reports
 
             // Columns are found by the Name set in the XAML, which the renaming below leaves as
             // it is, so they are found again each time the page appears.
-            Telerik.XamarinForms.DataGrid.DataGridTextColumn column1 = this.DataGrid.Columns.Where(x => x.Name.Equals("Title")).FirstOrDefault() as DataGridTextColumn;
-            Telerik.XamarinForms.DataGrid.DataGridTextColumn column2 = this.DataGrid.Columns.Where(x => x.Name.Equals("Value")).FirstOrDefault() as DataGridTextColumn;
+            Telerik.XamarinForms.DataGrid.DataGridTextColumn titleColumn = this.DataGrid.Columns.Where(x => x.Name.Equals("Title")).FirstOrDefault() as DataGridTextColumn;
+            Telerik.XamarinForms.DataGrid.DataGridTextColumn valueColumn = this.DataGrid.Columns.Where(x => x.Name.Equals("Value")).FirstOrDefault() as DataGridTextColumn;
 
-            column1.HeaderText = Dictionary.LABEL_DESCRIPTION_VALUE;
-            column2.HeaderText = Dictionary.LABEL_VALUE_VALUE;
+            titleColumn.HeaderText = Dictionary.LABEL_DESCRIPTION_VALUE;
+            valueColumn.HeaderText = Dictionary.LABEL_VALUE_VALUE;
         }
 
         private void btnReload_Clicked(object sender, EventArgs e)

@@ -72,34 +72,34 @@ namespace Melretix.Views.ContentViews.Reports
 
                 // The columns are found by their header text, so the XAML headers must match these
                 // Dictionary values exactly.
-                var columnMI = dataGridTransfers.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_FATHER_NAME_VALUE)).FirstOrDefault() as DataGridTextColumn;
-                var columnTT = dataGridTransfers.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_NAME_SALE_VALUE)).FirstOrDefault() as DataGridTextColumn;
+                var fatherNameColumn = dataGridTransfers.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_FATHER_NAME_VALUE)).FirstOrDefault() as DataGridTextColumn;
+                var nameColumn = dataGridTransfers.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_NAME_SALE_VALUE)).FirstOrDefault() as DataGridTextColumn;
 
                 // Sent transfers show the name column and hide the father-name column, and
                 // received transfers do the reverse. Any other title leaves both columns as they
                 // are.
                 if (strTitle.Equals(Dictionary.LABEL_TRANSFER_VALUE))
                 {
-                    if (columnMI.IsVisible)
+                    if (fatherNameColumn.IsVisible)
                     {
-                        columnMI.IsVisible = false;
+                        fatherNameColumn.IsVisible = false;
                     }
 
-                    if (!columnTT.IsVisible)
+                    if (!nameColumn.IsVisible)
                     {
-                        columnTT.IsVisible = true;
+                        nameColumn.IsVisible = true;
                     }
                 }
                 else if (strTitle.Equals(Dictionary.LABEL_TRANSFER_RECEIVED_VALUE))
                 {
-                    if (!columnMI.IsVisible)
+                    if (!fatherNameColumn.IsVisible)
                     {
-                        columnMI.IsVisible = true;
+                        fatherNameColumn.IsVisible = true;
                     }
 
-                    if (columnTT.IsVisible)
+                    if (nameColumn.IsVisible)
                     {
-                        columnTT.IsVisible = false;
+                        nameColumn.IsVisible = false;
                     }
                 }
 
