@@ -71,10 +71,10 @@ namespace Melretix.Views.ContentViews.Reports
 				CargarRepInicial();
 			else
 			{
-				foreach (StackLayout st1 in gdDates.Children)
+				foreach (StackLayout cell in gdDates.Children)
 				{
-					foreach (StackLayout st in st1.Children)
-						st.SetDynamicResource(VisualElement.BackgroundColorProperty, "SegmentStackReportBackgroundColor");
+					foreach (StackLayout segment in cell.Children)
+						segment.SetDynamicResource(VisualElement.BackgroundColorProperty, "SegmentStackReportBackgroundColor");
 				}
 			}
 		}
@@ -93,16 +93,16 @@ namespace Melretix.Views.ContentViews.Reports
 
 					fReportDate.Text = string.Empty;
 
-					StackLayout st = (StackLayout)sender;
+					StackLayout tapped = (StackLayout)sender;
 
-					foreach (StackLayout st1 in gdDates.Children)
+					foreach (StackLayout cell in gdDates.Children)
 					{
-						foreach (StackLayout st2 in st1.Children)
-							st2.SetDynamicResource(VisualElement.BackgroundColorProperty, "SegmentStackReportBackgroundColor");
+						foreach (StackLayout segment in cell.Children)
+							segment.SetDynamicResource(VisualElement.BackgroundColorProperty, "SegmentStackReportBackgroundColor");
 					}
 
-					foreach (StackLayout st3 in st.Children)
-						st3.SetDynamicResource(VisualElement.BackgroundColorProperty, "SegmentStackReportSelectedBackgroundColor");
+					foreach (StackLayout segment in tapped.Children)
+						segment.SetDynamicResource(VisualElement.BackgroundColorProperty, "SegmentStackReportSelectedBackgroundColor");
 
 					// e.Parameter is the TapGestureRecognizer CommandParameter from the XAML:
 					// "hoy", "ayer" or "otra". Renaming those values breaks the branches below.
@@ -245,10 +245,10 @@ namespace Melretix.Views.ContentViews.Reports
 						fDateSelect.Text = string.Empty;
 						lblNoDatos.IsVisible = false;
 
-						foreach (StackLayout st1 in gdDates.Children)
+						foreach (StackLayout cell in gdDates.Children)
 						{
-							foreach (StackLayout st in st1.Children)
-								st.SetDynamicResource(VisualElement.BackgroundColorProperty, "SegmentStackReportBackgroundColor");
+							foreach (StackLayout segment in cell.Children)
+								segment.SetDynamicResource(VisualElement.BackgroundColorProperty, "SegmentStackReportBackgroundColor");
 						}
 					}
 
