@@ -65,8 +65,8 @@ namespace Melretix.Views.ContentViews
         {
             // The search matches any part of the alias and ignores case. ItemsSource is replaced
             // with a filtered view of ListClients, so ListClients itself stays complete.
-            var keyboard = etSearch.Text.ToLower();
-            listView.ItemsSource = ListClients.Where(x => x.Client_Alias.ToLower().Contains(keyboard));
+            var search = etSearch.Text.ToLower();
+            listView.ItemsSource = ListClients.Where(x => x.Client_Alias.ToLower().Contains(search));
         }
 
         private void listView_ItemTapped(object sender, ItemTappedEventArgs e)

@@ -579,13 +579,13 @@ namespace Melretix.Views.ContentViews
         /// </summary>
         private void etyAmount_Completed(object sender, EventArgs e)
         {
-            double d1 = 0;
+            double amount = 0;
 
             if (!string.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
-                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out d1);
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out amount);
 
-            if (d1 > 0)
-                etyAmount.Text = d1.ToString("0.00", Constants.cultureInfo);
+            if (amount > 0)
+                etyAmount.Text = amount.ToString("0.00", Constants.cultureInfo);
         }
 
         /// <summary>
@@ -594,13 +594,13 @@ namespace Melretix.Views.ContentViews
         /// </summary>
         private void etyAmount_Unfocused(object sender, FocusEventArgs e)
         {
-            double d1 = 0;
+            double amount = 0;
 
             if (!string.IsNullOrEmpty(etyAmount.Text) && !etyAmount.Text.Equals("0.00"))
-                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out d1);
+                double.TryParse(etyAmount.Text, NumberStyles.Float | NumberStyles.AllowThousands, Constants.cultureInfo, out amount);
 
-            if (d1 > 0)
-                etyAmount.Text = d1.ToString("0.00", Constants.cultureInfo);
+            if (amount > 0)
+                etyAmount.Text = amount.ToString("0.00", Constants.cultureInfo);
         }
 
         /// <summary>
