@@ -56,8 +56,8 @@ namespace Melretix.Views.ContentViews
                 Constants.OPEN_PAGE = true;
                 // Items come only from opciones, so the cast is expected to succeed. Any other
                 // item type would give null and fail on Url.
-                ListMenuOptions Lista = e.Item as ListMenuOptions;
-                await navigationService.Navigate(Lista.Url, null);
+                ListMenuOptions option = e.Item as ListMenuOptions;
+                await navigationService.Navigate(option.Url, null);
                 // If Navigate throws, this line is never reached and the flag stays true, which
                 // blocks every later menu tap and logout.
                 Constants.OPEN_PAGE = false;
