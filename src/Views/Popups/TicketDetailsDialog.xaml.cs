@@ -140,7 +140,7 @@ namespace Melretix.Views.Popups
                         }
                     }
                 }
-                catch (Exception e2)
+                catch (Exception ex)
                 {
                     await dialogService.ShowAlertPopup(Dictionary.LABEL_ERROR_EMAIL_SEND_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                 }
@@ -171,7 +171,7 @@ namespace Melretix.Views.Popups
 
                     }
                 }
-                catch (Exception e2)
+                catch (Exception ex)
                 {
                     await dialogService.ShowAlertPopup(Dictionary.LABEL_ERROR_SEND_WHATSAPP_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                 }
@@ -214,7 +214,7 @@ namespace Melretix.Views.Popups
                             await dialogService.ShowAlertPopup(Dictionary.LABEL_ERROR_PRINT_NO_PRINTER_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                         }
                     }
-                    catch (Exception e2)
+                    catch (Exception ex)
                     {
                         await dialogService.ShowAlertPopup(Dictionary.LABEL_ERROR_PRINT_VALUE, Dictionary.LABEL_ERROR_VALUE, "Error");
                     }
