@@ -35,11 +35,10 @@ namespace Melretix.Views.Popups
             if (!Constants.RESPONSE)
             {
                 Constants.RESPONSE = true;
-                bool result = true;
                 await PopupNavigation.Instance.PopAsync(true);
                 // The result is set only after the pop finishes, so the waiting code resumes with
                 // this popup gone.
-                Constants.TCS.SetResult(result);
+                Constants.TCS.SetResult(true);
             }
         }
     }

@@ -31,11 +31,10 @@ namespace Melretix.Views.Popups
                 if(AppCode.Constants.RESPONSE == false)
                 {
                     AppCode.Constants.RESPONSE = true;
-                    bool result = true;
                     // The popup is closed before the result is set, so the waiter resumes only
                     // after the dialog is gone.
                     await PopupNavigation.Instance.PopAsync(true);
-                    AppCode.Constants.TCS.SetResult(result);
+                    AppCode.Constants.TCS.SetResult(true);
                 }
             };
 
@@ -44,9 +43,8 @@ namespace Melretix.Views.Popups
                 if (AppCode.Constants.RESPONSE == false)
                 {
                     AppCode.Constants.RESPONSE = true;
-                    bool result = false;
                     await PopupNavigation.Instance.PopAsync(true);
-                    AppCode.Constants.TCS.SetResult(result);
+                    AppCode.Constants.TCS.SetResult(false);
                 }
             };
         }

@@ -26,11 +26,10 @@ namespace Melretix.Views.Popups
                 if (!Constants.RESPONSE)
                 {
                     Constants.RESPONSE = true;
-                    var result = true;
                     await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);
                     // Set only after the pop completes, so the waiting caller resumes with the
                     // popup already closed.
-                    Constants.TCS.SetResult(result);
+                    Constants.TCS.SetResult(true);
                 }
             };
         }
