@@ -46,8 +46,7 @@ namespace Melretix.Views.ContentViews.Reports
 
                 // Uses the current skip field, so the grid starts wherever skip already stands.
                 // The query runs when the grid reads it.
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
 
                 // The paging buttons show only when there is more than one page. The view opens on
                 // page one, so Back and Home start disabled.
@@ -147,8 +146,7 @@ namespace Melretix.Views.ContentViews.Reports
 
                 lblPages.Text = "1-10";
 
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
 
                 if (salesReport.Count > TakeItemsCount)
                 {
@@ -231,18 +229,15 @@ namespace Melretix.Views.ContentViews.Reports
             // transfers, sales. Only one list is expected to hold rows.
             if (transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransactions.ItemsSource = resultado;
+                dataGridTransactions.ItemsSource = transactionsReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
             }
         }
 
@@ -333,18 +328,15 @@ namespace Melretix.Views.ContentViews.Reports
 
             if(transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransactions.ItemsSource = resultado;                
+                dataGridTransactions.ItemsSource = transactionsReport.Skip(skip).Take(TakeItemsCount);
             }
             else if(transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
             }
             else if(salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
             }
         }
 
@@ -375,18 +367,15 @@ namespace Melretix.Views.ContentViews.Reports
 
             if (transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransactions.ItemsSource = resultado;
+                dataGridTransactions.ItemsSource = transactionsReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
             }
         }
 
@@ -434,18 +423,15 @@ namespace Melretix.Views.ContentViews.Reports
 
             if (transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransactions.ItemsSource = resultado;               
+                dataGridTransactions.ItemsSource = transactionsReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(TakeItemsCount);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
             }
         }
     }

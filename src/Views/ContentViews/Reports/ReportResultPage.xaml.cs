@@ -196,8 +196,7 @@ namespace Melretix.Views.ContentViews.Reports
                 // Home buttons hold only while skip is zero.
                 lblPages.Text = "1-10";
                 // The page holds at most ten rows, matching TakeItemsCount.
-                IEnumerable<Transactions> transactionItem = transactionsReport.Skip(skip).Take(TakeItemsCount);
-                dataGridTransactions.ItemsSource = transactionItem;
+                dataGridTransactions.ItemsSource = transactionsReport.Skip(skip).Take(TakeItemsCount);
                 // The paging buttons appear only when there is more than one page.
                 if (transactionsReport.Count > TakeItemsCount)
                 {
