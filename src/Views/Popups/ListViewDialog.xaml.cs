@@ -14,8 +14,8 @@ using Melretix.Services;
 
 namespace Melretix.Views.Popups
 {
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class ListViewDialog : global::Rg.Plugins.Popup.Pages.PopupPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ListViewDialog : Rg.Plugins.Popup.Pages.PopupPage
     {
         private ApiService apiService;
 

@@ -13,7 +13,7 @@ using Melretix.Views;
 namespace Melretix.Views.ContentViews.Reports
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	public partial class TransactionsPage : global::Xamarin.Forms.ContentPage
+	public partial class TransactionsPage : ContentPage
 	{
 		ApiService apiService;
 		DialogService dialogService;
