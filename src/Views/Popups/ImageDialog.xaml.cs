@@ -32,10 +32,10 @@ namespace Melretix.Views.Popups
             // Fallback when the file is not on the device: find the cached image whose name
             // exactly equals strSource. If nothing matches or its bytes are null, the image stays
             // empty.
-            Models.ProductsImages pi = Models.UserConf.ProductsImages.Where(z => z.name.Equals(strSource)).FirstOrDefault();
-            if (pi != null && pi.Source != null)
+            Models.ProductsImages productImage = Models.UserConf.ProductsImages.Where(z => z.name.Equals(strSource)).FirstOrDefault();
+            if (productImage != null && productImage.Source != null)
             {
-                MemoryStream ms = new MemoryStream(pi.Source);
+                MemoryStream ms = new MemoryStream(productImage.Source);
                 img.Source = ImageSource.FromStream(() => ms);
             }
         }
