@@ -86,11 +86,10 @@ namespace Melretix.Views.Popups
             {
                
                 Constants.RESPONSE = true;
-                string response = string.Empty;
                 PopupNavigation.Instance.PopAsync(true);
                 // Cancel completes the task with an empty string, so callers must treat "" as
                 // cancelled.
-                Constants.TCSSTRING.SetResult(response);
+                Constants.TCSSTRING.SetResult(string.Empty);
             }
         }
 
@@ -106,9 +105,9 @@ namespace Melretix.Views.Popups
                     string response = string.Empty;
                     if (!string.IsNullOrEmpty(etyEmail.Text))
                     {
-                        string expegular = @"^([0-9a-zA-Z]([-\.\w]*[0-9a-zA-Z])*@([0-9a-zA-Z][-\w]*[0-9a-zA-Z]\.)+[a-zA-Z]{2,9})$";
+                        string emailPattern = @"^([0-9a-zA-Z]([-\.\w]*[0-9a-zA-Z])*@([0-9a-zA-Z][-\w]*[0-9a-zA-Z]\.)+[a-zA-Z]{2,9})$";
 
-                        if (Regex.IsMatch(etyEmail.Text, expegular))
+                        if (Regex.IsMatch(etyEmail.Text, emailPattern))
                         {
                             response = etyEmail.Text;
                             PopupNavigation.Instance.PopAsync(true);
