@@ -98,11 +98,10 @@ namespace Melretix.Views.Popups
             if (!Constants.RESPONSE)
             {
                 Constants.RESPONSE = true;
-                var responsePopup = string.Empty;
                 PopupNavigation.Instance.PopAsync();
 
                 // Cancel always returns string.Empty, whatever was typed.
-                Constants.TCSSTRING.SetResult(responsePopup);
+                Constants.TCSSTRING.SetResult(string.Empty);
             }
         }
 
