@@ -237,11 +237,11 @@ namespace Melretix.Views.ContentViews.Reports
 
 					if (selecteditem != null)
 					{
-						ListProducts selectedDisponibility = (ListProducts)selecteditem;
+						ListProducts selectedProduct = (ListProducts)selecteditem;
 
-						etyProductCode.Text = selectedDisponibility.itemValue;
-						etyProduct.Text = selectedDisponibility.itemText;
-						etyProductText.Text = selectedDisponibility.itemText;
+						etyProductCode.Text = selectedProduct.itemValue;
+						etyProduct.Text = selectedProduct.itemText;
+						etyProductText.Text = selectedProduct.itemText;
 						fDateSelect.Text = string.Empty;
 						lblNoDatos.IsVisible = false;
 
