@@ -181,20 +181,20 @@ namespace Melretix.Views.ContentViews.Reports
                 {
                     // The API call is synchronous, so it runs on a worker thread to keep the UI
                     // and the busy overlay responsive.
-                    string ReportSql = await Task.Run(() =>
+                    string reportJson = await Task.Run(() =>
                     {
                         return apiService.TransfersReport(reportDate, reportDate);
                     });
 
                     // An empty JSON array "[]" counts as no records, the same as null or empty
                     // text.
-                    if (!string.IsNullOrEmpty(ReportSql) && !ReportSql.Equals("[]"))
+                    if (!string.IsNullOrEmpty(reportJson) && !reportJson.Equals("[]"))
                     {
                         lblNoDatos.IsVisible = false;
                         // The results page receives pipe-separated fields: title, date label, a
                         // fixed 0, and the raw JSON. The JSON goes last so any pipes inside it
                         // stay in the final field.
-                        string strPageParams = Dictionary.LABEL_TRANSFER_VALUE + "|" + lblDate.Text + "|0|" + ReportSql;
+                        string strPageParams = Dictionary.LABEL_TRANSFER_VALUE + "|" + lblDate.Text + "|0|" + reportJson;
                         await navigationService.Navigate("ReportResultPage", strPageParams);
                     }
                     else
