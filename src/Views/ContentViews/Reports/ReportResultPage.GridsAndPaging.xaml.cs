@@ -40,18 +40,17 @@ namespace Melretix.Views.ContentViews.Reports
             {
                 // Number of ten-row pages, rounded up. For example, 23 rows give 23 / 10.0 = 2.3,
                 // which rounds up to 3 pages.
-                totalPages = Convert.ToInt32(Math.Ceiling(transfersReport.Count / Convert.ToDouble(10)));
+                totalPages = Convert.ToInt32(Math.Ceiling(transfersReport.Count / Convert.ToDouble(TakeItemsCount)));
 
                 lblPages.Text = "1-10";
 
                 // Uses the current skip field, so the grid starts wherever skip already stands.
                 // The query runs when the grid reads it.
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
 
                 // The paging buttons show only when there is more than one page. The view opens on
                 // page one, so Back and Home start disabled.
-                if(transfersReport.Count > 10)
+                if(transfersReport.Count > TakeItemsCount)
                 {
                     btnsPaggination.IsVisible = true;
 
@@ -72,34 +71,34 @@ namespace Melretix.Views.ContentViews.Reports
 
                 // The columns are found by their header text, so the XAML headers must match these
                 // Dictionary values exactly.
-                var columnMI = dataGridTransfers.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_FATHER_NAME_VALUE)).FirstOrDefault() as DataGridTextColumn;
-                var columnTT = dataGridTransfers.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_NAME_SALE_VALUE)).FirstOrDefault() as DataGridTextColumn;
+                var fatherNameColumn = dataGridTransfers.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_FATHER_NAME_VALUE)).FirstOrDefault() as DataGridTextColumn;
+                var nameColumn = dataGridTransfers.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_NAME_SALE_VALUE)).FirstOrDefault() as DataGridTextColumn;
 
                 // Sent transfers show the name column and hide the father-name column, and
                 // received transfers do the reverse. Any other title leaves both columns as they
                 // are.
                 if (strTitle.Equals(Dictionary.LABEL_TRANSFER_VALUE))
                 {
-                    if (columnMI.IsVisible)
+                    if (fatherNameColumn.IsVisible)
                     {
-                        columnMI.IsVisible = false;
+                        fatherNameColumn.IsVisible = false;
                     }
 
-                    if (!columnTT.IsVisible)
+                    if (!nameColumn.IsVisible)
                     {
-                        columnTT.IsVisible = true;
+                        nameColumn.IsVisible = true;
                     }
                 }
                 else if (strTitle.Equals(Dictionary.LABEL_TRANSFER_RECEIVED_VALUE))
                 {
-                    if (!columnMI.IsVisible)
+                    if (!fatherNameColumn.IsVisible)
                     {
-                        columnMI.IsVisible = true;
+                        fatherNameColumn.IsVisible = true;
                     }
 
-                    if (columnTT.IsVisible)
+                    if (nameColumn.IsVisible)
                     {
-                        columnTT.IsVisible = false;
+                        nameColumn.IsVisible = false;
                     }
                 }
 
@@ -143,14 +142,13 @@ namespace Melretix.Views.ContentViews.Reports
 
             if (salesReport.Count > 0)
             {
-                totalPages = Convert.ToInt32(Math.Ceiling(salesReport.Count / Convert.ToDouble(10)));
+                totalPages = Convert.ToInt32(Math.Ceiling(salesReport.Count / Convert.ToDouble(TakeItemsCount)));
 
                 lblPages.Text = "1-10";
 
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
 
-                if (salesReport.Count > 10)
+                if (salesReport.Count > TakeItemsCount)
                 {
                     btnsPaggination.IsVisible = true;
 
@@ -220,29 +218,26 @@ namespace Melretix.Views.ContentViews.Reports
             // This guard stops skip from going below zero.
             if (skip > 0)
             {
-                skip -= 10;
+                skip -= SkipItemsCount;
             }
 
             // Range label for a full page. For example, page 2 gives "11-20".
-            lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
-                (intPage * 10).ToString();
+            lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
+                (intPage * TakeItemsCount).ToString();
 
             // The grid is chosen by the first non-empty list, checked in the order transactions,
             // transfers, sales. Only one list is expected to hold rows.
             if (transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(10);
-                dataGridTransactions.ItemsSource = resultado;
+                dataGridTransactions.ItemsSource = transactionsReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
             }
         }
 
@@ -266,24 +261,24 @@ namespace Melretix.Views.ContentViews.Reports
             // count, so 23 rows on page 3 give "21-23".
             if (intPage < totalPages)
             {
-                lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
-                (intPage * 10).ToString();
+                lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
+                (intPage * TakeItemsCount).ToString();
             }
             else
             {
                 if (strTitle.Equals(Dictionary.LABEL_TRANSACTIONS_VALUE))
                 {
-                    lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                    lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                     transactionsReport.Count.ToString();
                 }
                 else if (strTitle.Equals(Dictionary.LABEL_TRANSFER_VALUE) || strTitle.Equals(Dictionary.LABEL_TRANSFER_RECEIVED_VALUE))
                 {
-                    lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                    lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                     transfersReport.Count.ToString();
                 }
                 else if (strTitle.Equals(Dictionary.LABEL_SALES_VALUE))
                 {
-                    lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                    lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                     salesReport.Count.ToString();
                 }
             }
@@ -313,38 +308,35 @@ namespace Melretix.Views.ContentViews.Reports
             {
                 if (skip < transactionsReport.Count)
                 {
-                    skip += 10;
+                    skip += SkipItemsCount;
                 }
             }
             else if (strTitle.Equals(Dictionary.LABEL_TRANSFER_VALUE) || strTitle.Equals(Dictionary.LABEL_TRANSFER_RECEIVED_VALUE))
             {
                 if (skip < transfersReport.Count)
                 {
-                    skip += 10;
+                    skip += SkipItemsCount;
                 }
             }
             else if (strTitle.Equals(Dictionary.LABEL_SALES_VALUE))
             {
                 if (skip < salesReport.Count)
                 {
-                    skip += 10;
+                    skip += SkipItemsCount;
                 }
             }
 
             if(transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(10);
-                dataGridTransactions.ItemsSource = resultado;                
+                dataGridTransactions.ItemsSource = transactionsReport.Skip(skip).Take(TakeItemsCount);
             }
             else if(transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
             }
             else if(salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
             }
         }
 
@@ -375,18 +367,15 @@ namespace Melretix.Views.ContentViews.Reports
 
             if (transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(10);
-                dataGridTransactions.ItemsSource = resultado;
+                dataGridTransactions.ItemsSource = transactionsReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
             }
         }
 
@@ -399,7 +388,7 @@ namespace Melretix.Views.ContentViews.Reports
             intPage = totalPages;
             // Offset of the last page. For example, 3 pages give skip 20, which shows rows 21 to
             // 23 of 23.
-            skip = (10 * totalPages) - 10;
+            skip = (SkipItemsCount * totalPages) - SkipItemsCount;
 
             #region active and disable buttons
             btnNext.Source = "siguiente_desactivado.png";
@@ -418,34 +407,31 @@ namespace Melretix.Views.ContentViews.Reports
 
             if (strTitle.Equals(Dictionary.LABEL_TRANSACTIONS_VALUE))
             {
-                lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                 transactionsReport.Count.ToString();
             }
             else if (strTitle.Equals(Dictionary.LABEL_TRANSFER_VALUE) || strTitle.Equals(Dictionary.LABEL_TRANSFER_RECEIVED_VALUE))
             {
-                lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                 transfersReport.Count.ToString();
             }
             else if (strTitle.Equals(Dictionary.LABEL_SALES_VALUE))
             {
-                lblPages.Text = (((intPage - 1) * 10) + 1).ToString() + "-" +
+                lblPages.Text = (((intPage - 1) * TakeItemsCount) + 1).ToString() + "-" +
                 salesReport.Count.ToString();
             }
 
             if (transactionsReport.Count > 0)
             {
-                IEnumerable<Transactions> resultado = transactionsReport.Skip(skip).Take(10);
-                dataGridTransactions.ItemsSource = resultado;               
+                dataGridTransactions.ItemsSource = transactionsReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (transfersReport.Count > 0)
             {
-                IEnumerable<Transfers> result = transfersReport.Skip(skip).Take(10);
-                dataGridTransfers.ItemsSource = result;
+                dataGridTransfers.ItemsSource = transfersReport.Skip(skip).Take(TakeItemsCount);
             }
             else if (salesReport.Count > 0)
             {
-                IEnumerable<Sales> result = salesReport.Skip(skip).Take(10);
-                dataGridSales.ItemsSource = result;
+                dataGridSales.ItemsSource = salesReport.Skip(skip).Take(TakeItemsCount);
             }
         }
     }
