@@ -86,16 +86,16 @@ namespace Melretix.Views.ContentViews.Reports
                     //Quitamos el color de todos los botones
                     foreach (StackLayout gd in gdDates.Children)
                     {
-                        foreach (StackLayout sl1 in gd.Children)
+                        foreach (StackLayout segment in gd.Children)
                         {
-                            sl1.SetDynamicResource(BackgroundColorProperty, "SegmentStackReportBackgroundColor");
+                            segment.SetDynamicResource(BackgroundColorProperty, "SegmentStackReportBackgroundColor");
                         }
                     }
 
                     //Mostramos el botón como seleccionado
-                    foreach (StackLayout sl1 in sl.Children)
+                    foreach (StackLayout segment in sl.Children)
                     {
-                        sl1.SetDynamicResource(BackgroundColorProperty, "SegmentStackReportSelectedBackgroundColor");
+                        segment.SetDynamicResource(BackgroundColorProperty, "SegmentStackReportSelectedBackgroundColor");
                     }
 
                     fDateSelect.Text = ((TappedEventArgs)e).Parameter.ToString();
