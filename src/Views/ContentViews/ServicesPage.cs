@@ -8,7 +8,7 @@ using Xamarin.Forms;
 namespace Melretix.Views.ContentViews {
     
     
-    public partial class ServicesPage : global::Xamarin.Forms.ContentPage {
+    public partial class ServicesPage : ContentPage {
         
         /// <summary>
         /// Only one popup at a time: while OPEN_PAGE is set, further taps do nothing.

@@ -6,14 +6,14 @@ namespace Melretix.Views.ContentViews.OtherServices {
     using Xamarin.Forms;
     
     
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class RedesPeajePage : global::Xamarin.Forms.ContentPage {
+    [Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    public partial class RedesPeajePage : ContentPage {
         
-        private global::Melretix.Services.NavigationService navigationService;
+        private Melretix.Services.NavigationService navigationService;
         
-        private global::Melretix.Services.ApiService apiService;
+        private Melretix.Services.ApiService apiService;
         
-        private global::Melretix.Services.DialogService dialogService;
+        private Melretix.Services.DialogService dialogService;
         
         private string strData;
         
@@ -75,7 +75,7 @@ namespace Melretix.Views.ContentViews.OtherServices {
                         string[] strBrandPriority;
                         int columna = 0;
                         int renglon = 0;
-                        for (int i = 0; (i < strBrand.Length); i = (i + 1)) {
+                        for (int i = 0; i < strBrand.Length; i++) {
                             strBrandPriority = strBrand[i].Split(',');
                             var dataOtrosServicios = dataProducts.Where(w => w.product.Equals(strBrandPriority[1])).FirstOrDefault();
                             if ((dataOtrosServicios != null)) {
@@ -97,10 +97,10 @@ namespace Melretix.Views.ContentViews.OtherServices {
                                 this.gdCompanys.Children.Add(frame, columna, renglon);
                                 if ((columna == 2)) {
                                     columna = 0;
-                                    renglon = (renglon + 1);
+                                    renglon++;
                                 }
                                 else {
-                                    columna = (columna + 1);
+                                    columna++;
                                 }
                             }
                         }
