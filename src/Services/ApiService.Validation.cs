@@ -44,7 +44,7 @@ namespace Melretix.Services
 
                 // For any other intSptID nothing is sent to the provider and an empty string is
                 // returned, so the caller sees success.
-                if (UserConf.newSaleServices.intSptID.Equals(20))
+                if (UserConf.newSaleServices.intSptID.Equals(SubProductTypes.PagoDeServiciosElektra.ToInt()))
                 {
                     strErrorMessage = await Task.Run(() => BillPaymentValidateRefWCF());
 
