@@ -217,13 +217,13 @@ namespace Melretix.Views.ContentViews.Reports
                 var reference = dataGridTransactions.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_REFERENCE_VALUE)).FirstOrDefault() as DataGridTextColumn;
                 var product = dataGridTransactions.Columns.Where(x => x.HeaderText.Equals(Dictionary.LABEL_PRODUCT_VALUE)).FirstOrDefault() as DataGridTextColumn;
 
-                // Settlement types 20, 2, 5 and 8 show Reference and Product instead of Brand and
-                // Phone; every other type shows the reverse. SPT_ID must parse as an integer or
-                // this throws.
-                if (int.Parse(SPT_ID).Equals(20) ||
-                    int.Parse(SPT_ID).Equals(2) ||
-                        int.Parse(SPT_ID).Equals(5) ||
-                    int.Parse(SPT_ID).Equals(8))
+                // Bill payments (2 and 20), toll tags (5) and Todito (8) show Reference and Product
+                // instead of Brand and Phone; every other type shows the reverse. SPT_ID must parse
+                // as an integer or this throws.
+                if (int.Parse(SPT_ID).Equals(SubProductTypes.PagoDeServiciosElektra.ToInt()) ||
+                    int.Parse(SPT_ID).Equals(SubProductTypes.PagoDeServicios.ToInt()) ||
+                        int.Parse(SPT_ID).Equals(SubProductTypes.RedesDePeaje.ToInt()) ||
+                    int.Parse(SPT_ID).Equals(SubProductTypes.Todito.ToInt()))
                 {
                     if (brand.IsVisible)
                     {
